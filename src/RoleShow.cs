@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RoleShow : QueenRole
+{
+	protected override void SuperStart()
+	{
+		base.SuperStart ();
+	}
+
+	protected override void SuperDestroy()
+	{
+		base.SuperDestroy ();
+	}
+}
