@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 using System.Collections.Generic;
 
 public partial class DressupTemplate
