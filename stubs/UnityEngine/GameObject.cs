@@ -1,0 +1,247 @@
+// Stand-in for Unity's GameObject: components, activation, Find, tags, layers and messages. Lookups that find nothing
+// make blank placeholder objects (the scenes are not shipped); on those, singular GetComponent* add what is missing.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public sealed class GameObject : Object
+    {
+        internal List<Component> m_components = new List<Component>();
+        internal bool m_activeSelf = true;
+        internal bool m_inScene;
+        internal bool m_dontDestroy;
+        internal bool m_placeholder;          // blank stand-in for scene content: GetComponent adds, scripts get blank fields
+        internal int m_placeholderDepth;
+        Transform m_transform;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, true) { }
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (Type t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool inScene)
+        {
+            m_name = name;
+            m_transform = (Transform)Activator.CreateInstance(typeof(Transform), true);
+            m_transform.m_gameObject = this;
+            m_components.Add(m_transform);
+            if (inScene) PlayerLoop.EnterScene(this);
+        }
+
+        // Stand-in helper: a blank placeholder object named `name` under `parent` (a root of the current scene when null).
+        internal static GameObject Placeholder(string name, Transform parent) { return Placeholder(name, parent, 0, true); }
+        internal static GameObject Placeholder(string name, Transform parent, int depth) { return Placeholder(name, parent, depth, true); }
+        internal static GameObject Placeholder(string name, Transform parent, int depth, bool inScene)
+        {
+            GameObject go = new GameObject(name, false);
+            go.m_placeholder = true;
+            go.m_placeholderDepth = depth;
+            if (parent != null) go.transform.SetParentRaw(parent, false);
+            if (inScene && (parent == null || parent.gameObject.m_inScene)) PlayerLoop.EnterScene(go);
+            return go;
+        }
+
+        public Transform transform { get { return m_transform; } }
+        public GameObject gameObject { get { return this; } }
+        public int layer { get; set; }
+        string m_tag = "Untagged";
+        public string tag { get { return m_tag; } set { m_tag = value; } }
+        public bool CompareTag(string tag) { return m_tag == tag; }
+        public bool activeSelf { get { return m_activeSelf; } }
+        public bool activeInHierarchy
+        {
+            get { return m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy); }
+        }
+        public bool isStatic { get; set; }
+
+        public void SetActive(bool value)
+        {
+            if (m_activeSelf == value) return;
+            m_activeSelf = value;
+            PlayerLoop.RefreshTree(this);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+            {
+                Debug.LogError("AddComponent asking for invalid type " + type);
+                return null;
+            }
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (rt != null && GetComponent(rt, false) == null) AddComponent(PlayerLoop.PlainKind(rt));
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.m_gameObject = this;
+            m_components.Add(c);
+            if (m_placeholder) PlayerLoop.FillFields(c, m_placeholderDepth);
+            if (m_inScene) PlayerLoop.Register(c);
+            PlayerLoop.Refresh(c);
+            return c;
+        }
+
+        // Singular lookups: on a placeholder, a missing component is added (the scene would have held it).
+        Component AddMissing(Type type)
+        {
+            if (!m_placeholder || m_destroyed || !typeof(Component).IsAssignableFrom(type)) return null;
+            Type plain = PlayerLoop.PlainKind(type);
+            return plain == null ? null : AddComponent(plain);
+        }
+
+        internal Component GetComponent(Type type, bool add)
+        {
+            foreach (Component c in m_components)
+                if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
+            return add ? AddMissing(type) : null;
+        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T), true); }
+        public Component GetComponent(Type type) { return GetComponent(type, true); }
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in m_components)
+                if (!c.m_destroyed && c.GetType().Name == type) return c;
+            return null;
+        }
+        public T[] GetComponents<T>() { return Cast<T>(GetComponents(typeof(T))); }
+        public Component[] GetComponents(Type type)
+        {
+            var r = new List<Component>();
+            foreach (Component c in m_components)
+                if (!c.m_destroyed && type.IsInstanceOfType(c)) r.Add(c);
+            return r.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            Component found = FindInChildren(type, includeInactive);
+            return found ?? AddMissing(type);
+        }
+        Component FindInChildren(Type type, bool includeInactive)
+        {
+            if (includeInactive || activeInHierarchy)
+            {
+                Component c = GetComponent(type, false);
+                if (c != null) return c;
+            }
+            foreach (Transform child in m_transform.m_children.ToArray())
+            {
+                Component c = child.gameObject.FindInChildren(type, includeInactive);
+                if (c != null) return c;
+            }
+            return null;
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
+        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            var r = new List<Component>();
+            CollectInChildren(type, includeInactive, r);
+            return r.ToArray();
+        }
+        void CollectInChildren(Type type, bool includeInactive, List<Component> r)
+        {
+            if (!includeInactive && !activeInHierarchy) return;
+            r.AddRange(GetComponents(type));
+            foreach (Transform child in m_transform.m_children.ToArray())
+                child.gameObject.CollectInChildren(type, includeInactive, r);
+        }
+
+        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
+        public Component GetComponentInParent(Type type)
+        {
+            for (Transform t = m_transform; t != null; t = t.m_parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                Component c = t.gameObject.GetComponent(type, false);
+                if (c != null) return c;
+            }
+            return AddMissing(type);
+        }
+        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            var r = new List<Component>();
+            for (Transform t = m_transform; t != null; t = t.m_parent)
+                if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(t.gameObject.GetComponents(typeof(T)));
+            return Cast<T>(r.ToArray());
+        }
+
+        static T[] Cast<T>(Component[] cs)
+        {
+            T[] r = new T[cs.Length];
+            for (int i = 0; i < cs.Length; i++) r[i] = (T)(object)cs[i];
+            return r;
+        }
+
+        // Find: an active object by name, or by path "a/b/c" from a root. When no object of that name exists at all,
+        // a blank placeholder is made at the looked-up place (the scene would have held it).
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            string[] parts = name.TrimStart('/').Split('/');
+            if (parts.Length == 1)
+            {
+                bool exists = false;
+                foreach (GameObject go in PlayerLoop.SceneObjects())
+                {
+                    if (go.m_name != name) continue;
+                    if (go.activeInHierarchy) return go;
+                    exists = true;
+                }
+                return exists ? null : Placeholder(name, null);
+            }
+            GameObject root = null;
+            foreach (GameObject go in PlayerLoop.SceneObjects())
+                if (go.transform.m_parent == null && go.m_name == parts[0]) { root = go; break; }
+            if (root == null) root = Placeholder(parts[0], null);
+            Transform t = root.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
+            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool found = PlayerLoop.SendMessageTo(this, methodName, value);
+            if (!found && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool found = Broadcast(methodName, parameter);
+            if (!found && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+        bool Broadcast(string methodName, object parameter)
+        {
+            bool found = PlayerLoop.SendMessageTo(this, methodName, parameter);
+            foreach (Transform child in m_transform.m_children.ToArray())
+                found |= child.gameObject.Broadcast(methodName, parameter);
+            return found;
+        }
+        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            bool found = false;
+            for (Transform t = m_transform; t != null; t = t.m_parent)
+                found |= PlayerLoop.SendMessageTo(t.gameObject, methodName, value);
+            if (!found && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+        }
+    }
+}
