@@ -14,7 +14,7 @@ public class SpringPanel : MonoBehaviour
     void Update()
     {
         Vector3 before = transform.localPosition;
-        Vector3 after = NGUIMath.SpringLerp(from, target, strength, Time.deltaTime);
+        Vector3 after = NGUIMath.SpringLerp(before, target, strength, Time.deltaTime);
         bool done = (after - target).sqrMagnitude < 0.01f;
         if (done) after = target;
         transform.localPosition = after;
