@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base of the scene scripts.
+/// </summary>
+public class MonoBehaviourBase : MonoBehaviour
+{
+}
