@@ -1,0 +1,11 @@
+// Stand-in for the phone's game service (Game Center / Play Games): reports are written to the log.
+namespace Platform
+{
+    public static class GameCenter
+    {
+        public static void ReportProgress(string achievementId, float percent)
+        {
+            UnityEngine.Debug.Log("[GameCenter] achievement " + achievementId + " progress " + percent + "%");
+        }
+    }
+}
