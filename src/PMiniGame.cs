@@ -345,7 +345,7 @@ public abstract class PMiniGame : PBase
 			Vector3 v = new Vector3(UICamera.lastTouchPosition.x,UICamera.lastTouchPosition.y,0);
             v = UICamera.mainCamera.ScreenToWorldPoint(v);
             v.z = UICamera.mainCamera.transform.position.z + 1;
-            GameObject effect = Common.ShowParticles("Particles/general/general_Click",UICamera.mainCamera.gameObject,3f);
+            GameObject effect = Common.ShowParticles("Particles/general/general_Click",UICamera.mainCamera.gameObject,3f).gameObject;
             effect.transform.position = v;
         }
 
