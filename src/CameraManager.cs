@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using DirectorBase = DirectorBase_;
 
 /// <summary>
 /// Switches between two scene cameras and the main camera. Between routines it cycles idle camera

@@ -14,6 +14,19 @@ using DG.Tweening.Core;
 public class DirectorBase_ : MonoBehaviour
 {
     /// <summary>
+    /// Values of the scene cameras' "dance" Animator parameter (CameraManager.Play): 1 and 2 are
+    /// the idle moves, Exit hands back to the main camera.
+    /// </summary>
+    public enum CameraAnimation
+    {
+        Stoping = 0,
+        OneFormation = 3,
+        Princess_Strong = 4,
+        Princess_Happy = 5,
+        Exit = 6,
+    }
+
+    /// <summary>
     /// Position in roleXML.savedType.orderList of the move now playing; only ever incremented, so
     /// it has to start at zero for each show.
     /// </summary>

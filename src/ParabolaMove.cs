@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Flies a thing along an arc to a world position: Shoot sets the flight, which starts on the next
+/// frame (startCall) and ends on the target (overCall, and the gather sound while playSound).
+/// </summary>
+public class ParabolaMove : MonoBehaviour
+{
+    public Vector3 targetPosition;
+    public bool playSound = true;
+    public float height = 1f;
+    public ED_Void startCall;
+    public ED_Void overCall;
+
+    protected Vector3 mStartPosition;
+    protected float mDuration;
+    protected float mTime = -1f;
+
+    public void Shoot(Vector3 target, float duration)
+    {
+        targetPosition = target;
+        mDuration = duration;
+        mTime = 0f;
+    }
+
+    void Update()
+    {
+        if (mTime < 0f)
+            return;
+        if (mTime == 0f)
+        {
+            // Taken here, so whatever the caller does after Shoot (moving it, adding callbacks)
+            // still counts.
+            mStartPosition = transform.position;
+            if (startCall != null)
+                startCall();
+        }
+
+        mTime += Time.deltaTime;
+        float t = mDuration > 0f ? Mathf.Clamp01(mTime / mDuration) : 1f;
+        // The arc rises to height above the straight line at the middle of the flight.
+        transform.position = Vector3.Lerp(mStartPosition, targetPosition, t) + Vector3.up * height * 4f * t * (1f - t);
+        if (t >= 1f)
+        {
+            mTime = -1f;
+            if (playSound)
+                Common.PlaySoundEffect("P007:004");
+            if (overCall != null)
+                overCall();
+        }
+    }
+}
