@@ -42,16 +42,15 @@ namespace UnityEngine
             get
             {
                 if (clip == null || !playing) return 0f;
-                float t = (pausedAt >= 0f ? pausedAt : Time.time) - startTime;
+                float t = Mathf.Max(0f, (pausedAt >= 0f ? pausedAt : Time.time) - startTime);
                 return loop && clip.length > 0f ? t % clip.length : t;
             }
             set { startTime = (pausedAt >= 0f ? pausedAt : Time.time) - value; }
         }
 
-        public void Play()
-        {
-            playing = true; pausedAt = -1f; startTime = Time.time;
-        }
+        public void Play() { PlayDelayed(0f); }
+        // Playing (isPlaying) from now, heard after the delay.
+        public void PlayDelayed(float delay) { playing = true; pausedAt = -1f; startTime = Time.time + delay; }
         public void Stop() { playing = false; pausedAt = -1f; }
         public void Pause() { if (playing && pausedAt < 0f) pausedAt = Time.time; }
         public void UnPause() { if (pausedAt >= 0f) { startTime += Time.time - pausedAt; pausedAt = -1f; } }

@@ -6,6 +6,7 @@ namespace UnityEngine
         Vector3[] verts = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Bounds bounds { get; set; }
 
         // Setting the vertices recalculates the bounds, as Unity does.
@@ -24,6 +25,7 @@ namespace UnityEngine
             other.verts = (Vector3[])verts.Clone();
             other.triangles = (int[])triangles.Clone();
             other.uv = (Vector2[])uv.Clone();
+            other.uv2 = (Vector2[])uv2.Clone();
             other.bounds = bounds;
         }
     }

@@ -10,6 +10,7 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Vector2 textureCoord { get; set; }
+        public Vector2 textureCoord2 { get; set; }
         public int triangleIndex { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -102,7 +103,7 @@ namespace UnityEngine
             Mesh m = c.sharedMesh;
             Vector3[] v = m.vertices;
             int[] tri = m.triangles;
-            Vector2[] uv = m.uv;
+            Vector2[] uv = m.uv, uv2 = m.uv2;
             Transform t = c.transform;
             float best = float.PositiveInfinity;
             for (int i = 0; i + 2 < tri.Length; i += 3)
@@ -124,8 +125,8 @@ namespace UnityEngine
                 hit.point = ray.GetPoint(dist);
                 hit.normal = Vector3.Cross(e1, e2).normalized;
                 hit.triangleIndex = i / 3;
-                if (uv.Length == v.Length)
-                    hit.textureCoord = uv[tri[i]] * (1f - u - w) + uv[tri[i + 1]] * u + uv[tri[i + 2]] * w;
+                if (uv.Length == v.Length) hit.textureCoord = uv[tri[i]] * (1f - u - w) + uv[tri[i + 1]] * u + uv[tri[i + 2]] * w;
+                if (uv2.Length == v.Length) hit.textureCoord2 = uv2[tri[i]] * (1f - u - w) + uv2[tri[i + 1]] * u + uv2[tri[i + 2]] * w;
             }
             return best < float.PositiveInfinity;
         }

@@ -64,6 +64,7 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
         public Transform[] bones { get; set; } = new Transform[0];
+        public Transform rootBone { get; set; }
 
         internal override Mesh RenderedMesh() { return sharedMesh; }
 
