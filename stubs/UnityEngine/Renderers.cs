@@ -17,8 +17,9 @@ namespace UnityEngine
         }
         public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = value ?? new Material[0]; } }
 
-        // The first use of material(s) gives this renderer its own copies, as Unity does; a renderer
-        // without a material gets a blank one (the scene's art is not shipped).
+        // The first use of material(s) gives this renderer its own copies, as Unity does. A renderer
+        // without materials gets blank ones (the scene's art is not shipped): one, or on a
+        // placeholder object two, the most material slots the game's scripts use.
         public Material material
         {
             get { return materials[0]; }
@@ -28,7 +29,12 @@ namespace UnityEngine
         {
             get
             {
-                if (shared.Length == 0) { shared = new Material[] { new Material((Shader)null) }; instanced = true; }
+                if (shared.Length == 0)
+                {
+                    shared = new Material[gameObject.m_placeholder ? 2 : 1];
+                    for (int i = 0; i < shared.Length; i++) shared[i] = new Material((Shader)null);
+                    instanced = true;
+                }
                 if (!instanced)
                 {
                     for (int i = 0; i < shared.Length; i++)
