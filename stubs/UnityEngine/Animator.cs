@@ -42,7 +42,7 @@ namespace UnityEngine
         class State
         {
             public string name;
-            public float start;   // game time at which the state began, at speed 1
+            public float start;   // animator time (game time since it was made, scaled by speed) at which the state began
             public float length = 1f;
         }
 
@@ -53,11 +53,13 @@ namespace UnityEngine
             public float weight;
         }
 
-        readonly List<Layer> layers = new List<Layer> { new Layer { weight = 1f } };
+        // Each layer starts in its default state, named Idle as in the game's controllers (not shipped).
+        const string DefaultState = "Idle";
+        readonly List<Layer> layers = new List<Layer>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         float speedValue = 1f;
-        // Animator time: game time scaled by speed.
-        float timeBase, timeStamp;
+        // Animator time: game time since the animator was made, scaled by speed.
+        float timeBase, timeStamp = Time.time;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -69,13 +71,14 @@ namespace UnityEngine
 
         float Now { get { return timeBase + (Time.time - timeStamp) * speedValue; } }
 
-        // Layers the controller would hold: the base layer and any layer played or weighted.
-        public int layerCount { get { return layers.Count; } }
+        // Layers the controller would hold: the base layer and any layer used.
+        public int layerCount { get { GetLayer(0); return layers.Count; } }
 
         Layer GetLayer(int index)
         {
             if (index < 0) index = 0;
-            while (layers.Count <= index) layers.Add(new Layer());
+            while (layers.Count <= index)
+                layers.Add(new Layer { weight = layers.Count == 0 ? 1f : 0f, current = new State { name = DefaultState } });
             Layer l = layers[index];
             if (l.next != null && Now >= l.transitionEnd) { l.current = l.next; l.next = null; }
             return l;
