@@ -9,6 +9,7 @@ namespace UnityEngine
         public static string streamingAssetsPath { get { return Path.Combine(PlayerLoop.DataFolder, "StreamingAssets"); } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
+        public static string version { get { return "1.0"; } }
         public static string loadedLevelName { get { return PlayerLoop.s_loadedLevel; } }
 
         public static void LoadLevel(string name) { PlayerLoop.QueueLoad(name, false); }

@@ -460,6 +460,12 @@ namespace UnityEngine
                 else f.SetValue(c, BlankValue(ft, depth));
             }
         }
+        // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
+        internal static void FillBlank(object o, int depth)
+        {
+            foreach (FieldInfo f in Cloner.Fields(o.GetType(), false))
+                if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth));
+        }
         static object BlankValue(Type ft, int depth)
         {
             if (ft == typeof(string)) return "";
@@ -469,8 +475,7 @@ namespace UnityEngine
                 && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
             {
                 object o = Activator.CreateInstance(ft);
-                foreach (FieldInfo f in Cloner.Fields(ft, false))
-                    if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth + 1));
+                FillBlank(o, depth + 1);
                 return o;
             }
             return null;

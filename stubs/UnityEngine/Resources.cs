@@ -30,6 +30,12 @@ namespace UnityEngine
                 if (t == null) return null;
                 asset = (Object)Activator.CreateInstance(t, true);
                 asset.name = name;
+                if (asset is ScriptableObject)
+                {
+                    PlayerLoop.FillBlank(asset, 0);
+                    PlayerLoop.CallMessage(asset, "Awake");
+                    PlayerLoop.CallMessage(asset, "OnEnable");
+                }
             }
             s_cache[key] = asset;
             return asset;
