@@ -107,7 +107,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) r.Add(go);
                 foreach (Component c in go.m_components)
-                    if (!c.m_destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour) || ((Behaviour)c).enabled)) r.Add(c);
+                    if (!c.m_destroyed && type.IsInstanceOfType(c)) r.Add(c);
             }
             return r.ToArray();
         }
@@ -165,7 +165,6 @@ namespace UnityEngine
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
             bool all = src.GetType().Assembly == typeof(Object).Assembly;
-            bool component = src is Component;
             foreach (FieldInfo f in Fields(src.GetType(), all))
                 f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
             if (src is Behaviour) ((Behaviour)dst).m_enabled = ((Behaviour)src).m_enabled;

@@ -387,7 +387,7 @@ namespace UnityEngine
             {
                 if (e.time > Time.time || !s_invokes.Contains(e)) continue;
                 if (e.target.m_destroyed) { s_invokes.Remove(e); continue; }
-                if (e.repeat) e.time = e.rate > 0f ? Math.Max(e.time + e.rate, Time.time - e.rate + 1e-4f) : Time.time + 1e-6f;
+                if (e.repeat) e.time = e.rate > 0f ? e.time + e.rate : Time.time + 1e-6f;
                 else s_invokes.Remove(e);
                 MethodInfo m = FindMessage(e.target.GetType(), e.method);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
