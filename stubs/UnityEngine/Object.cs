@@ -162,11 +162,26 @@ namespace UnityEngine
                 }
         }
 
+        // A class Unity's serializer writes field by field: [Serializable], plain, not the runtime's own.
+        internal static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly
+                && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+        internal static bool IsSerializable(Type t)
+        {
+            if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializable(t.GetGenericArguments()[0]);
+            return IsSerializableClass(t);
+        }
+
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
             bool all = src.GetType().Assembly == typeof(Object).Assembly;
             foreach (FieldInfo f in Fields(src.GetType(), all))
-                f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
+                if (all || IsSerializable(f.FieldType)) f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
             if (src is Behaviour) ((Behaviour)dst).m_enabled = ((Behaviour)src).m_enabled;
         }
 
@@ -190,7 +205,7 @@ namespace UnityEngine
                 foreach (object e in (IList)v) list.Add(CloneValue(e, map, depth + 1));
                 return list;
             }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            if (IsSerializableClass(t))
             {
                 object copy = Activator.CreateInstance(t, true);
                 CopyFields(v, copy, map, depth + 1);

@@ -468,13 +468,13 @@ namespace UnityEngine
         }
         static object BlankValue(Type ft, int depth)
         {
+            if (!Cloner.IsSerializable(ft)) return null;
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
-            if (depth < 8 && ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
-                && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+            if (depth < 8 && Cloner.IsSerializableClass(ft))
             {
-                object o = Activator.CreateInstance(ft);
+                object o = Activator.CreateInstance(ft, true);
                 FillBlank(o, depth + 1);
                 return o;
             }
