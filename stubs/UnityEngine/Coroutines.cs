@@ -1,5 +1,4 @@
-// Stand-in for Unity's yield instructions: Coroutine, WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate,
-// CustomYieldInstruction and AsyncOperation (run by PlayerLoop).
+// Stand-in for Unity's yield instructions: Coroutine, WaitForSeconds and AsyncOperation (run by PlayerLoop).
 using System.Collections;
 
 namespace UnityEngine
@@ -22,18 +21,6 @@ namespace UnityEngine
     {
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
     }
 
     public class AsyncOperation : YieldInstruction

@@ -57,10 +57,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "Update");
             RunInvokes();
-            RunCoroutines(false);
+            RunCoroutines();
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "LateUpdate");
-            RunCoroutines(true);
             foreach (var d in s_destroys.ToArray())
                 if (d.Value <= Time.time)
                 {
@@ -352,13 +351,10 @@ namespace UnityEngine
             return true;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in s_coroutines.ToArray())
-            {
-                if (co.m_done || (co.m_wait is WaitForEndOfFrame) != endOfFrame) continue;
-                if (endOfFrame ? Time.frameCount >= co.m_resumeFrame - 1 : Ready(co)) Advance(co);
-            }
+                if (!co.m_done && Ready(co)) Advance(co);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
