@@ -57,10 +57,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "Update");
             RunInvokes();
-            RunCoroutines(false);
+            RunCoroutines();
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "LateUpdate");
-            RunCoroutines(true);
             foreach (var d in s_destroys.ToArray())
                 if (d.Value <= Time.time)
                 {
@@ -352,13 +351,10 @@ namespace UnityEngine
             return true;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in s_coroutines.ToArray())
-            {
-                if (co.m_done || (co.m_wait is WaitForEndOfFrame) != endOfFrame) continue;
-                if (endOfFrame ? Time.frameCount >= co.m_resumeFrame - 1 : Ready(co)) Advance(co);
-            }
+                if (!co.m_done && Ready(co)) Advance(co);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
@@ -387,7 +383,7 @@ namespace UnityEngine
             {
                 if (e.time > Time.time || !s_invokes.Contains(e)) continue;
                 if (e.target.m_destroyed) { s_invokes.Remove(e); continue; }
-                if (e.repeat) e.time = e.rate > 0f ? Math.Max(e.time + e.rate, Time.time - e.rate + 1e-4f) : Time.time + 1e-6f;
+                if (e.repeat) e.time = e.rate > 0f ? e.time + e.rate : Time.time + 1e-6f;
                 else s_invokes.Remove(e);
                 MethodInfo m = FindMessage(e.target.GetType(), e.method);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
@@ -460,17 +456,22 @@ namespace UnityEngine
                 else f.SetValue(c, BlankValue(ft, depth));
             }
         }
+        // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
+        internal static void FillBlank(object o, int depth)
+        {
+            foreach (FieldInfo f in Cloner.Fields(o.GetType(), false))
+                if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth));
+        }
         static object BlankValue(Type ft, int depth)
         {
+            if (!Cloner.IsSerializable(ft)) return null;
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
-            if (depth < 8 && ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
-                && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+            if (depth < 8 && Cloner.IsSerializableClass(ft))
             {
-                object o = Activator.CreateInstance(ft);
-                foreach (FieldInfo f in Cloner.Fields(ft, false))
-                    if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth + 1));
+                object o = Activator.CreateInstance(ft, true);
+                FillBlank(o, depth + 1);
                 return o;
             }
             return null;
