@@ -182,13 +182,7 @@ public class UIScrollView : MonoBehaviour
             mDragStarted = true;
             if (onDragStarted != null) onDragStarted();
         }
-        Camera cam = UICamera.currentCamera != null ? UICamera.currentCamera : UICamera.mainCamera;
-        if (cam == null) return;
-        Vector2 pos = UICamera.currentTouch.pos;
-        Vector3 depth = cam.WorldToScreenPoint(transform.position);
-        Vector3 now = cam.ScreenToWorldPoint(new Vector3(pos.x, pos.y, depth.z));
-        Vector2 was = pos - UICamera.currentTouch.delta;
-        Vector3 offset = now - cam.ScreenToWorldPoint(new Vector3(was.x, was.y, depth.z));
+        Vector3 offset = WorldDelta(UICamera.currentTouch.pos, UICamera.currentTouch.delta);
         Vector3 local = transform.InverseTransformDirection(offset);
         if (!canMoveHorizontally) local.x = 0f;
         if (!canMoveVertically) local.y = 0f;
@@ -198,6 +192,18 @@ public class UIScrollView : MonoBehaviour
         if (dragEffect != DragEffect.None) mMomentum = Vector3.Lerp(mMomentum, mMomentum + offset * (0.01f * momentumAmount), 0.67f);
         MoveAbsolute(offset);
         if (restrictWithinPanel && dragEffect != DragEffect.MomentumAndSpring) RestrictWithinBounds(true);
+    }
+
+    // The finger's move in world space: under a UIRoot, screen pixels are the root's virtual pixels times its adjustment; else through the camera.
+    Vector3 WorldDelta(Vector2 pos, Vector2 delta)
+    {
+        UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
+        if (root != null) return root.transform.TransformVector(delta * root.pixelSizeAdjustment);
+        Camera cam = UICamera.currentCamera != null ? UICamera.currentCamera : UICamera.mainCamera;
+        if (cam == null) return Vector3.zero;
+        float depth = cam.WorldToScreenPoint(transform.position).z;
+        Vector2 was = pos - delta;
+        return cam.ScreenToWorldPoint(new Vector3(pos.x, pos.y, depth)) - cam.ScreenToWorldPoint(new Vector3(was.x, was.y, depth));
     }
 
     // After the finger is lifted the content glides on and slows down, then is brought back inside.
