@@ -12,8 +12,6 @@ public class EventDelegate
     string mMethodName;
     Callback mCallback;
 
-    public bool oneShot = false;
-
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
@@ -66,7 +64,7 @@ public class EventDelegate
 
     public override bool Equals(object obj)
     {
-        if (obj == null) return !isValid;
+        if (obj == null) return false;
         if (obj is Callback)
         {
             Callback cb = (Callback)obj;
@@ -86,28 +84,12 @@ public class EventDelegate
         return mCallback != null ? "[delegate]" : null;
     }
 
-    /// <summary>Runs every delegate of the list; one-shot ones are removed after they ran.</summary>
+    /// <summary>Runs every delegate of the list, in order; a delegate may change the list while it runs.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        for (int i = 0; i < list.Count; )
-        {
-            EventDelegate del = list[i];
-            if (del == null) { ++i; continue; }
-            del.Execute();
-            if (i >= list.Count) break;
-            if (list[i] != del) continue;
-            if (del.oneShot) { list.RemoveAt(i); continue; }
-            ++i;
-        }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list != null)
-            foreach (EventDelegate del in list)
-                if (del != null && del.isValid) return true;
-        return false;
+        foreach (EventDelegate del in list.ToArray())
+            if (del != null) del.Execute();
     }
 
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
@@ -119,39 +101,22 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         foreach (EventDelegate existing in list)
             if (existing != null && existing.Equals(callback)) return existing;
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+    public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
         if (list == null) return;
         foreach (EventDelegate existing in list)
             if (existing != null && existing.Equals(ev)) return;
-        EventDelegate copy = new EventDelegate();
-        copy.mTarget = ev.mTarget;
-        copy.mMethodName = ev.mMethodName;
-        copy.mCallback = ev.mCallback;
-        copy.oneShot = oneShot;
-        list.Add(copy);
+        list.Add(ev);
     }
 
     public static bool Remove(List<EventDelegate> list, Callback callback)
@@ -159,14 +124,6 @@ public class EventDelegate
         if (list == null) return false;
         for (int i = 0; i < list.Count; ++i)
             if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(ev)) { list.RemoveAt(i); return true; }
         return false;
     }
 }

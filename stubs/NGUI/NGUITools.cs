@@ -47,7 +47,7 @@ public static class NGUITools
     }
 
     /// <summary>One more than the highest widget depth under the object.</summary>
-    public static int CalculateNextDepth(GameObject go)
+    static int CalculateNextDepth(GameObject go)
     {
         int depth = -1;
         foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>())

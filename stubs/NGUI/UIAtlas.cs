@@ -11,8 +11,6 @@ public class UIAtlas : MonoBehaviour
 
     public Texture texture { get { return material != null ? material.mainTexture : null; } }
 
-    public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value; } }
-
     public UISpriteData GetSprite(string name)
     {
         if (string.IsNullOrEmpty(name)) return null;

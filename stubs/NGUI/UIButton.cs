@@ -4,13 +4,12 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    enum State { Normal, Pressed, Disabled }
 
     /// <summary>The button whose onClick delegates are running.</summary>
     public static UIButton current;
 
     public GameObject tweenTarget;
-    public string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;
     public List<EventDelegate> onClick = new List<EventDelegate>();
@@ -57,14 +56,11 @@ public class UIButton : MonoBehaviour
         }
     }
 
-    public State state { get { return mState; } set { SetState(value); } }
-
-    public void SetState(State state)
+    void SetState(State state)
     {
         CacheNormal();
         mState = state;
         if (state == State.Pressed) SetSprite(pressedSprite);
-        else if (state == State.Hover) SetSprite(hoverSprite);
         else if (state == State.Disabled) SetSprite(disabledSprite);
         else SetSprite(mNormalSprite);
     }

@@ -10,19 +10,13 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 lastPos;
         public Vector2 delta;
         public Vector2 totalDelta;
-        public Camera pressedCam;
-        public GameObject last;
         public GameObject current;
         public GameObject pressed;
         public GameObject dragged;
-        public float pressTime = 0f;
         public float clickTime = 0f;
         public ClickNotification clickNotification = ClickNotification.Always;
-        public bool touchBegan = true;
-        public bool pressStarted = false;
         public bool dragStarted = false;
     }
 
@@ -140,17 +134,13 @@ public class UICamera : MonoBehaviour
     {
         mTouchCam = CameraFor(go, out mTouchUICam);
         MouseOrTouch touch = Begin();
-        touch.pos = touch.lastPos = ScreenPosOf(go, mTouchCam);
+        touch.pos = ScreenPosOf(go, mTouchCam);
         touch.delta = touch.totalDelta = Vector2.zero;
-        touch.pressedCam = mTouchCam;
-        touch.current = touch.last = go;
+        touch.current = go;
         touch.pressed = go;
         touch.dragged = null;
-        touch.pressStarted = true;
         touch.dragStarted = false;
-        touch.touchBegan = false;
         touch.clickNotification = ClickNotification.Always;
-        touch.pressTime = Time.realtimeSinceStartup;
         lastTouchPosition = touch.pos;
         Input.SetMouse(touch.pos, true);
         Notify(go, "OnPress", true);
@@ -160,7 +150,6 @@ public class UICamera : MonoBehaviour
     static void Move(Vector2 step)
     {
         MouseOrTouch touch = Begin();
-        touch.lastPos = touch.pos;
         touch.pos += step;
         touch.delta = step;
         touch.totalDelta += step;
@@ -206,11 +195,9 @@ public class UICamera : MonoBehaviour
         {
             Notify(touch.current, "OnDrop", touch.dragged);
         }
-        touch.pressStarted = false;
         touch.dragStarted = false;
         touch.pressed = null;
         touch.dragged = null;
-        touch.touchBegan = true;
         End();
     }
 

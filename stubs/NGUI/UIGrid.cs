@@ -1,5 +1,4 @@
 // Stands in for NGUI's UIGrid: lays its children out in rows or columns of a fixed cell size.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
@@ -10,35 +9,16 @@ public class UIGrid : MonoBehaviour
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public bool hideInactive = false;
-    public bool repositionNow = false;
 
     void Start() { Reposition(); }
-
-    void Update()
-    {
-        if (repositionNow) Reposition();
-    }
-
-    /// <summary>The children to lay out, in the hierarchy's order (the active ones only when hideInactive).</summary>
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < transform.childCount; ++i)
-        {
-            Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-        }
-        return list;
-    }
 
     /// <summary>Puts each child in its cell: along the row (or column), starting a new one after maxPerLine.</summary>
     public void Reposition()
     {
-        repositionNow = false;
         int x = 0, y = 0;
-        foreach (Transform t in GetChildList())
+        for (int i = 0; i < transform.childCount; ++i)
         {
+            Transform t = transform.GetChild(i);
             float z = t.localPosition.z;
             t.localPosition = arrangement == Arrangement.Horizontal
                 ? new Vector3(cellWidth * x, -cellHeight * y, z)

@@ -1,14 +1,9 @@
-// Stands in for NGUI's UIInput: a text field whose value its label shows, with onChange and onSubmit delegates.
-using System.Collections.Generic;
+// Stands in for NGUI's UIInput: a text field whose value its label shows.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public static UIInput current;
-
     public UILabel label;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     [SerializeField] protected string mValue = "";
 
@@ -17,23 +12,8 @@ public class UIInput : MonoBehaviour
         get { return mValue; }
         set
         {
-            string v = value ?? "";
-            if (mValue == v) return;
-            mValue = v;
-            if (label != null) label.text = v;
-            UIInput previous = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = previous; }
+            mValue = value ?? "";
+            if (label != null) label.text = mValue;
         }
-    }
-
-    /// <summary>The text was confirmed: runs the onSubmit delegates.</summary>
-    public void Submit()
-    {
-        UIInput previous = current;
-        current = this;
-        try { EventDelegate.Execute(onSubmit); }
-        finally { current = previous; }
     }
 }

@@ -14,17 +14,13 @@ public class UIPanel : UIRect
     [SerializeField] float mAlpha = 1f;
     [SerializeField] int mDepth = 0;
     [SerializeField] Clipping mClipping = Clipping.None;
+    // The clip rectangle as centre x, y and size x, y, before the offset.
     [SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
     [SerializeField] Vector2 mClipOffset = Vector2.zero;
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 
     public int depth { get { return mDepth; } set { mDepth = value; } }
-
-    public Clipping clipping { get { return mClipping; } set { mClipping = value; } }
-
-    /// <summary>The clip rectangle as centre x, y and size x, y, before the offset.</summary>
-    public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
 
     public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
 

@@ -29,7 +29,7 @@ public class UIProgressBar : MonoBehaviour
     }
 
     /// <summary>Shows the value: a filled foreground sprite is filled that far.</summary>
-    public virtual void ForceUpdate()
+    void ForceUpdate()
     {
         UIBasicSprite sprite = foregroundWidget as UIBasicSprite;
         if (sprite != null && sprite.type == UIBasicSprite.Type.Filled) sprite.fillAmount = mValue;

@@ -14,7 +14,7 @@ public class UIRoot : MonoBehaviour
     public int maximumHeight = 1536;
 
     /// <summary>The height of the screen in the interface's virtual pixels.</summary>
-    public int activeHeight
+    int activeHeight
     {
         get
         {

@@ -6,18 +6,12 @@ public class UIScrollView : MonoBehaviour
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
     public enum DragEffect { None, Momentum, MomentumAndSpring }
 
-    public delegate void OnDragNotification();
-
     public Movement movement = Movement.Horizontal;
     public DragEffect dragEffect = DragEffect.MomentumAndSpring;
     public bool restrictWithinPanel = true;
     public float momentumAmount = 35f;
-    public Vector2 customMovement = new Vector2(1f, 0f);
     public UIProgressBar horizontalScrollBar;
     public UIProgressBar verticalScrollBar;
-
-    public OnDragNotification onDragStarted;
-    public OnDragNotification onDragFinished;
 
     UIPanel mPanel;
     bool mPressed = false;
@@ -33,22 +27,12 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    public bool isDragging { get { return mPressed && mDragStarted; } }
-
-    public Vector3 currentMomentum { get { return mMomentum; } set { mMomentum = value; } }
-
     /// <summary>The box around the content's widgets, in the scroll view's own space.</summary>
     public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform, false); } }
 
-    public bool canMoveHorizontally
-    {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }
-    }
+    bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
 
-    public bool canMoveVertically
-    {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
-    }
+    bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
 
     void OnEnable()
     {
@@ -81,7 +65,7 @@ public class UIScrollView : MonoBehaviour
     }
 
     /// <summary>Moves the content by a world-space offset.</summary>
-    public void MoveAbsolute(Vector3 absolute)
+    void MoveAbsolute(Vector3 absolute)
     {
         Vector3 a = transform.InverseTransformPoint(absolute);
         Vector3 b = transform.InverseTransformPoint(Vector3.zero);
@@ -134,14 +118,14 @@ public class UIScrollView : MonoBehaviour
         mIgnoreBars = false;
     }
 
-    public void DisableSpring()
+    void DisableSpring()
     {
         SpringPanel[] sp = GetComponents<SpringPanel>();
         if (sp.Length > 0) sp[0].enabled = false;
     }
 
     /// <summary>Brings the content back inside the panel, at once or by a spring; false when it was inside.</summary>
-    public bool RestrictWithinBounds(bool instant)
+    bool RestrictWithinBounds(bool instant)
     {
         Bounds b = bounds;
         Vector3 constraint = panel.CalculateConstrainOffset(b.min, b.max);
@@ -168,7 +152,6 @@ public class UIScrollView : MonoBehaviour
         {
             mPressed = false;
             if (restrictWithinPanel) RestrictWithinBounds(dragEffect != DragEffect.MomentumAndSpring);
-            if (mDragStarted && onDragFinished != null) onDragFinished();
             mDragStarted = false;
         }
     }
@@ -177,16 +160,11 @@ public class UIScrollView : MonoBehaviour
     public void Drag()
     {
         if (!mPressed || UICamera.currentTouch == null) return;
-        if (!mDragStarted)
-        {
-            mDragStarted = true;
-            if (onDragStarted != null) onDragStarted();
-        }
+        mDragStarted = true;
         Vector3 offset = WorldDelta(UICamera.currentTouch.pos, UICamera.currentTouch.delta);
         Vector3 local = transform.InverseTransformDirection(offset);
         if (!canMoveHorizontally) local.x = 0f;
         if (!canMoveVertically) local.y = 0f;
-        if (movement == Movement.Custom) { local.x *= customMovement.x; local.y *= customMovement.y; }
         local.z = 0f;
         offset = transform.TransformDirection(local);
         if (dragEffect != DragEffect.None) mMomentum = Vector3.Lerp(mMomentum, mMomentum + offset * (0.01f * momentumAmount), 0.67f);

@@ -14,7 +14,7 @@ public class UISprite : UIBasicSprite
 
     public override Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : null; } set { } }
 
-    public UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
+    UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
 
     /// <summary>Snaps to whole pixels and, for simple and filled sprites, takes the sprite's own size.</summary>
     public override void MakePixelPerfect()

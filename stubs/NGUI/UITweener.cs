@@ -15,7 +15,6 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
-    public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted = false;
@@ -23,10 +22,7 @@ public abstract class UITweener : MonoBehaviour
     float mFactor = 0f;
     float mAmountPerDelta = 1f;
 
-    /// <summary>How far along the tween is, 0 at the start and 1 at the end.</summary>
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    public float amountPerDelta
+    float amountPerDelta
     {
         get
         {
@@ -74,12 +70,6 @@ public abstract class UITweener : MonoBehaviour
 
     void OnDisable() { mStarted = false; }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
-
     /// <summary>Sets the value for that point of the tween, through the easing method.</summary>
     public void Sample(float factor, bool isFinished)
     {
@@ -116,7 +106,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     /// <summary>Goes back to the start of the current direction, waiting for the delay again.</summary>
     public void ResetToBeginning()
@@ -126,26 +115,13 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
-    }
-
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     /// <summary>The tween of that type on the object (added if missing), set to play from the start over the duration.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T[] found = go.GetComponents<T>();
-        T comp = null;
-        foreach (T t in found) if (t.tweenGroup == 0) { comp = t; break; }
-        if (comp == null)
-        {
-            comp = go.AddComponent<T>();
-            if (comp == null) return null;
-        }
+        T comp = found.Length > 0 ? found[0] : go.AddComponent<T>();
         comp.mStarted = false;
         comp.duration = duration;
         comp.mFactor = 0f;

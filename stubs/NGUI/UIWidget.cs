@@ -11,35 +11,27 @@ public class UIWidget : UIRect
     [SerializeField] protected int mHeight = 100;
     [SerializeField] protected int mDepth = 0;
 
-    public bool autoResizeBoxCollider = false;
-
     protected UIPanel mPanel;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
 
-    /// <summary>The alpha drawn on screen: this widget's times its panel's.</summary>
-    public float finalAlpha { get { return panel != null ? mColor.a * panel.alpha : mColor.a; } }
-
     public int depth { get { return mDepth; } set { mDepth = value; } }
 
     public int width
     {
         get { return mWidth; }
-        set { mWidth = Mathf.Max(2, value); ResizeCollider(); }
+        set { mWidth = Mathf.Max(2, value); }
     }
 
     public int height
     {
         get { return mHeight; }
-        set { mHeight = Mathf.Max(2, value); ResizeCollider(); }
+        set { mHeight = Mathf.Max(2, value); }
     }
 
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-
-    /// <summary>Where the pivot sits in the rectangle: 0 left or bottom, 1 right or top.</summary>
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
@@ -72,12 +64,6 @@ public class UIWidget : UIRect
     {
         mWidth = Mathf.Max(2, w);
         mHeight = Mathf.Max(2, h);
-        ResizeCollider();
-    }
-
-    public void ResizeCollider()
-    {
-        if (autoResizeBoxCollider) NGUITools.UpdateWidgetCollider(gameObject);
     }
 
     /// <summary>Snaps the widget to whole pixels: position and scale rounded.</summary>
@@ -94,7 +80,7 @@ public class UIWidget : UIRect
     {
         get
         {
-            Vector2 po = pivotOffset;
+            Vector2 po = NGUIMath.GetPivotOffset(mPivot);
             float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
             float x1 = x0 + mWidth, y1 = y0 + mHeight;
             return new Vector3[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
