@@ -111,6 +111,7 @@ public class UICamera : MonoBehaviour
 
     static Camera mTouchCam;
     static UICamera mTouchUICam;
+    static GameObject mLastClicked;
 
     // Makes the touch current, as the event system does while it sends its messages.
     static MouseOrTouch Begin()
@@ -187,8 +188,10 @@ public class UICamera : MonoBehaviour
                 float time = Time.realtimeSinceStartup;
                 GameObject go = touch.pressed;
                 Notify(go, "OnClick", null);
-                if (touch.clickTime + 0.35f > time) Notify(go, "OnDoubleClick", null);
+                // A second click on the same object within 0.35 s is also a double click.
+                if (go == mLastClicked && time >= touch.clickTime && time < touch.clickTime + 0.35f) Notify(go, "OnDoubleClick", null);
                 touch.clickTime = time;
+                mLastClicked = go;
             }
         }
         else if (touch.dragStarted)
