@@ -60,10 +60,10 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            UITweener before = current;
+            UITweener previous = current;
             current = this;
             try { EventDelegate.Execute(onFinished); }
-            finally { current = before; }
+            finally { current = previous; }
         }
         else Sample(mFactor, false);
     }
@@ -79,21 +79,20 @@ public abstract class UITweener : MonoBehaviour
             case Method.EaseIn: val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val)); break;
             case Method.EaseOut: val = Mathf.Sin(0.5f * Mathf.PI * val); break;
             case Method.EaseInOut: val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI); break;
-            case Method.BounceIn: val = Bounce(val); break;
-            case Method.BounceOut: val = 1f - Bounce(1f - val); break;
+            case Method.BounceIn: val = 1f - BounceOut(1f - val); break;
+            case Method.BounceOut: val = BounceOut(val); break;
         }
         OnUpdate(val, isFinished);
     }
 
-    // A ball dropped from 1 reaching 0 with bounces, read backwards.
-    static float Bounce(float val)
+    // The bounce of a ball dropped on the floor: it lands at 1 and bounces lower each time.
+    static float BounceOut(float t)
     {
-        val = 1f - val;
-        if (val < 0.363636f) val = 7.5685f * val * val;
-        else if (val < 0.727272f) { val -= 0.545454f; val = 7.5625f * val * val + 0.75f; }
-        else if (val < 0.909090f) { val -= 0.818181f; val = 7.5625f * val * val + 0.9375f; }
-        else { val -= 0.9545454f; val = 7.5625f * val * val + 0.984375f; }
-        return 1f - val;
+        if (t < 1f / 2.75f) return 7.5625f * t * t;
+        if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
+        if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
+        t -= 2.625f / 2.75f;
+        return 7.5625f * t * t + 0.984375f;
     }
 
     /// <summary>Plays forward or back from where the tween is.</summary>
