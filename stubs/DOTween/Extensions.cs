@@ -45,6 +45,12 @@ namespace DG.Tweening
             return t;
         }
 
+        public static T SetTarget<T>(this T t, object target) where T : Tween
+        {
+            t.target = target;
+            return t;
+        }
+
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
         {
             t.onStart = action;
@@ -108,44 +114,44 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration)
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return Vector(target, () => target.position, v => target.position = v, endValue, duration);
+            return Vector(target, () => target.position, v => target.position = v, endValue, duration, snapping);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return Axis(target, () => target.position.x, v => { Vector3 p = target.position; p.x = v; target.position = p; }, endValue, duration);
+            return Axis(target, () => target.position.x, v => { Vector3 p = target.position; p.x = v; target.position = p; }, endValue, duration, snapping);
         }
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return Axis(target, () => target.position.y, v => { Vector3 p = target.position; p.y = v; target.position = p; }, endValue, duration);
+            return Axis(target, () => target.position.y, v => { Vector3 p = target.position; p.y = v; target.position = p; }, endValue, duration, snapping);
         }
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration)
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return Vector(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
+            return Vector(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, snapping);
         }
 
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return Axis(target, () => target.localPosition.x, v => { Vector3 p = target.localPosition; p.x = v; target.localPosition = p; }, endValue, duration);
+            return Axis(target, () => target.localPosition.x, v => { Vector3 p = target.localPosition; p.x = v; target.localPosition = p; }, endValue, duration, snapping);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return Axis(target, () => target.localPosition.y, v => { Vector3 p = target.localPosition; p.y = v; target.localPosition = p; }, endValue, duration);
+            return Axis(target, () => target.localPosition.y, v => { Vector3 p = target.localPosition; p.y = v; target.localPosition = p; }, endValue, duration, snapping);
         }
 
-        public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration)
+        public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return Axis(target, () => target.localPosition.z, v => { Vector3 p = target.localPosition; p.z = v; target.localPosition = p; }, endValue, duration);
+            return Axis(target, () => target.localPosition.z, v => { Vector3 p = target.localPosition; p.z = v; target.localPosition = p; }, endValue, duration, snapping);
         }
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return Vector(target, () => target.localScale, v => target.localScale = v, endValue, duration);
+            return Vector(target, () => target.localScale, v => target.localScale = v, endValue, duration, false);
         }
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, float endValue, float duration)
@@ -155,7 +161,7 @@ namespace DG.Tweening
 
         public static Tweener DOScaleX(this Transform target, float endValue, float duration)
         {
-            return Axis(target, () => target.localScale.x, v => { Vector3 s = target.localScale; s.x = v; target.localScale = s; }, endValue, duration);
+            return Axis(target, () => target.localScale.x, v => { Vector3 s = target.localScale; s.x = v; target.localScale = s; }, endValue, duration, false);
         }
 
         // Fast mode: each euler angle turns the short way round to the end angle.
@@ -217,20 +223,16 @@ namespace DG.Tweening
             return count;
         }
 
-        private static T SetTarget<T>(this T t, object target) where T : Tween
+        // Snapping rounds the values set to whole numbers.
+        private static TweenerCore<Vector3, Vector3, VectorOptions> Vector(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, bool snapping)
         {
-            t.target = target;
-            return t;
+            DOSetter<Vector3> set = snapping ? v => setter(new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z))) : setter;
+            return DOTween.To(getter, set, endValue, duration).SetTarget(target);
         }
 
-        private static TweenerCore<Vector3, Vector3, VectorOptions> Vector(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        private static Tweener Axis(Transform target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration, bool snapping)
         {
-            return DOTween.To(getter, setter, endValue, duration).SetTarget(target);
-        }
-
-        private static Tweener Axis(Transform target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            return DOTween.To(getter, setter, endValue, duration).SetTarget(target);
+            return DOTween.To(getter, snapping ? v => setter((float)Math.Round(v)) : setter, endValue, duration).SetTarget(target);
         }
 
         private static float ShortTurn(float delta)

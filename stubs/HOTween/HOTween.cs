@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
 using UnityEngine;
 
@@ -9,7 +10,7 @@ namespace Holoville.HOTween
 {
     public static class HOTween
     {
-        private static readonly List<Tweener> tweens = new List<Tweener>();
+        internal static readonly List<Tweener> tweens = new List<Tweener>();
         private static HOTweenComponent ticker;
         private static bool permanent;
 
@@ -58,6 +59,7 @@ namespace Holoville.HOTween
                 if (!Equals(t.target, target)) continue;
                 tweens.Remove(t);
                 t.Apply(1f);
+                t.Completed();
                 count++;
             }
             return count;
@@ -77,6 +79,7 @@ namespace Holoville.HOTween
                 t.elapsed += deltaTime;
                 if (t.elapsed >= t.duration) tweens.Remove(t);
                 t.Apply(t.duration <= 0 ? 1f : Math.Min(t.elapsed / t.duration, 1f));
+                if (t.elapsed >= t.duration) t.Completed();
             }
         }
 
@@ -91,10 +94,17 @@ namespace Holoville.HOTween
     public class TweenParms
     {
         internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
+        internal TweenDelegate.TweenCallback onComplete;
 
         public TweenParms Prop(string propName, object endValOrPlugin)
         {
             props.Add(new KeyValuePair<string, object>(propName, endValOrPlugin));
+            return this;
+        }
+
+        public TweenParms OnComplete(TweenDelegate.TweenCallback function)
+        {
+            onComplete = function;
             return this;
         }
     }
@@ -105,15 +115,35 @@ namespace Holoville.HOTween
         internal readonly float duration;
         internal float elapsed;
         private readonly List<PropertyTween> props = new List<PropertyTween>();
+        private readonly TweenDelegate.TweenCallback onComplete;
 
         internal Tweener(object target, float duration, TweenParms parms)
         {
             this.target = target;
             this.duration = duration;
+            onComplete = parms.onComplete;
             foreach (KeyValuePair<string, object> p in parms.props)
             {
                 PropertyTween prop = PropertyTween.Make(target, p.Key, p.Value);
                 if (prop != null) props.Add(prop);
+            }
+        }
+
+        public void Kill()
+        {
+            HOTween.tweens.Remove(this);
+        }
+
+        internal void Completed()
+        {
+            if (onComplete == null) return;
+            try
+            {
+                onComplete();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 
@@ -123,6 +153,14 @@ namespace Holoville.HOTween
             float eased = t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
             foreach (PropertyTween p in props) p.Apply(target, eased);
         }
+    }
+}
+
+namespace Holoville.HOTween.Core
+{
+    public class TweenDelegate
+    {
+        public delegate void TweenCallback();
     }
 }
 
