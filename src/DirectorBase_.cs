@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System;
-using Funly.SkyStudio;
 using DG.Tweening;
 using DG.Tweening.Core;
 

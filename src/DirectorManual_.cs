@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Funly.SkyStudio;
 
 /// <summary>
 /// Director for the manual show: records every particle with its schedule time and saves the show,

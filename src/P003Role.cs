@@ -1,5 +1,4 @@
 using UnityEngine;
-using DeviceSystem;
 using Holoville.HOTween;
 public class P003Role : QueenRole {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using GALTEVIO;
 
 /// <summary>
 /// Nail-salon mini game scene: five cleaning steps driven by tray tools, then a manicure step

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;
-using Spine.Unity.Modules;
 
 /// <summary>
 /// Diary scene: pages through the male roles one at a time. A page turn plays the book's Spine

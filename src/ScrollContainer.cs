@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using DG.Tweening;
-using Assets.Scripts;
 
 public class ScrollContainer : MonoBehaviour
 {

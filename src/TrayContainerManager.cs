@@ -1,5 +1,4 @@
 using UnityEngine;
-using TimeAndDateCheckTool;
 using System.Collections.Generic;
 using DG.Tweening;
 using DG.Tweening.Core;
