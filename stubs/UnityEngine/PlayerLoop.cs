@@ -387,7 +387,7 @@ namespace UnityEngine
             {
                 if (e.time > Time.time || !s_invokes.Contains(e)) continue;
                 if (e.target.m_destroyed) { s_invokes.Remove(e); continue; }
-                if (e.repeat) e.time = e.rate > 0f ? Math.Max(e.time + e.rate, Time.time - e.rate + 1e-4f) : Time.time + 1e-6f;
+                if (e.repeat) e.time = e.rate > 0f ? e.time + e.rate : Time.time + 1e-6f;
                 else s_invokes.Remove(e);
                 MethodInfo m = FindMessage(e.target.GetType(), e.method);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
@@ -460,6 +460,12 @@ namespace UnityEngine
                 else f.SetValue(c, BlankValue(ft, depth));
             }
         }
+        // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
+        internal static void FillBlank(object o, int depth)
+        {
+            foreach (FieldInfo f in Cloner.Fields(o.GetType(), false))
+                if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth));
+        }
         static object BlankValue(Type ft, int depth)
         {
             if (ft == typeof(string)) return "";
@@ -469,8 +475,7 @@ namespace UnityEngine
                 && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
             {
                 object o = Activator.CreateInstance(ft);
-                foreach (FieldInfo f in Cloner.Fields(ft, false))
-                    if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(o, BlankValue(f.FieldType, depth + 1));
+                FillBlank(o, depth + 1);
                 return o;
             }
             return null;
