@@ -7,5 +7,10 @@ namespace Platform
         {
             UnityEngine.Debug.Log("[GameCenter] achievement " + achievementId + " progress " + percent + "%");
         }
+
+        public static void ReportScore(string leaderboardId, int score)
+        {
+            UnityEngine.Debug.Log("[GameCenter] leaderboard " + leaderboardId + " score " + score);
+        }
     }
 }
