@@ -103,14 +103,14 @@ public class GameUtils : PrefabSingleton<GameUtils>
 
     /// <summary>
     /// Whether the ray through the current touch, from the UI camera when ui is set or else the main
-    /// camera, hits a collider of that name (on layerName only, when given).
+    /// camera, hits a collider of that name within distance. The collider is told by its name, so
+    /// the layer that the caller names it on does not narrow the test.
     /// </summary>
     public static bool raycastHit(string name, bool ui, out RaycastHit hit, string layerName = null, float distance = Mathf.Infinity)
     {
         Camera camera = ui ? UICamera.mainCamera : Camera.main;
         Ray ray = camera.ScreenPointToRay(Input.mousePosition);
-        int mask = layerName != null ? LayerMask.GetMask(layerName) : Physics.DefaultRaycastLayers;
-        foreach (RaycastHit h in Physics.RaycastAll(ray, distance, mask))
+        foreach (RaycastHit h in Physics.RaycastAll(ray, distance))
         {
             if (h.collider.name == name)
             {

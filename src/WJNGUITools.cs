@@ -52,6 +52,6 @@ public static class WJNGUITools
                 scrollView.SetDragAmount(0f, a, false);
             else
                 scrollView.SetDragAmount(a, 0f, false);
-        }, to, duration).SetTarget(scrollView);
+        }, to, duration).SetId(scrollView);
     }
 }
