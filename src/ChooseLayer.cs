@@ -136,7 +136,7 @@ public class ChooseLayer : MonoBehaviour
     /// Loops a finger hint from its current spot toward the target. Each loop is 1.5s of wait, then
     /// three passes of a 2.5s move and a 0.3s pause, 9.9s in all.
     /// </summary>
-    public void SetFingerTipEnable(bool isEnable, GameObject mTargetFingerPosObj)
+    public void SetFingerTipEnable(bool isEnable, GameObject mTargetFingerPosObj = null)
     {
         if (isEnable)
         {

@@ -32,7 +32,7 @@ public class CustomAnimator : MonoBehaviour
         }
     }
 
-    public void PlayAnimation(string name, int order, EventAnimationCompleted callback = null)
+    public void PlayAnimation(string name, int order = (int)AnimationOrder.Stoping, EventAnimationCompleted callback = null)
     {
         animator.SetInteger(name, order);
         WaitForCompletion(callback);
@@ -47,11 +47,14 @@ public class CustomAnimator : MonoBehaviour
         WaitForCompletion(callback);
     }
 
-    public bool IsPlaying(string stateName)
+    /// <summary>
+    /// During a transition both its source and its destination count as playing.
+    /// </summary>
+    public bool IsPlaying(string stateName, int layerIndex = 0)
     {
-        if (animator.IsInTransition(currentLayer) && animator.GetNextAnimatorStateInfo(currentLayer).IsName(stateName))
+        if (animator.IsInTransition(layerIndex) && animator.GetNextAnimatorStateInfo(layerIndex).IsName(stateName))
             return true;
-        return animator.GetCurrentAnimatorStateInfo(currentLayer).IsName(stateName);
+        return animator.GetCurrentAnimatorStateInfo(layerIndex).IsName(stateName);
     }
 
     public void PauseAnimation()

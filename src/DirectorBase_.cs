@@ -15,15 +15,16 @@ public class DirectorBase_ : MonoBehaviour
 {
     /// <summary>
     /// Values of the scene cameras' "dance" Animator parameter (CameraManager.Play): 1 and 2 are
-    /// the idle moves, Exit hands back to the main camera.
+    /// the idle moves, Exit hands back to the main camera, and 100 is back to idle as for the
+    /// dancers (AnimationOrder).
     /// </summary>
     public enum CameraAnimation
     {
-        Stoping = 0,
         OneFormation = 3,
         Princess_Strong = 4,
         Princess_Happy = 5,
         Exit = 6,
+        Stoping = 100,
     }
 
     /// <summary>

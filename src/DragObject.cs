@@ -48,7 +48,6 @@ public class DragObject : MonoBehaviour
     protected bool mIsZorderIncreased;
     protected bool mIsGoingBack;
     protected Vector3 mRealPos;
-    protected Tweener mMoveTween;
 
     void Awake()
     {
@@ -97,6 +96,7 @@ public class DragObject : MonoBehaviour
         if (mIsGoingBack)
         {
             HOTween.Kill(transform);
+            CancelInvoke("NotifyGoBack");
             mIsGoingBack = false;
         }
         else
@@ -122,7 +122,7 @@ public class DragObject : MonoBehaviour
                 .Prop("localScale", StartScale + TouchEffectScaleBy)
                 .Prop("localRotation", StartRotation * Quaternion.Euler(TouchEffectRotationBy)));
             mRealPos = StartPos + TouchEffectPositionBy;
-            mMoveTween = HOTween.To(transform, MoveTime, "localPosition", mRealPos);
+            HOTween.To(transform, MoveTime, "localPosition", mRealPos);
         }
     }
 
@@ -166,12 +166,15 @@ public class DragObject : MonoBehaviour
         mIsGoingBack = true;
         mRealPos = StartPos;
         HOTween.Kill(transform);
-        HOTween.To(transform, GoBackTime, parms.OnComplete(() =>
-        {
-            mIsGoingBack = false;
-            if (OnGoBack != null)
-                OnGoBack(this);
-        }));
+        HOTween.To(transform, GoBackTime, parms);
+        Invoke("NotifyGoBack", GoBackTime);
+    }
+
+    protected void NotifyGoBack()
+    {
+        mIsGoingBack = false;
+        if (OnGoBack != null)
+            OnGoBack(this);
     }
 
     /// <summary>
@@ -182,9 +185,9 @@ public class DragObject : MonoBehaviour
         mRealPos = localPos;
         if (IsSmoothMove)
         {
-            if (mMoveTween != null)
-                mMoveTween.Kill();
-            mMoveTween = HOTween.To(transform, MoveTime, "localPosition", mRealPos);
+            // The step before is finished at once (with the lift), so only one move runs.
+            HOTween.Complete(transform);
+            HOTween.To(transform, MoveTime, "localPosition", mRealPos);
         }
         else
         {

@@ -19,7 +19,7 @@ public class IceInformation : MonoBehaviour
     /// <summary>
     /// Swaps the base texture and fades ice into water. Only true does anything.
     /// </summary>
-    public void ChangeTexture(bool isStartChannge)
+    public void ChangeTexture(bool isStartChannge = true)
     {
         if (isStartChannge)
         {

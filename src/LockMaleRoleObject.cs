@@ -170,7 +170,7 @@ public class LockMaleRoleObject : DirtyObject
             WJUtils.PlayGetFreeRewardVideo(GetFreeKey, true);
         }
         else if (mCurState == State.WaitUnlock)
-            if (LockType == Store.StoreType.Main) Store.ShowMainStore();
+            if (LockType == Store.StoreType.GetAll) Store.ShowMainStore();
             else Store.ShowMiniStore(LockType);
 
     }

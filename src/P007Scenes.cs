@@ -1570,7 +1570,7 @@ public class P007Scenes : PMiniGame
 				bRetPaint = true;
 				mFingernailElementArray[i].isDirty = true;
 			}
-			if (mFingernailElementArray[i].FingerType == FingernailManager.E_FingernailType.eFinger0 && mCanvas.IsFinishDraw(.4f) && !isFinish)
+			if (mFingernailElementArray[i].FingerType == FingernailManager.E_FingernailType.eThumb && mCanvas.IsFinishDraw(.4f) && !isFinish)
 			{
 				mFingernailElementArray[i].FingerCanvas.ClearTexture(mFingernailElementArray[i].FingerCanvas.
 																	 CanvasMaterial.GetTexture("_DrawTex") as RenderTexture, Color.red);

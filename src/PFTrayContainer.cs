@@ -550,7 +550,7 @@ public class PFTrayContainer : MonoBehaviour
         }
     }
 
-    public void BrushJump(bool jump)
+    public void BrushJump(bool jump = true)
     {
         GameObject go = mIcon.gameObject;
         // Killing by transform stops the DOLocalMove reset; killing by go stops the looping

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Flies a thing along an arc to a world position: Shoot sets the flight, which starts on the next
+/// Flies a thing along an arc to a target object: Shoot sets the flight, which starts on the next
 /// frame (startCall) and ends on the target (overCall, and the gather sound while playSound).
 /// </summary>
 public class ParabolaMove : MonoBehaviour
 {
-    public Vector3 targetPosition;
+    public GameObject targetPosition;
     public bool playSound = true;
     public float height = 1f;
     public ED_Void startCall;
@@ -16,7 +16,7 @@ public class ParabolaMove : MonoBehaviour
     protected float mDuration;
     protected float mTime = -1f;
 
-    public void Shoot(Vector3 target, float duration)
+    public void Shoot(GameObject target, float duration)
     {
         targetPosition = target;
         mDuration = duration;
@@ -39,7 +39,7 @@ public class ParabolaMove : MonoBehaviour
         mTime += Time.deltaTime;
         float t = mDuration > 0f ? Mathf.Clamp01(mTime / mDuration) : 1f;
         // The arc rises to height above the straight line at the middle of the flight.
-        transform.position = Vector3.Lerp(mStartPosition, targetPosition, t) + Vector3.up * height * 4f * t * (1f - t);
+        transform.position = Vector3.Lerp(mStartPosition, targetPosition.transform.position, t) + Vector3.up * height * 4f * t * (1f - t);
         if (t >= 1f)
         {
             mTime = -1f;

@@ -319,7 +319,7 @@ public class SceneManual_ : SceneBase_
     {
         // Usable items are applied; GetFree items start a reward video, Locked items open the
         // store.
-        if (sender.CurState == ScrollItem.State.New || sender.CurState == ScrollItem.State.Downloaded || sender.CurState == ScrollItem.State.Selected)
+        if (sender.CurState == ScrollItem.State.New || sender.CurState == ScrollItem.State.Normal || sender.CurState == ScrollItem.State.Selected)
         {
             Singleton<GameProgressData>.Instance.SetDress(roleController.mRole.mFirstRole.GetComponent<QueenRole>().RoleKey, sender.Template.Type.ToString(), sender.Template.key);
             p001ScrollLayer.SetIsNewSign(sender.Template.key, false);
@@ -351,7 +351,7 @@ public class SceneManual_ : SceneBase_
     //拖拽到底部一瞬间
     private void OnMovingItem(ScrollItem sender, Vector3 collisionPos)
     {
-        if (sender.CurState == ScrollItem.State.New || sender.CurState == ScrollItem.State.Downloaded)
+        if (sender.CurState == ScrollItem.State.New || sender.CurState == ScrollItem.State.Normal)
         {
             p001ScrollLayer.SetIsNewSign(sender.Template.key, false);
         }

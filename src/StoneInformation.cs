@@ -57,7 +57,7 @@ public class StoneInformation : MonoBehaviour
         indexSuffix = arrStr[1];
     }
 
-    public void ChangeTexture(bool isStartChange)
+    public void ChangeTexture(bool isStartChange = true)
     {
         // Hot is drawn over mid and mid over cold. Hot fades in 1.5 s, then mid fades in 1.5 s,
         // while cold stays visible. Passing false does nothing.
