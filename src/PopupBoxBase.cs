@@ -249,7 +249,7 @@ public class PopupBoxBase : MonoBehaviour
         });
     }
     
-    public void Show(ED_Void onshowed, PopupMode mode = PopupMode.ScaleOutback)
+    public void Show(ED_Void onshowed = null, PopupMode mode = PopupMode.ScaleOutback)
     {
         EventPopupModeCallback evt = null;
         // The mode is stored so Hide plays the matching reverse animation.
@@ -279,7 +279,7 @@ public class PopupBoxBase : MonoBehaviour
         });
     }
 
-    public void Hide(ED_Void onhide, bool autoDestroy = false)
+    public void Hide(ED_Void onhide = null, bool autoDestroy = false)
     {
         EventPopupModeCallback evt = null;
         switch (this.mPopupMode)
