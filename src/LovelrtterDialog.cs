@@ -5,7 +5,7 @@ public class LovelrtterDialog : PopupBoxBase
 	public P009Scenes	curGame;
 	public ED_Void		callBack;
 
-	public static void  ShowDialog(P009Scenes cur, ED_Void callback)
+	public static void  ShowDialog(P009Scenes cur, ED_Void callback = null)
 	{
 		GameObject root = GameObject.Find("UI Root");
 		root = NGUITools.AddChild(root, Resources.Load<GameObject>("UI/P009/LovelrtterDialog"));

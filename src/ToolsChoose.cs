@@ -16,7 +16,7 @@ public class ToolsChoose : PopupBoxBase
     /// <summary>
     /// The fields are set before Show because SuperStart reads chooseList.
     /// </summary>
-    public static void ShowToolsChoose(PMiniGame cur, List<int> lis, ED_Void callback)
+    public static void ShowToolsChoose(PMiniGame cur, List<int> lis, ED_Void callback = null)
     {
         GameObject uiRoot = GameObject.Find("UI Root");
         uiRoot = NGUITools.AddChild(uiRoot, Resources.Load("UI/Prefabs/P002/ToolsChoose") as GameObject);
