@@ -84,6 +84,12 @@ public class CustomAnimator : MonoBehaviour
             return;
 
         AnimatorStateInfo current = animator.GetCurrentAnimatorStateInfo(currentLayer);
+        // An animator that plays no state at all (no controller) has nothing to wait for.
+        if (current.fullPathHash == 0 && !animator.IsInTransition(currentLayer))
+        {
+            Complete();
+            return;
+        }
         if (animator.IsInTransition(currentLayer))
         {
             if (!mIsEntered)
