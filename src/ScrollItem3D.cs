@@ -4,7 +4,8 @@ using UnityEngine;
 /// One entry of the ScrollView3D carousel. Its collider takes the touches: a drag moves the whole
 /// carousel along the ground plane (damped by ScrollView3D.DealSide), the release lets it glide on
 /// with the last step and spring back inside its edges, and a tap without a drag reports this
-/// entry's index through clickEvent. Nothing moves while canScroll is off.
+/// entry's index through clickEvent. Nothing moves while canScroll is off. PlayClick plays the
+/// entry's Spine "click" animation once (its length is the home scene's spineTime for the slot).
 /// </summary>
 public class ScrollItem3D : MonoBehaviour
 {
@@ -56,5 +57,12 @@ public class ScrollItem3D : MonoBehaviour
     {
         if (!mIsMoved && scrollView.canScroll && scrollView.clickEvent != null)
             scrollView.clickEvent(index);
+    }
+
+    public void PlayClick()
+    {
+        Spine.Unity.SkeletonAnimation ske = GetComponentInChildren<Spine.Unity.SkeletonAnimation>();
+        if (ske != null)
+            ske.AnimationState.SetAnimation(0, "click", false);
     }
 }
