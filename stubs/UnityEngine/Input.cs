@@ -36,6 +36,10 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f + 1 == Time.frameCount; }
 
+        // No touch screen: no finger is ever down, and asking for one fails as Unity does out of range.
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
+
         public static bool GetMouseButton(int button) { return button == 0 && (mouseDown ? Time.frameCount >= mouseEdgeFrame : Time.frameCount < mouseEdgeFrame); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown && Time.frameCount == mouseEdgeFrame; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseDown && Time.frameCount == mouseEdgeFrame; }
