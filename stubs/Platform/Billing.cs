@@ -7,6 +7,11 @@ namespace Platform
     {
         static readonly HashSet<string> sPaid = new HashSet<string>();
 
+        static Billing()
+        {
+            UnityEngine.PlayerLoop.Resetting += () => sPaid.Clear();
+        }
+
         public static bool IsPurchased(string productId)
         {
             return productId != null && sPaid.Contains(productId);
