@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class Game2Tests
+{
+    // The home carousel: a tap on an entry reports that entry, a drag moves the carousel instead.
+    [Fact]
+    public void CarouselTapReportsEntryAndDragScrollsWithoutTap()
+    {
+        PlayerLoop.Reset();
+        Camera.main.transform.position = new Vector3(0, 0, -10);
+        GameObject scrollGo = new GameObject("Scroll");
+        scrollGo.SetActive(false);
+        var items = new List<GameObject>();
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject item = new GameObject("Item" + i);
+            item.transform.parent = scrollGo.transform;
+            item.transform.localPosition = new Vector3(2 * i, 0, 0);
+            item.AddComponent<BoxCollider>();
+            item.AddComponent<ScrollItem3D>();
+            items.Add(item);
+        }
+        ScrollView3D scroll = scrollGo.AddComponent<ScrollView3D>();
+        scroll.autoGrid = false;
+        scroll.vertical = false;
+        scroll.start = new GameObject("start");
+        scroll.end = new GameObject("end");
+        scroll.end.transform.position = new Vector3(4, 0, 0);
+        scroll.midLine = new GameObject("mid");
+        scroll.midLine.transform.position = new Vector3(100, 0, 0);
+        scrollGo.transform.parent = new GameObject("Art").transform;
+        var taps = new List<int>();
+        scroll.clickEvent += i => taps.Add(i);
+        scrollGo.SetActive(true);
+        PlayerLoop.Frame();
+
+        UICamera.Tap(items[1]);
+        Assert.Equal(new[] { 1 }, taps);
+
+        UICamera.Drag(items[2], new Vector2(-300, 0));
+        Assert.Equal(new[] { 1 }, taps);
+        Assert.True(scrollGo.transform.position.x < 0);
+    }
+
+    // The shelves: every dress-up item is a shelf entry of its own type, and partners are locked
+    // on the shelf as their own table locks them.
+    [Fact]
+    public void ShelfHoldsDressItemsByTypeAndLocksPartners()
+    {
+        foreach (DressupTemplate d in DressupTemplate.Lis())
+            Assert.Equal(d.Type, Assert.Single(ScrollItemTemplate.Lis(d.key)).Type);
+        Assert.False(ScrollItemTemplate.Lis("MaleRole01")[0].IsLocked);
+        Assert.True(ScrollItemTemplate.Lis("MaleRole02")[0].CanGetFree);
+    }
+}
