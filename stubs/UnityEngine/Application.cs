@@ -10,7 +10,6 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get { return "1.0"; } }
-        public static string loadedLevelName { get { return PlayerLoop.s_loadedLevel; } }
 
         public static void LoadLevel(string name) { PlayerLoop.QueueLoad(name, false); }
         public static void LoadLevelAdditive(string name) { PlayerLoop.QueueLoad(name, true); }

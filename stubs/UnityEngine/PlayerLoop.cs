@@ -107,17 +107,6 @@ namespace UnityEngine
             foreach (GameObject go in s_objects) if (!go.m_destroyed) r.Add(go);
             return r;
         }
-        internal static int RootIndex(Transform t)
-        {
-            int i = 0;
-            foreach (GameObject go in s_objects)
-            {
-                if (go.m_destroyed || go.transform.m_parent != null) continue;
-                if (go.transform == t) return i;
-                i++;
-            }
-            return -1;
-        }
 
         internal static void EnterScene(GameObject go)
         {
@@ -266,7 +255,7 @@ namespace UnityEngine
             if (m == null) return;
             object r = Call(m, target, null);
             IEnumerator routine = r as IEnumerator;
-            if (routine != null && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, routine, name);
+            if (routine != null && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, routine);
         }
 
         static MethodInfo FindMethod(Type type, string name, object value, out bool withArg)
@@ -314,7 +303,7 @@ namespace UnityEngine
             return Call(m, mb, withArg ? new[] { value } : null) as IEnumerator;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.m_gameObject.m_inScene || !owner.m_gameObject.activeInHierarchy)
@@ -322,7 +311,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_owner = owner, m_routine = routine, m_methodName = methodName };
+            var co = new Coroutine { m_owner = owner, m_routine = routine };
             s_coroutines.Add(co);
             Advance(co);
             return co;
@@ -338,7 +327,7 @@ namespace UnityEngine
             co.m_wait = y;
             co.m_resumeFrame = Time.frameCount + 1;
             if (y is WaitForSeconds) co.m_resumeTime = Time.time + ((WaitForSeconds)y).m_Seconds;
-            else if (y is IEnumerator) co.m_wait = StartCoroutine(co.m_owner, (IEnumerator)y, null);
+            else if (y is IEnumerator) co.m_wait = StartCoroutine(co.m_owner, (IEnumerator)y);
         }
 
         static bool Ready(Coroutine co)
@@ -412,7 +401,6 @@ namespace UnityEngine
                 foreach (GameObject go in SceneObjects())
                     if (go.transform.m_parent == null && !go.m_dontDestroy) DestroyNow(go);
                 s_loadedLevel = load.name;
-                Time.LevelLoaded();
             }
             GameObject root = new GameObject(load.name);
             root.m_placeholder = true;

@@ -1,11 +1,10 @@
-// Stand-in for Unity's Time: follows the frames of PlayerLoop (1/60 s each, scaled by timeScale).
+// Stand-in for Unity's Time: follows the frames of PlayerLoop (1/60 s each).
 namespace UnityEngine
 {
     public static class Time
     {
-        static float s_time, s_unscaledTime, s_deltaTime, s_unscaledDeltaTime, s_levelLoadTime;
+        static float s_time, s_unscaledTime, s_deltaTime, s_unscaledDeltaTime;
         static int s_frameCount;
-        static float s_timeScale = 1f;
         static float s_fixedDeltaTime = 0.02f;
 
         public static float time { get { return s_time; } }
@@ -13,9 +12,7 @@ namespace UnityEngine
         public static float unscaledTime { get { return s_unscaledTime; } }
         public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
         public static float realtimeSinceStartup { get { return s_unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return s_time - s_levelLoadTime; } }
         public static int frameCount { get { return s_frameCount; } }
-        public static float timeScale { get { return s_timeScale; } set { s_timeScale = value; } }
         public static float fixedDeltaTime { get { return s_fixedDeltaTime; } set { s_fixedDeltaTime = value; } }
 
         internal static void BeginFrame(float frameTime)
@@ -23,15 +20,13 @@ namespace UnityEngine
             s_frameCount++;
             s_unscaledDeltaTime = frameTime;
             s_unscaledTime += frameTime;
-            s_deltaTime = frameTime * s_timeScale;
+            s_deltaTime = frameTime;
             s_time += s_deltaTime;
         }
-        internal static void LevelLoaded() { s_levelLoadTime = s_time; }
         internal static void Reset()
         {
-            s_time = s_unscaledTime = s_deltaTime = s_unscaledDeltaTime = s_levelLoadTime = 0f;
+            s_time = s_unscaledTime = s_deltaTime = s_unscaledDeltaTime = 0f;
             s_frameCount = 0;
-            s_timeScale = 1f;
             s_fixedDeltaTime = 0.02f;
         }
     }
