@@ -17,4 +17,33 @@ public class EngineTests
         Assert.InRange(Assert.Single(main), 0.99f, 1.02f);
         Assert.False(timer.IsStart);
     }
+
+    [Fact]
+    public void GotoSceneDropsSecondRequestAndLoadKeepsOnlyDontDestroyOnLoadRoots()
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.Scenes["LoadingScene"] = typeof(LoadingScene);
+        PlayerLoop.Scenes["LoadingBlankScene"] = typeof(LoadingBlankScene);
+        PlayerLoop.Scenes["First"] = null;
+        PlayerLoop.Scenes["Second"] = null;
+        LoadingScene.IsLoading = false;
+        var old = new GameObject("old");
+
+        LoadingScene.GotoScene("First");
+        LoadingScene.GotoScene("Second");
+        GameObject loading = null;
+        for (int i = 0; i < 600 && old != null; i++)
+        {
+            PlayerLoop.Frame();
+            if (loading == null) loading = GameObject.Find("LoadingScene");
+        }
+        Assert.True(old == null);
+        Assert.True(loading != null);
+        PlayerLoop.Run(5f);
+
+        Assert.False(LoadingScene.IsLoading);
+        Assert.True(loading == null);
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.parent == null && t.name == "First");
+        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "Second" || t.name == "LoadingBlankScene");
+    }
 }
