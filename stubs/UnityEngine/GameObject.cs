@@ -83,12 +83,19 @@ namespace UnityEngine
             return c;
         }
 
-        // Singular lookups: on a placeholder, a missing component is added (the scene would have held it).
+        // Singular lookups: on a placeholder, a missing component is added (the scene would have held it, so it
+        // was awoken when the object was loaded, even if the object has been deactivated since).
         Component AddMissing(Type type)
         {
             if (!m_placeholder || m_destroyed || !typeof(Component).IsAssignableFrom(type)) return null;
             Type plain = PlayerLoop.PlainKind(type);
-            return plain == null ? null : AddComponent(plain);
+            Component c = plain == null ? null : AddComponent(plain);
+            if (c != null && m_inScene && !c.m_awoken)
+            {
+                c.m_awoken = true;
+                PlayerLoop.CallMessage(c, "Awake");
+            }
+            return c;
         }
 
         internal Component GetComponent(Type type, bool add)
