@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics queries (Raycast, RaycastAll, OverlapSphere) over the colliders' shapes, with RaycastHit.
+// Stand-in for Unity's Physics queries (Raycast, RaycastAll, OverlapSphere) over the colliders' shapes, with RaycastHit and LayerMask.
 using System;
 using System.Collections.Generic;
 
@@ -139,6 +139,26 @@ namespace UnityEngine
             for (int i = 1; i < 8; i++)
                 b.Encapsulate(t.TransformPoint(center + new Vector3((i & 1) != 0 ? e.x : -e.x, (i & 2) != 0 ? e.y : -e.y, (i & 4) != 0 ? e.z : -e.z)));
             return b;
+        }
+    }
+
+    public struct LayerMask
+    {
+        // Unity's built-in layers and the project's own NGUI layer, 8 (SpringTransfromObj tells UI by it);
+        // the project's layer settings are not shipped.
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "NGUI" };
+
+        public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string n in layerNames)
+            {
+                int layer = NameToLayer(n);
+                if (layer >= 0) mask |= 1 << layer;
+            }
+            return mask;
         }
     }
 }
