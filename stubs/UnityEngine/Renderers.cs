@@ -1,4 +1,4 @@
-// Stand-in for Unity's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, MeshFilter): they hold materials and meshes, and draw nothing.
+// Stand-in for Unity's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, MeshFilter, Sprite): they hold materials and meshes, and draw nothing.
 namespace UnityEngine
 {
     public abstract class Renderer : Component
@@ -76,6 +76,13 @@ namespace UnityEngine
 
         // With no skinning here the baked mesh is the shared mesh as it stands.
         public void BakeMesh(Mesh mesh) { if (sharedMesh != null) sharedMesh.CopyTo(mesh); }
+    }
+
+    public class Sprite : Object { }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
     }
 
     public class MeshFilter : Component
