@@ -26,11 +26,13 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
 
-        internal Material() : this((Shader)null) { }
+        // A blank material stands for one of the art's (not shipped): its unset textures are blank textures.
+        readonly bool blank;
+        internal Material() : this((Shader)null) { blank = true; }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
-            shader = source.shader; renderQueue = source.renderQueue; name = source.name;
+            shader = source.shader; renderQueue = source.renderQueue; name = source.name; blank = source.blank;
             foreach (var p in source.props) props[p.Key] = p.Value;
         }
 
@@ -41,7 +43,11 @@ namespace UnityEngine
 
         public bool HasProperty(string name) { return props.ContainsKey(name); }
         public void SetTexture(string name, Texture value) { props[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name, null); }
+        public Texture GetTexture(string name)
+        {
+            if (blank && !props.ContainsKey(name)) props[name] = new Texture2D { name = name };
+            return Get<Texture>(name, null);
+        }
         public void SetColor(string name, Color value) { props[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetFloat(string name, float value) { props[name] = value; }

@@ -19,7 +19,7 @@ namespace UnityEngine
 
         // The first use of material(s) gives this renderer its own copies, as Unity does. A renderer
         // without materials gets blank ones (the scene's art is not shipped): one, or on a
-        // placeholder object two, the most material slots the game's scripts use.
+        // placeholder object five, the most material slots the game's scripts use.
         public Material material
         {
             get { return materials[0]; }
@@ -31,8 +31,8 @@ namespace UnityEngine
             {
                 if (shared.Length == 0)
                 {
-                    shared = new Material[gameObject.m_placeholder ? 2 : 1];
-                    for (int i = 0; i < shared.Length; i++) shared[i] = new Material((Shader)null);
+                    shared = new Material[gameObject.m_placeholder ? 5 : 1];
+                    for (int i = 0; i < shared.Length; i++) shared[i] = new Material();
                     instanced = true;
                 }
                 if (!instanced)
