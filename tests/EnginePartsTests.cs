@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,25 @@ public class EnginePartsTests
 
         Vector3 corner = cam.ScreenToWorldPoint(new Vector3(0f, 0f, cam.nearClipPlane));
         Assert.False(brush.DrawPoint(corner, Color.red, Vector2.one));
+    }
+
+    // Photo studio (P008): the screen captured through the main camera, cut to the photo frame and
+    // saved, is a real PNG that reads back at the cut size with its pixels.
+    [Fact]
+    public void CapturedPhotoIsSavedAsAPngThatReadsBack()
+    {
+        PlayerLoop.Reset();
+        Screenshot.CaptureScreen(Camera.main);
+        Texture2D photo = Screenshot.ClipCaptureScreenTexture(172, 100, 680, 660);
+        photo.SetPixel(3, 4, Color.red);
+        string path = Path.Combine(Application.persistentDataPath, "photo0.png");
+        Assert.True(Screenshot.SaveLastScreenshot(path));
+
+        var back = new Texture2D(2, 2);
+        Assert.True(back.LoadImage(File.ReadAllBytes(path)));
+        Assert.Equal(680, back.width);
+        Assert.Equal(660, back.height);
+        Assert.Equal(Color.red, back.GetPixel(3, 4));
+        Assert.Equal(new Color(0f, 0f, 0f, 1f), back.GetPixel(5, 4));
     }
 }

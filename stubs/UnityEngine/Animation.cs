@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public string name { get; internal set; }
         public float length { get; internal set; }
-        public AnimationClip clip { get; internal set; }
 
         // A clip that reaches its end (or its start, played backwards) stops and rewinds, as with Unity's default wrap mode.
         public float time
@@ -50,7 +49,7 @@ namespace UnityEngine
                 if (!states.TryGetValue(name, out AnimationState s))
                 {
                     AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
-                    states[name] = s = new AnimationState { name = name, clip = c, length = c.length };
+                    states[name] = s = new AnimationState { name = name, length = c.length };
                 }
                 return s;
             }

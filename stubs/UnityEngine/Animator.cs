@@ -135,16 +135,11 @@ namespace UnityEngine
         }
 
         public void SetLayerWeight(int layerIndex, float weight) { GetLayer(layerIndex).weight = weight; }
-        public float GetLayerWeight(int layerIndex) { return GetLayer(layerIndex).weight; }
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
 
         // CRC-32 of the name, as Unity hashes state and parameter names.
         public static int StringToHash(string name)

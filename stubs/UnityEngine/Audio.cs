@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
@@ -54,7 +53,5 @@ namespace UnityEngine
         public void Stop() { playing = false; pausedAt = -1f; }
         public void Pause() { if (playing && pausedAt < 0f) pausedAt = Time.time; }
         public void UnPause() { if (pausedAt >= 0f) { startTime += Time.time - pausedAt; pausedAt = -1f; } }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

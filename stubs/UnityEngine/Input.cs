@@ -32,7 +32,6 @@ namespace UnityEngine
             if (down != mouseDown) { mouseDown = down; mouseEdgeFrame = Time.frameCount + 1; }
         }
 
-        public static bool GetKey(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyDown(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f + 1 == Time.frameCount; }
 
@@ -42,7 +41,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return button == 0 && (mouseDown ? Time.frameCount >= mouseEdgeFrame : Time.frameCount < mouseEdgeFrame); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown && Time.frameCount == mouseEdgeFrame; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseDown && Time.frameCount == mouseEdgeFrame; }
 
         static Input() { PlayerLoop.Resetting += Reset; }
 

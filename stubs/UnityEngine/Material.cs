@@ -5,19 +5,8 @@ namespace UnityEngine
 {
     public class Shader : Object
     {
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-
         // Every shader name is taken as present: the project's shaders are not shipped.
         public static Shader Find(string name) { return new Shader { name = name }; }
-
-        public static int PropertyToID(string name)
-        {
-            lock (ids)
-            {
-                if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
-                return id;
-            }
-        }
     }
 
     public class Material : Object
@@ -41,7 +30,6 @@ namespace UnityEngine
 
         T Get<T>(string name, T blank) { return props.TryGetValue(name, out object v) && v is T t ? t : blank; }
 
-        public bool HasProperty(string name) { return props.ContainsKey(name); }
         public void SetTexture(string name, Texture value) { props[name] = value; }
         public Texture GetTexture(string name)
         {
@@ -51,8 +39,5 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { props[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetFloat(string name, float value) { props[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetInt(string name, int value) { props[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
     }
 }

@@ -7,11 +7,9 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Vector2 textureCoord { get; set; }
         public Vector2 textureCoord2 { get; set; }
-        public int triangleIndex { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
@@ -19,7 +17,6 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
@@ -49,7 +46,7 @@ namespace UnityEngine
             return hits.ToArray();
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, ~0); }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             var found = new List<Collider>();
@@ -88,11 +85,8 @@ namespace UnityEngine
                 if (tmin > tmax) return false;
             }
             if (axisHit < 0) return false;
-            Vector3 normal = Vector3.zero;
-            normal[axisHit] = d[axisHit] > 0 ? -1f : 1f;
             hit.distance = tmin;
             hit.point = ray.GetPoint(tmin);
-            hit.normal = normal;
             return true;
         }
 
@@ -123,8 +117,6 @@ namespace UnityEngine
                 best = dist;
                 hit.distance = dist;
                 hit.point = ray.GetPoint(dist);
-                hit.normal = Vector3.Cross(e1, e2).normalized;
-                hit.triangleIndex = i / 3;
                 if (uv.Length == v.Length) hit.textureCoord = uv[tri[i]] * (1f - u - w) + uv[tri[i + 1]] * u + uv[tri[i + 2]] * w;
                 if (uv2.Length == v.Length) hit.textureCoord2 = uv2[tri[i]] * (1f - u - w) + uv2[tri[i + 1]] * u + uv2[tri[i + 2]] * w;
             }

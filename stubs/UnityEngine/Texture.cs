@@ -8,7 +8,6 @@ namespace UnityEngine
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, BGRA32 = 14 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, RGB565 = 4 }
     public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
     public class Texture : Object
@@ -18,9 +17,7 @@ namespace UnityEngine
         internal int w, h;
         public virtual int width { get { return w; } set { Resize(value, h); } }
         public virtual int height { get { return h; } set { Resize(w, value); } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-        public int anisoLevel { get; set; } = 1;
 
         internal void Resize(int width, int height)
         {
@@ -42,7 +39,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; private set; }
+        public TextureFormat format { get; internal set; }
+
+        // Formats without alpha read back opaque.
+        Color32 Stored(Color32 c)
+        {
+            if (format == TextureFormat.RGB24 || format == TextureFormat.RGB565) c.a = 255;
+            return c;
+        }
 
         // Resources.Load gives this blank 2x2 texture for missing art.
         internal Texture2D() : this(2, 2) { }
@@ -53,47 +57,15 @@ namespace UnityEngine
             Resize(width, height);
         }
 
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; Resize(width, height); return true; }
-
         public Color GetPixel(int x, int y) { return Pixel(x, y); }
         public void SetPixel(int x, int y, Color color)
         {
-            if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color;
+            if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = Stored(color);
         }
-        public Color GetPixelBilinear(float u, float v)
-        {
-            float fx = u * w - 0.5f, fy = v * h - 0.5f;
-            int x0 = (int)Math.Floor(fx), y0 = (int)Math.Floor(fy);
-            float tx = fx - x0, ty = fy - y0;
-            Color a = Color.Lerp(Pixel(x0, y0), Pixel(x0 + 1, y0), tx);
-            Color b = Color.Lerp(Pixel(x0, y0 + 1), Pixel(x0 + 1, y0 + 1), tx);
-            return Color.Lerp(a, b, ty);
-        }
-        public Color[] GetPixels() { return GetPixels(0, 0, w, h); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var result = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++)
-                    result[j * blockWidth + i] = Pixel(x + i, y + j);
-            return result;
-        }
-        public void SetPixels(Color[] colors) { SetPixels(0, 0, w, h, colors); }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++)
-                    SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
-        public void SetPixels32(Color32[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
         // Reads from the active render texture; with none, the screen, which holds blank pixels here.
-        public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, false); }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        public void ReadPixels(Rect source, int destX, int destY)
         {
             RenderTexture from = RenderTexture.active;
             for (int j = 0; j < (int)source.height; j++)
@@ -102,15 +74,12 @@ namespace UnityEngine
                     int sx = (int)source.x + i, sy = (int)source.y + j;
                     Color32 c = from != null && sx >= 0 && sy >= 0 && sx < from.w && sy < from.h ? from.pixels[sy * from.w + sx] : new Color32(0, 0, 0, 255);
                     int dx = destX + i, dy = destY + j;
-                    if (dx >= 0 && dy >= 0 && dx < w && dy < h) pixels[dy * w + dx] = c;
+                    if (dx >= 0 && dy >= 0 && dx < w && dy < h) pixels[dy * w + dx] = Stored(c);
                 }
         }
 
         public byte[] EncodeToPNG() { return ImageConversion.EncodeToPNG(this); }
-        public byte[] EncodeToJPG() { return ImageConversion.EncodeToPNG(this); }
-        public byte[] EncodeToJPG(int quality) { return ImageConversion.EncodeToPNG(this); }
         public bool LoadImage(byte[] data) { return ImageConversion.LoadImage(this, data); }
-        public bool LoadImage(byte[] data, bool markNonReadable) { return ImageConversion.LoadImage(this, data); }
     }
 
     public class RenderTexture : Texture
@@ -119,10 +88,7 @@ namespace UnityEngine
         public static RenderTexture active { get; set; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        bool created;
 
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
         {
@@ -130,15 +96,10 @@ namespace UnityEngine
             Resize(width, height);
         }
 
-        public bool Create() { created = true; return true; }
-        public bool IsCreated() { return created; }
-        public void Release() { created = false; pixels = new Color32[w * h]; }
-        public void DiscardContents() { }
+        public bool Create() { return true; }
+        public void Release() { pixels = new Color32[w * h]; }
 
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
-        public static void ReleaseTemporary(RenderTexture temp) { if (temp != null) temp.Release(); }
     }
 
     public static class ImageConversion
@@ -202,6 +163,7 @@ namespace UnityEngine
             var prev = new byte[stride];
             var line = new byte[stride];
             tex.Resize(w, h);
+            tex.format = type == 4 || type == 6 || alpha != null ? TextureFormat.RGBA32 : TextureFormat.RGB24;
             for (int row = 0; row < h; row++)
             {
                 int start = row * (stride + 1);

@@ -5,13 +5,11 @@ using System.Net;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
-        public string url { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
         public Texture2D texture
@@ -26,7 +24,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring("file://".Length)) : url;
             if (url.Contains("://") && !url.StartsWith("file://")) { error = "Network is not available"; return; }
             try { bytes = File.ReadAllBytes(path); }
@@ -35,7 +32,5 @@ namespace UnityEngine
 
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
         public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
-
-        public void Dispose() { }
     }
 }
