@@ -9,9 +9,8 @@ namespace UnityEngine
 
     public static class AudioListener
     {
-        static AudioListener() { PlayerLoop.Resetting += () => { volume = 1f; pause = false; }; }
+        static AudioListener() { PlayerLoop.Resetting += () => { volume = 1f; }; }
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -23,7 +22,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         // A clip that does not loop ends after its length of game time.
         public bool isPlaying
@@ -44,7 +42,6 @@ namespace UnityEngine
                 float t = Mathf.Max(0f, (pausedAt >= 0f ? pausedAt : Time.time) - startTime);
                 return loop && clip.length > 0f ? t % clip.length : t;
             }
-            set { startTime = (pausedAt >= 0f ? pausedAt : Time.time) - value; }
         }
 
         public void Play() { PlayDelayed(0f); }

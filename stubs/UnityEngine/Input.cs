@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; }
         public Quaternion attitude { get { return Quaternion.identity; } }
-        public Vector3 rotationRate { get { return Vector3.zero; } }
-        public Vector3 gravity { get { return new Vector3(0f, -1f, 0f); } }
     }
 
     public static class Input

@@ -7,6 +7,6 @@ namespace UnityEngine
     {
         public static int width { get { return 1024; } }
         public static int height { get { return 768; } }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static ScreenOrientation orientation { get { return ScreenOrientation.LandscapeLeft; } }
     }
 }
