@@ -9,9 +9,8 @@ namespace UnityEngine
 
     public static class AudioListener
     {
-        static AudioListener() { PlayerLoop.Resetting += () => { volume = 1f; pause = false; }; }
+        static AudioListener() { PlayerLoop.Resetting += () => { volume = 1f; }; }
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -21,10 +20,8 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         // A clip that does not loop ends after its length of game time.
         public bool isPlaying
@@ -45,7 +42,6 @@ namespace UnityEngine
                 float t = Mathf.Max(0f, (pausedAt >= 0f ? pausedAt : Time.time) - startTime);
                 return loop && clip.length > 0f ? t % clip.length : t;
             }
-            set { startTime = (pausedAt >= 0f ? pausedAt : Time.time) - value; }
         }
 
         public void Play() { PlayDelayed(0f); }
@@ -54,7 +50,5 @@ namespace UnityEngine
         public void Stop() { playing = false; pausedAt = -1f; }
         public void Pause() { if (playing && pausedAt < 0f) pausedAt = Time.time; }
         public void UnPause() { if (pausedAt >= 0f) { startTime += Time.time - pausedAt; pausedAt = -1f; } }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }
