@@ -218,7 +218,7 @@ namespace DG.Tweening
                 for (int i = 0; i < items.Count; i++)
                 {
                     Item item = items[i];
-                    if (to < item.position || from >= item.End) continue;
+                    if (to < item.position || from >= item.End || (item.tween != null && !item.tween.active)) continue;
                     if (item.tween != null) item.tween.Goto(Math.Min(to - item.position, item.tween.FullDuration), callbacks);
                     else if (callbacks && from < item.position) DOTween.Fire(item.callback);
                     if (!IsAlive) return;
@@ -229,7 +229,7 @@ namespace DG.Tweening
                 for (int i = items.Count - 1; i >= 0; i--)
                 {
                     Item item = items[i];
-                    if (to >= item.End || from <= item.position) continue;
+                    if (to >= item.End || from <= item.position || (item.tween != null && !item.tween.active)) continue;
                     if (item.tween != null) item.tween.Goto(Math.Max(to - item.position, 0), callbacks);
                     else if (callbacks && to < item.position) DOTween.Fire(item.callback);
                     if (!IsAlive) return;
