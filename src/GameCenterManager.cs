@@ -15,6 +15,14 @@ public class GameCenterManager
     }
 
     /// <summary>
+    /// Signs the player in to the game service.
+    /// </summary>
+    public void Start()
+    {
+        Platform.GameCenter.Authenticate();
+    }
+
+    /// <summary>
     /// percent runs 0 to 100.
     /// </summary>
     public void ReportProgress(string achievementId, float percent)

@@ -69,3 +69,19 @@ public class Schedule : MonoBehaviour
         }
     }
 }
+
+/// <summary>
+/// The same pause and resume, called on the GameObject.
+/// </summary>
+public static class ScheduleExtensions
+{
+    public static void pauseAllSchedule(this GameObject go)
+    {
+        Schedule.pauseAllSchedule(go);
+    }
+
+    public static void resumeAllAction(this GameObject go)
+    {
+        Schedule.resumeAllAction(go);
+    }
+}
