@@ -9,7 +9,31 @@ namespace PlistCS
     {
         public static void writeXml(object value, string path)
         {
-            PropertyListParser.SaveAsXml(NSObject.Wrap(value), new FileInfo(path));
+            PropertyListParser.SaveAsXml(ToNS(value), new FileInfo(path));
+        }
+
+        // As PlistCS writes them: a null value is an empty string.
+        static NSObject ToNS(object value)
+        {
+            if (value == null)
+                return new NSString(string.Empty);
+            IDictionary<string, object> dict = value as IDictionary<string, object>;
+            if (dict != null)
+            {
+                NSDictionary result = new NSDictionary();
+                foreach (KeyValuePair<string, object> pair in dict)
+                    result.Add(pair.Key, ToNS(pair.Value));
+                return result;
+            }
+            IList<object> list = value as IList<object>;
+            if (list != null)
+            {
+                NSArray result = new NSArray();
+                foreach (object item in list)
+                    result.Add(ToNS(item));
+                return result;
+            }
+            return NSObject.Wrap(value);
         }
 
         public static object readPlist(string path)

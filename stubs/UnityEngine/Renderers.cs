@@ -19,7 +19,7 @@ namespace UnityEngine
 
         // The first use of material(s) gives this renderer its own copies, as Unity does. A renderer
         // without materials gets blank ones (the scene's art is not shipped): one, or on a
-        // placeholder object two, the most material slots the game's scripts use.
+        // placeholder object five (QueenRole reads head slot 4), each with a blank main texture.
         public Material material
         {
             get { return materials[0]; }
@@ -31,8 +31,12 @@ namespace UnityEngine
             {
                 if (shared.Length == 0)
                 {
-                    shared = new Material[gameObject.m_placeholder ? 2 : 1];
-                    for (int i = 0; i < shared.Length; i++) shared[i] = new Material((Shader)null);
+                    shared = new Material[gameObject.m_placeholder ? 5 : 1];
+                    for (int i = 0; i < shared.Length; i++)
+                    {
+                        shared[i] = new Material((Shader)null);
+                        if (gameObject.m_placeholder) shared[i].mainTexture = new Texture2D(2, 2);
+                    }
                     instanced = true;
                 }
                 if (!instanced)
