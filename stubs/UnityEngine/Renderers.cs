@@ -1,4 +1,4 @@
-// Stand-in for Unity's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, MeshFilter): they hold materials and meshes, and draw nothing.
+// Stand-in for Unity's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, MeshFilter, Sprite): they hold materials and meshes, and draw nothing.
 namespace UnityEngine
 {
     public abstract class Renderer : Component
@@ -19,7 +19,7 @@ namespace UnityEngine
 
         // The first use of material(s) gives this renderer its own copies, as Unity does. A renderer
         // without materials gets blank ones (the scene's art is not shipped): one, or on a
-        // placeholder object five (QueenRole reads head slot 4), each with a blank main texture.
+        // placeholder object five, the most material slots the game's scripts use.
         public Material material
         {
             get { return materials[0]; }
@@ -32,11 +32,7 @@ namespace UnityEngine
                 if (shared.Length == 0)
                 {
                     shared = new Material[gameObject.m_placeholder ? 5 : 1];
-                    for (int i = 0; i < shared.Length; i++)
-                    {
-                        shared[i] = new Material((Shader)null);
-                        if (gameObject.m_placeholder) shared[i].mainTexture = new Texture2D(2, 2);
-                    }
+                    for (int i = 0; i < shared.Length; i++) shared[i] = new Material();
                     instanced = true;
                 }
                 if (!instanced)
@@ -80,6 +76,13 @@ namespace UnityEngine
 
         // With no skinning here the baked mesh is the shared mesh as it stands.
         public void BakeMesh(Mesh mesh) { if (sharedMesh != null) sharedMesh.CopyTo(mesh); }
+    }
+
+    public class Sprite : Object { }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
     }
 
     public class MeshFilter : Component
