@@ -3,6 +3,11 @@ namespace Platform
 {
     public static class GameCenter
     {
+        public static void Authenticate()
+        {
+            UnityEngine.Debug.Log("[GameCenter] sign in");
+        }
+
         public static void ReportProgress(string achievementId, float percent)
         {
             UnityEngine.Debug.Log("[GameCenter] achievement " + achievementId + " progress " + percent + "%");
