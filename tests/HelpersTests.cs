@@ -25,6 +25,33 @@ public class HelpersTests
     }
 
     [Fact]
+    public void VideoUnlockNeedsARewardAndTheChineseEdition()
+    {
+        PlayerLoop.Reset();
+        string closed = null;
+        WJUtils.EventGetFreeRewardVideoClose onClose = (key, rewarded) => closed = key + ":" + rewarded;
+        WJUtils.OnGetFreeRewardVideoClose += onClose;
+        WJUtils.PlayGetFreeRewardVideo("P002");
+        WJUtils.OnGetFreeRewardVideoClose -= onClose;
+        Assert.Equal("P002:0", closed);
+        Assert.False(WJUtils.IsGetFreeUnlocked("P002"));
+
+        PlayerPrefs.SetInt("VIDEO_P002_GetFree", 1);
+        SettingAsset settings = SettingReader.ScriptableObject;
+        Assert.False(GetFreePanel.IsUnlock("P002"));
+        settings.Language = SystemLanguage.Chinese;
+        try
+        {
+            Assert.True(GetFreePanel.IsUnlock("P002"));
+            Assert.False(GetFreePanel.IsUnlock("P008"));
+        }
+        finally
+        {
+            settings.Language = SystemLanguage.English;
+        }
+    }
+
+    [Fact]
     public void GameProgressSurvivesASaveAndAReload()
     {
         PlayerLoop.Reset();
