@@ -122,13 +122,21 @@ public static class WJUtils
     }
 
     /// <summary>"x,y,z" or "(x,y,z)"; missing parts are 0.</summary>
-    public static Vector3 ParseVector3String(string s)
+    public static Vector3 ParseVector3String(this string s)
     {
         string[] parts = s.Trim().Trim('(', ')').Split(',');
         float[] xyz = new float[3];
         for (int i = 0; i < parts.Length && i < 3; i++)
             xyz[i] = float.Parse(parts[i].Trim(), System.Globalization.CultureInfo.InvariantCulture);
         return new Vector3(xyz[0], xyz[1], xyz[2]);
+    }
+
+    /// <summary>"r_g_b" or "r_g_b_a", each 0 to 255; alpha is 255 when left out.</summary>
+    public static Color StringToColor(this string s)
+    {
+        string[] parts = s.Split('_');
+        float a = parts.Length > 3 ? int.Parse(parts[3]) : 255f;
+        return new Color(int.Parse(parts[0]) / 255f, int.Parse(parts[1]) / 255f, int.Parse(parts[2]) / 255f, a / 255f);
     }
 
     public static float Pixel2Ngui(float pixel)
