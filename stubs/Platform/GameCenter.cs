@@ -5,7 +5,7 @@ namespace Platform
     {
         public static void Authenticate()
         {
-            UnityEngine.Debug.Log("[GameCenter] sign in");
+            UnityEngine.Debug.Log("[GameCenter] sign-in");
         }
 
         public static void ReportProgress(string achievementId, float percent)
