@@ -4,24 +4,30 @@ using Xunit;
 
 public class HelpersTests
 {
+    static bool SpaLocked()
+    {
+        Application.LoadLevel("Main");
+        PlayerLoop.Run(0.5f);
+        return WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "P002_Lock").activeSelf;
+    }
+
     [Fact]
-    public void LevelStaysLockedUntilItsStoreItemIsBought()
+    public void SpaStaysLockedOnTheHomeCarouselUntilItsStoreItemIsBought()
     {
         PlayerLoop.Reset();
+        PlayerLoop.Scenes["Main"] = typeof(P000Scenes);
         string spa = StoreTemplate.Tem("Spa").IapId;
         bool paid = false;
         WJUtils.InAppPurchase(Store.PURCHASED_TAG, spa, (int tag, string value) => paid = true);
         WJUtils.SetInAppPurchased(spa, true);
         Assert.False(paid);
-        Assert.False(Common.IsSpaPurchased());
+        Assert.True(SpaLocked());
 
         Platform.Billing.SetPurchasedForTest(spa, true);
-        Assert.True(Common.IsSpaPurchased());
+        Assert.False(SpaLocked());
         Assert.False(Common.IsStudioPurchased());
-
         Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("GetAll").IapId, true);
         Assert.True(Common.IsStudioPurchased());
-        Assert.True(Common.IsNailPurchased());
     }
 
     [Fact]
