@@ -1,0 +1,173 @@
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+    // An orthographic UI camera where one world unit is one screen pixel.
+    static void MakeUICamera()
+    {
+        var go = new GameObject("UICamera");
+        go.transform.position = new Vector3(0f, 0f, -10f);
+        Camera cam = go.AddComponent<Camera>();
+        cam.orthographic = true;
+        cam.orthographicSize = Screen.height / 2f;
+        go.AddComponent<UICamera>();
+    }
+
+    // A shelf entry as its prefab holds it: layer > ItemsList > item, with its badges and a
+    // draggable icon.
+    static ScrollItem MakeScrollItem()
+    {
+        var layer = new GameObject("Layer");
+        layer.AddComponent<UIPanel>();
+        var list = new GameObject("ItemsList");
+        list.transform.parent = layer.transform;
+        list.AddComponent<UIPanel>();
+        var go = new GameObject("Item");
+        go.transform.parent = list.transform;
+        foreach (string name in new[] { "New", "Lock", "GetFree", "Icon", "Selected", "Level", "Cost", "LevelLab", "CostLab" })
+        {
+            var child = new GameObject(name);
+            child.transform.parent = go.transform;
+            if (name.EndsWith("Lab")) child.AddComponent<UILabel>(); else child.AddComponent<UISprite>();
+        }
+        GameObject icon = go.transform.Find("Icon").gameObject;
+        icon.AddComponent<BoxCollider>();
+        icon.AddComponent<DragObject>();
+        ScrollItem item = go.AddComponent<ScrollItem>();
+        item.Template = new ScrollItemTemplate
+        {
+            key = "hat01", CanDrag = true, Icon = "hat01", IconDrag = "", Offset = "", Collision = "",
+            CollisionIcon = "", DesignIcon = "", PropIcon = "", LevelCondition = "1",
+        };
+        item.MDragValue = new Vector2(0f, 50f);
+        return item;
+    }
+
+    [Fact]
+    public void ScrollItemIconDroppedOnTargetStaysThereAndGoesBackOtherwise()
+    {
+        foreach (bool accepted in new[] { true, false })
+        {
+            PlayerLoop.Reset();
+            MakeUICamera();
+            ScrollItem item = MakeScrollItem();
+            bool returned = false;
+            item.OnMoveEnd += (sender, pos) => accepted;
+            item.OnReturnBack += sender => returned = true;
+            PlayerLoop.Frame();
+            Transform icon = item.mIcon.transform;
+            Vector3 start = icon.localPosition;
+
+            UICamera.Drag(icon.gameObject, new Vector2(0f, 300f));
+            PlayerLoop.Run(1f);
+
+            Assert.True(returned);
+            if (accepted)
+            {
+                Assert.Equal(item.transform.parent.parent, icon.parent);
+                Assert.True(icon.position.y > 200f);
+            }
+            else
+            {
+                Assert.Equal(item.transform, icon.parent);
+                Assert.True(Vector3.Distance(start, icon.localPosition) < 0.01f);
+                Assert.True(icon.GetComponent<Collider>().enabled);
+            }
+        }
+    }
+
+    [Fact]
+    public void ScrollItemShowsOnlyTheBadgeOfItsStateAfterEachChange()
+    {
+        PlayerLoop.Reset();
+        MakeUICamera();
+        ScrollItem item = MakeScrollItem();
+        UISprite locked = item.transform.Find("Lock").GetComponent<UISprite>();
+        UISprite getFree = item.transform.Find("GetFree").GetComponent<UISprite>();
+
+        item.CurState = ScrollItem.State.Locked;
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(1f, locked.alpha);
+        Assert.Equal(0f, getFree.alpha);
+
+        item.CurState = ScrollItem.State.GetFree;
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(0f, locked.alpha);
+        Assert.Equal(1f, getFree.alpha);
+    }
+
+    [Fact]
+    public void CheckBoxIsSelectedByATapButNotByADrag()
+    {
+        foreach (bool drag in new[] { false, true })
+        {
+            PlayerLoop.Reset();
+            MakeUICamera();
+            var parent = new GameObject("Boxes");
+            var go = new GameObject("Box");
+            go.transform.parent = parent.transform;
+            go.AddComponent<NGUIEventDelegate>();
+            RotateCheckBox box = go.AddComponent<RotateCheckBox>();
+            var button = new GameObject("UnSelected");
+            button.AddComponent<UISprite>();
+            box.UnSelectedButton = button.AddComponent<UIButton>();
+            PlayerLoop.Frame();
+
+            if (drag) UICamera.Drag(go, new Vector2(200f, 0f)); else UICamera.Tap(go);
+
+            Assert.Equal(!drag, box.IsSelected);
+        }
+    }
+
+    [Fact]
+    public void TrayWaitsOffScreenSlidesInToItsPlaceAndOutAgain()
+    {
+        PlayerLoop.Reset();
+        MakeUICamera();
+        var go = new GameObject("Tray");
+        var controlRoot = new GameObject("ControlRoot");
+        controlRoot.transform.parent = go.transform;
+        var tool = new GameObject("Tool");
+        tool.transform.parent = controlRoot.transform;
+        Collider collider = tool.AddComponent<BoxCollider>();
+        TrayContainer tray = go.AddComponent<TrayContainer>();
+        Assert.True(go.transform.localPosition.x > 0f);
+
+        bool movedIn = false;
+        tray.MoveIn(() => movedIn = true);
+        PlayerLoop.Run(1f);
+        Assert.True(movedIn);
+        Assert.True(go.transform.localPosition.magnitude < 0.01f);
+        Assert.True(collider.enabled);
+
+        tray.MoveOut();
+        PlayerLoop.Run(1f);
+        Assert.True(go.transform.localPosition.x > 0f);
+        Assert.False(collider.enabled);
+    }
+
+    [Fact]
+    public void MouthClipEndsIntoIdleOnlyOnceItHasPlayedOut()
+    {
+        PlayerLoop.Reset();
+        var go = new GameObject("Mouth");
+        Animator animator = go.AddComponent<Animator>();
+        go.AddComponent<MouthTip>();
+        go.GetComponent<RandomIdleController>().intervalTime = 0.1f;
+        int mouth = 0;
+        for (int i = 0; i < 60 && mouth == 0; i++)
+        {
+            animator.Play("idle", 2, 0f);
+            PlayerLoop.Frame();
+            mouth = animator.GetInteger("mouth");
+        }
+        Assert.InRange(mouth, 1, 3);
+        go.GetComponent<RandomIdleController>().intervalTime = 100f;
+
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(mouth, animator.GetInteger("mouth"));
+        PlayerLoop.Run(0.7f);
+        Assert.Equal(100, animator.GetInteger("mouth"));
+    }
+}
