@@ -98,9 +98,9 @@ public class GameTests
     }
 
     [Fact]
-    public void CheckBoxIsSelectedByATapButNotByADrag()
+    public void CheckBoxTakesATapButNoTouchThatMoved()
     {
-        foreach (bool drag in new[] { false, true })
+        foreach (bool moved in new[] { false, true })
         {
             PlayerLoop.Reset();
             MakeUICamera();
@@ -114,9 +114,18 @@ public class GameTests
             box.UnSelectedButton = button.AddComponent<UIButton>();
             PlayerLoop.Frame();
 
-            if (drag) UICamera.Drag(go, new Vector2(200f, 0f)); else UICamera.Tap(go);
+            // The moving touch starts on the box's collider 200 px to the left and ends on the box.
+            if (moved)
+            {
+                go.AddComponent<BoxCollider>().center = new Vector3(-200f, 0f, 0f);
+                UICamera.Drag(go, new Vector2(200f, 0f));
+            }
+            else
+            {
+                UICamera.Tap(go);
+            }
 
-            Assert.Equal(!drag, box.IsSelected);
+            Assert.Equal(!moved, box.IsSelected);
         }
     }
 
