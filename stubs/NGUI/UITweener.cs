@@ -15,7 +15,6 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
-    public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted = false;
@@ -23,10 +22,7 @@ public abstract class UITweener : MonoBehaviour
     float mFactor = 0f;
     float mAmountPerDelta = 1f;
 
-    /// <summary>How far along the tween is, 0 at the start and 1 at the end.</summary>
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    public float amountPerDelta
+    float amountPerDelta
     {
         get
         {
@@ -64,21 +60,15 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            UITweener before = current;
+            UITweener previous = current;
             current = this;
             try { EventDelegate.Execute(onFinished); }
-            finally { current = before; }
+            finally { current = previous; }
         }
         else Sample(mFactor, false);
     }
 
     void OnDisable() { mStarted = false; }
-
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
     /// <summary>Sets the value for that point of the tween, through the easing method.</summary>
     public void Sample(float factor, bool isFinished)
@@ -89,21 +79,20 @@ public abstract class UITweener : MonoBehaviour
             case Method.EaseIn: val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val)); break;
             case Method.EaseOut: val = Mathf.Sin(0.5f * Mathf.PI * val); break;
             case Method.EaseInOut: val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI); break;
-            case Method.BounceIn: val = Bounce(val); break;
-            case Method.BounceOut: val = 1f - Bounce(1f - val); break;
+            case Method.BounceIn: val = 1f - BounceOut(1f - val); break;
+            case Method.BounceOut: val = BounceOut(val); break;
         }
         OnUpdate(val, isFinished);
     }
 
-    // A ball dropped from 1 reaching 0 with bounces, read backwards.
-    static float Bounce(float val)
+    // The bounce of a ball dropped on the floor: it lands at 1 and bounces lower each time.
+    static float BounceOut(float t)
     {
-        val = 1f - val;
-        if (val < 0.363636f) val = 7.5685f * val * val;
-        else if (val < 0.727272f) { val -= 0.545454f; val = 7.5625f * val * val + 0.75f; }
-        else if (val < 0.909090f) { val -= 0.818181f; val = 7.5625f * val * val + 0.9375f; }
-        else { val -= 0.9545454f; val = 7.5625f * val * val + 0.984375f; }
-        return 1f - val;
+        if (t < 1f / 2.75f) return 7.5625f * t * t;
+        if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
+        if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
+        t -= 2.625f / 2.75f;
+        return 7.5625f * t * t + 0.984375f;
     }
 
     /// <summary>Plays forward or back from where the tween is.</summary>
@@ -116,7 +105,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     /// <summary>Goes back to the start of the current direction, waiting for the delay again.</summary>
     public void ResetToBeginning()
@@ -126,26 +114,13 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
-    }
-
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     /// <summary>The tween of that type on the object (added if missing), set to play from the start over the duration.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T[] found = go.GetComponents<T>();
-        T comp = null;
-        foreach (T t in found) if (t.tweenGroup == 0) { comp = t; break; }
-        if (comp == null)
-        {
-            comp = go.AddComponent<T>();
-            if (comp == null) return null;
-        }
+        T comp = found.Length > 0 ? found[0] : go.AddComponent<T>();
         comp.mStarted = false;
         comp.duration = duration;
         comp.mFactor = 0f;

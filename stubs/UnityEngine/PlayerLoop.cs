@@ -57,10 +57,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "Update");
             RunInvokes();
-            RunCoroutines(false);
+            RunCoroutines();
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
                 if (!mb.m_destroyed && mb.m_live && mb.m_started) CallMessage(mb, "LateUpdate");
-            RunCoroutines(true);
             foreach (var d in s_destroys.ToArray())
                 if (d.Value <= Time.time)
                 {
@@ -352,13 +351,10 @@ namespace UnityEngine
             return true;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in s_coroutines.ToArray())
-            {
-                if (co.m_done || (co.m_wait is WaitForEndOfFrame) != endOfFrame) continue;
-                if (endOfFrame ? Time.frameCount >= co.m_resumeFrame - 1 : Ready(co)) Advance(co);
-            }
+                if (!co.m_done && Ready(co)) Advance(co);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
@@ -468,13 +464,13 @@ namespace UnityEngine
         }
         static object BlankValue(Type ft, int depth)
         {
+            if (!Cloner.IsSerializable(ft)) return null;
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
-            if (depth < 8 && ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
-                && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+            if (depth < 8 && Cloner.IsSerializableClass(ft))
             {
-                object o = Activator.CreateInstance(ft);
+                object o = Activator.CreateInstance(ft, true);
                 FillBlank(o, depth + 1);
                 return o;
             }
