@@ -179,4 +179,19 @@ public class GameTests
         PlayerLoop.Run(0.7f);
         Assert.Equal(100, animator.GetInteger("mouth"));
     }
+
+    [Fact]
+    public void ActionLockGoesAwayOnlyOnceItsPackIsBought()
+    {
+        foreach (bool bought in new[] { false, true })
+        {
+            PlayerLoop.Reset();
+            Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Actions").IapId, bought);
+            var go = new GameObject("LockObject");
+            go.AddComponent<LockObject>().LockType = Store.StoreType.Actions;
+            PlayerLoop.Frame();
+            PlayerLoop.Frame();
+            Assert.Equal(bought, go == null);
+        }
+    }
 }
