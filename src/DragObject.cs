@@ -35,9 +35,10 @@ public class DragObject : MonoBehaviour
     /// <summary>Free for the owner's use.</summary>
     public int Tag;
 
-    public Vector3 StartPos { get; protected set; }
+    /// <summary>The scale the thing had when it was picked up.</summary>
     public Vector3 StartScale { get; protected set; }
-    public Quaternion StartRotation { get; protected set; }
+    protected Vector3 mStartPos;
+    protected Quaternion mStartRotation;
 
     protected const float MoveTime = 0.1f;
     protected const float GoBackTime = 0.3f;
@@ -56,10 +57,10 @@ public class DragObject : MonoBehaviour
 
     protected void RecordStart()
     {
-        StartPos = transform.localPosition;
+        mStartPos = transform.localPosition;
         StartScale = transform.localScale;
-        StartRotation = transform.localRotation;
-        mRealPos = StartPos;
+        mStartRotation = transform.localRotation;
+        mRealPos = mStartPos;
     }
 
     private void OnPress(bool isPressed)
@@ -120,8 +121,8 @@ public class DragObject : MonoBehaviour
             mIsEffectApplied = true;
             HOTween.To(transform, MoveTime, new TweenParms()
                 .Prop("localScale", StartScale + TouchEffectScaleBy)
-                .Prop("localRotation", StartRotation * Quaternion.Euler(TouchEffectRotationBy)));
-            mRealPos = StartPos + TouchEffectPositionBy;
+                .Prop("localRotation", mStartRotation * Quaternion.Euler(TouchEffectRotationBy)));
+            mRealPos = mStartPos + TouchEffectPositionBy;
             HOTween.To(transform, MoveTime, "localPosition", mRealPos);
         }
     }
@@ -157,14 +158,14 @@ public class DragObject : MonoBehaviour
             mIsZorderIncreased = false;
         }
 
-        TweenParms parms = new TweenParms().Prop("localPosition", StartPos);
+        TweenParms parms = new TweenParms().Prop("localPosition", mStartPos);
         if (mIsEffectApplied)
         {
-            parms.Prop("localScale", StartScale).Prop("localRotation", StartRotation);
+            parms.Prop("localScale", StartScale).Prop("localRotation", mStartRotation);
             mIsEffectApplied = false;
         }
         mIsGoingBack = true;
-        mRealPos = StartPos;
+        mRealPos = mStartPos;
         HOTween.Kill(transform);
         HOTween.To(transform, GoBackTime, parms);
         Invoke("NotifyGoBack", GoBackTime);

@@ -8,9 +8,10 @@ public class ParabolaMove : MonoBehaviour
 {
     public GameObject targetPosition;
     public bool playSound = true;
-    public float height = 1f;
     public ED_Void startCall;
     public ED_Void overCall;
+
+    protected const float Height = 1f;
 
     protected Vector3 mStartPosition;
     protected float mDuration;
@@ -38,8 +39,8 @@ public class ParabolaMove : MonoBehaviour
 
         mTime += Time.deltaTime;
         float t = mDuration > 0f ? Mathf.Clamp01(mTime / mDuration) : 1f;
-        // The arc rises to height above the straight line at the middle of the flight.
-        transform.position = Vector3.Lerp(mStartPosition, targetPosition.transform.position, t) + Vector3.up * height * 4f * t * (1f - t);
+        // The arc rises to Height above the straight line at the middle of the flight.
+        transform.position = Vector3.Lerp(mStartPosition, targetPosition.transform.position, t) + Vector3.up * Height * 4f * t * (1f - t);
         if (t >= 1f)
         {
             mTime = -1f;
