@@ -50,17 +50,11 @@ public class DragObject : MonoBehaviour
     protected bool mIsGoingBack;
     protected Vector3 mRealPos;
 
-    void Awake()
-    {
-        RecordStart();
-    }
-
     protected void RecordStart()
     {
         mStartPos = transform.localPosition;
         StartScale = transform.localScale;
         mStartRotation = transform.localRotation;
-        mRealPos = mStartPos;
     }
 
     private void OnPress(bool isPressed)
