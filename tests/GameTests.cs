@@ -164,6 +164,8 @@ public class GameTests
         Animator animator = go.AddComponent<Animator>();
         go.AddComponent<MouthTip>();
         go.GetComponent<RandomIdleController>().intervalTime = 0.1f;
+        // The controller's idle is restarted until the random mouth clip is ordered, so it has just
+        // begun then and plays out a second later.
         int mouth = 0;
         for (int i = 0; i < 60 && mouth == 0; i++)
         {
