@@ -54,4 +54,40 @@ public class Game2Tests
         Assert.False(ScrollItemTemplate.Lis("MaleRole01")[0].IsLocked);
         Assert.True(ScrollItemTemplate.Lis("MaleRole02")[0].CanGetFree);
     }
+
+    // A locked scene unlocked by videos: the panel counts the views against the scene's row of
+    // VideoGetFreeTemplate, offers Get once they are enough, and Get spends them on that scene.
+    [Fact]
+    public void GetFreePanelUnlocksSceneAfterItsVideos()
+    {
+        PlayerLoop.Reset();
+        GetFreePanel.Popup("P008");
+        PlayerLoop.Run(1f);
+        GameObject panel = Object.FindObjectOfType<GetFreePanel>().gameObject;
+        Assert.Equal("0/3", WJUtils.FindComponent<UILabel>(panel, "Times").text);
+        Assert.False(WJUtils.FindGameObjectByNameInAllChildren(panel, "get").activeSelf);
+
+        PlayerPrefs.SetInt("GETFREE_VIDEO_TIMES", 4);
+        PlayerLoop.Run(1.1f);
+        GameObject get = WJUtils.FindGameObjectByNameInAllChildren(panel, "get");
+        Assert.True(get.activeSelf);
+        UICamera.Tap(get);
+        Assert.Equal(1, PlayerPrefs.GetInt("VIDEO_P008_GetFree"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES"));
+    }
+
+    // The studio's sky: the cover tapped in the magazine pop-up is the sky number handed back.
+    [Fact]
+    public void MagazineCoverTappedIsSkyHandedBack()
+    {
+        PlayerLoop.Reset();
+        var skies = new List<int>();
+        MagazineContainer.ShowMagazineContainer(null, i => skies.Add(i));
+        PlayerLoop.Run(1f);
+        GameObject magazine = Object.FindObjectOfType<MagazineContainer>().gameObject;
+        UICamera.Tap(WJUtils.FindGameObjectByNameInAllChildren(magazine, "Magazine2"));
+        PlayerLoop.Run(1f);
+        Assert.Equal(new[] { 2 }, skies);
+        Assert.True(magazine == null);
+    }
 }
