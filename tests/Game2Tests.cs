@@ -90,4 +90,30 @@ public class Game2Tests
         Assert.Equal(new[] { 2 }, skies);
         Assert.True(magazine == null);
     }
+
+    // The moves bar in a dance: buying the moves pack while in the scene opens all its slots; a
+    // listener that is gone hears no more purchases.
+    [Fact]
+    public void StoreEventOpensBarSlotsOnPurchaseUntilDestroyed()
+    {
+        PlayerLoop.Reset();
+        GameObject barGo = new GameObject("Bar");
+        barGo.SetActive(false);
+        DisplayBar bar = barGo.AddComponent<DisplayBar>();
+        StoreEventNormal ev = new GameObject("StoreEvent").AddComponent<StoreEventNormal>();
+        ev.bar = bar;
+        ev.type = Store.StoreType.Actions;
+        PlayerLoop.Frame();
+        Assert.Equal(3, bar.currentItemNum);
+
+        Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Actions").IapId, true);
+        Store.NotifyPurchasedCallback();
+        Assert.Equal(7, bar.currentItemNum);
+
+        Object.Destroy(ev.gameObject);
+        PlayerLoop.Frame();
+        bar.currentItemNum = 3;
+        Store.NotifyPurchasedCallback();
+        Assert.Equal(3, bar.currentItemNum);
+    }
 }
