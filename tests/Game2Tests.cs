@@ -116,4 +116,29 @@ public class Game2Tests
         Store.NotifyPurchasedCallback();
         Assert.Equal(3, bar.currentItemNum);
     }
+
+    // Hair in a pop-up window: its colliders are halved once, and the hair comes to rest on a
+    // collider, outside its radius, not through it.
+    [Fact]
+    public void WindowHairRestsOnHalvedCollider()
+    {
+        PlayerLoop.Reset();
+        GameObject role = new GameObject("Quee");
+        GameObject skin = new GameObject("Skin");
+        skin.transform.parent = new GameObject("location_hair").transform;
+        skin.transform.parent.parent = role.transform;
+        Transform bone = new GameObject("bone").transform;
+        bone.parent = skin.transform;
+        Transform tip = new GameObject("tip").transform;
+        tip.parent = bone;
+        tip.localPosition = new Vector3(0, -1, 0);
+        Transform body = new GameObject("body").transform;
+        body.position = new Vector3(0.2f, -1, 0);
+        var spring = skin.AddComponent<TORVILOR.SpringSkeleton>();
+        spring.SpringColliders = new[] { new TORVILOR.SpringSkeleton.SpringCollider { transform = body, Radius = 1f } };
+        role.AddComponent<ControlWindowRoleHair>();
+        PlayerLoop.Run(1f);
+        Assert.Equal(0.5f, spring.SpringColliders[0].Radius);
+        Assert.InRange(Vector3.Distance(tip.position, body.position), 0.49f, 0.55f);
+    }
 }
