@@ -54,4 +54,91 @@ public class Game2Tests
         Assert.False(ScrollItemTemplate.Lis("MaleRole01")[0].IsLocked);
         Assert.True(ScrollItemTemplate.Lis("MaleRole02")[0].CanGetFree);
     }
+
+    // A locked scene unlocked by videos: the panel counts the views against the scene's row of
+    // VideoGetFreeTemplate, offers Get once they are enough, and Get spends them on that scene.
+    [Fact]
+    public void GetFreePanelUnlocksSceneAfterItsVideos()
+    {
+        PlayerLoop.Reset();
+        GetFreePanel.Popup("P008");
+        PlayerLoop.Run(1f);
+        GameObject panel = Object.FindObjectOfType<GetFreePanel>().gameObject;
+        Assert.Equal("0/3", WJUtils.FindComponent<UILabel>(panel, "Times").text);
+        Assert.False(WJUtils.FindGameObjectByNameInAllChildren(panel, "get").activeSelf);
+
+        PlayerPrefs.SetInt("GETFREE_VIDEO_TIMES", 4);
+        PlayerLoop.Run(1.1f);
+        GameObject get = WJUtils.FindGameObjectByNameInAllChildren(panel, "get");
+        Assert.True(get.activeSelf);
+        UICamera.Tap(get);
+        Assert.Equal(1, PlayerPrefs.GetInt("VIDEO_P008_GetFree"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES"));
+    }
+
+    // The studio's sky: the cover tapped in the magazine pop-up is the sky number handed back.
+    [Fact]
+    public void MagazineCoverTappedIsSkyHandedBack()
+    {
+        PlayerLoop.Reset();
+        var skies = new List<int>();
+        MagazineContainer.ShowMagazineContainer(null, i => skies.Add(i));
+        PlayerLoop.Run(1f);
+        GameObject magazine = Object.FindObjectOfType<MagazineContainer>().gameObject;
+        UICamera.Tap(WJUtils.FindGameObjectByNameInAllChildren(magazine, "Magazine2"));
+        PlayerLoop.Run(1f);
+        Assert.Equal(new[] { 2 }, skies);
+        Assert.True(magazine == null);
+    }
+
+    // The moves bar in a dance: buying the moves pack while in the scene opens all its slots; a
+    // listener that is gone hears no more purchases.
+    [Fact]
+    public void StoreEventOpensBarSlotsOnPurchaseUntilDestroyed()
+    {
+        PlayerLoop.Reset();
+        GameObject barGo = new GameObject("Bar");
+        barGo.SetActive(false);
+        DisplayBar bar = barGo.AddComponent<DisplayBar>();
+        StoreEventNormal ev = new GameObject("StoreEvent").AddComponent<StoreEventNormal>();
+        ev.bar = bar;
+        ev.type = Store.StoreType.Actions;
+        PlayerLoop.Frame();
+        Assert.Equal(3, bar.currentItemNum);
+
+        Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Actions").IapId, true);
+        Store.NotifyPurchasedCallback();
+        Assert.Equal(7, bar.currentItemNum);
+
+        Object.Destroy(ev.gameObject);
+        PlayerLoop.Frame();
+        bar.currentItemNum = 3;
+        Store.NotifyPurchasedCallback();
+        Assert.Equal(3, bar.currentItemNum);
+    }
+
+    // Hair in a pop-up window: its colliders are halved once, and the hair comes to rest on a
+    // collider, outside its radius, not through it.
+    [Fact]
+    public void WindowHairRestsOnHalvedCollider()
+    {
+        PlayerLoop.Reset();
+        GameObject role = new GameObject("Quee");
+        GameObject skin = new GameObject("Skin");
+        skin.transform.parent = new GameObject("location_hair").transform;
+        skin.transform.parent.parent = role.transform;
+        Transform bone = new GameObject("bone").transform;
+        bone.parent = skin.transform;
+        Transform tip = new GameObject("tip").transform;
+        tip.parent = bone;
+        tip.localPosition = new Vector3(0, -1, 0);
+        Transform body = new GameObject("body").transform;
+        body.position = new Vector3(0.2f, -1, 0);
+        var spring = skin.AddComponent<TORVILOR.SpringSkeleton>();
+        spring.SpringColliders = new[] { new TORVILOR.SpringSkeleton.SpringCollider { transform = body, Radius = 1f } };
+        role.AddComponent<ControlWindowRoleHair>();
+        PlayerLoop.Run(1f);
+        Assert.Equal(0.5f, spring.SpringColliders[0].Radius);
+        Assert.InRange(Vector3.Distance(tip.position, body.position), 0.49f, 0.55f);
+    }
 }

@@ -4,24 +4,57 @@ using Xunit;
 
 public class HelpersTests
 {
+    static bool SpaLocked()
+    {
+        Application.LoadLevel("Main");
+        PlayerLoop.Run(0.5f);
+        return WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "P002_Lock").activeSelf;
+    }
+
     [Fact]
-    public void LevelStaysLockedUntilItsStoreItemIsBought()
+    public void SpaStaysLockedOnTheHomeCarouselUntilItsStoreItemIsBought()
     {
         PlayerLoop.Reset();
+        PlayerLoop.Scenes["Main"] = typeof(P000Scenes);
         string spa = StoreTemplate.Tem("Spa").IapId;
         bool paid = false;
         WJUtils.InAppPurchase(Store.PURCHASED_TAG, spa, (int tag, string value) => paid = true);
         WJUtils.SetInAppPurchased(spa, true);
         Assert.False(paid);
-        Assert.False(Common.IsSpaPurchased());
+        Assert.True(SpaLocked());
 
         Platform.Billing.SetPurchasedForTest(spa, true);
-        Assert.True(Common.IsSpaPurchased());
+        Assert.False(SpaLocked());
         Assert.False(Common.IsStudioPurchased());
-
         Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("GetAll").IapId, true);
         Assert.True(Common.IsStudioPurchased());
-        Assert.True(Common.IsNailPurchased());
+    }
+
+    [Fact]
+    public void VideoUnlockNeedsARewardAndTheChineseEdition()
+    {
+        PlayerLoop.Reset();
+        string closed = null;
+        WJUtils.EventGetFreeRewardVideoClose onClose = (key, rewarded) => closed = key + ":" + rewarded;
+        WJUtils.OnGetFreeRewardVideoClose += onClose;
+        WJUtils.PlayGetFreeRewardVideo("P002");
+        WJUtils.OnGetFreeRewardVideoClose -= onClose;
+        Assert.Equal("P002:0", closed);
+        Assert.False(WJUtils.IsGetFreeUnlocked("P002"));
+
+        PlayerPrefs.SetInt("VIDEO_P002_GetFree", 1);
+        SettingAsset settings = SettingReader.ScriptableObject;
+        Assert.False(GetFreePanel.IsUnlock("P002"));
+        settings.Language = SystemLanguage.Chinese;
+        try
+        {
+            Assert.True(GetFreePanel.IsUnlock("P002"));
+            Assert.False(GetFreePanel.IsUnlock("P008"));
+        }
+        finally
+        {
+            settings.Language = SystemLanguage.English;
+        }
     }
 
     [Fact]
