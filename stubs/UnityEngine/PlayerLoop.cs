@@ -83,6 +83,10 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Frame();
         }
 
+        // The scene last opened by a plain load, and the root objects of the loaded scenes (for the start's screen).
+        public static string LoadedScene { get { return s_loadedLevel; } }
+        public static List<GameObject> RootObjects() { return SceneObjects().FindAll(go => go.transform.parent == null); }
+
         // Destroys every object (silently), clears the scene, time, pending work, caches; a new temporary DataFolder.
         public static void Reset()
         {
