@@ -406,9 +406,13 @@ namespace UnityEngine
                     if (go.transform.m_parent == null && !go.m_dontDestroy) DestroyNow(go);
                 s_loadedLevel = load.name;
             }
-            GameObject root = new GameObject(load.name);
-            root.m_placeholder = true;
+            // The game's scenes name their root object after the kind of their script (PBase for the
+            // PxxxScenes), and their scripts look it up by that name.
             Type script = Scenes[load.name];
+            Type kind = script;
+            while (kind != null && kind.BaseType != null && kind.BaseType != typeof(MonoBehaviour)) kind = kind.BaseType;
+            GameObject root = new GameObject(kind != null ? kind.Name : load.name);
+            root.m_placeholder = true;
             if (script != null) root.AddComponent(script);
             load.op.m_done = true;
         }
