@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator (with AnimatorStateInfo, RuntimeAnimatorController, AnimationClip, StateMachineBehaviour): the played states, parameters and timing over game time; no poses.
+// Stand-in for Unity's Animator (with AnimatorStateInfo, RuntimeAnimatorController, AnimationClip): the played states, parameters and timing over game time; no poses.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,13 +6,11 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         // Blank clips (the art is not shipped) last one second.
-        public float length { get; set; } = 1f;
+        public float length { get { return 1f; } }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
-    }
+    // The game's controllers are not shipped: their states are the ones played by name, each one second long.
+    public class RuntimeAnimatorController : Object { }
 
     public struct AnimatorStateInfo
     {
@@ -21,20 +19,11 @@ namespace UnityEngine
         public int shortNameHash { get; internal set; }
         public int nameHash { get { return shortNameHash; } }
         public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public float speed { get; internal set; }
 
         public bool IsName(string name)
         {
             return stateName != null && (name == stateName || name.EndsWith("." + stateName) && Animator.StringToHash(name) == fullPathHash);
         }
-    }
-
-    public abstract class StateMachineBehaviour : ScriptableObject
-    {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
     public class Animator : Behaviour
@@ -43,7 +32,6 @@ namespace UnityEngine
         {
             public string name;
             public float start;   // animator time (game time since it was made, scaled by speed) at which the state began
-            public float length = 1f;
         }
 
         class Layer
@@ -86,11 +74,7 @@ namespace UnityEngine
 
         State NewState(string stateName, float normalizedTime)
         {
-            float length = 1f;
-            if (runtimeAnimatorController != null)
-                foreach (AnimationClip clip in runtimeAnimatorController.animationClips)
-                    if (clip != null && clip.name == stateName && clip.length > 0f) length = clip.length;
-            return new State { name = stateName, length = length, start = Now - normalizedTime * length };
+            return new State { name = stateName, start = Now - normalizedTime };
         }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -102,7 +86,7 @@ namespace UnityEngine
             l.next = null;
         }
 
-        // The transition lasts the given fraction of the current state's length.
+        // The transition lasts the given fraction of the current state's length (one second).
         public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, -1, 0f); }
         public void CrossFade(string stateName, float transitionDuration, int layer) { CrossFade(stateName, transitionDuration, layer, 0f); }
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
@@ -111,7 +95,7 @@ namespace UnityEngine
             State next = NewState(stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
             if (l.current == null || transitionDuration <= 0f) { l.current = next; l.next = null; return; }
             l.next = next;
-            l.transitionEnd = Now + transitionDuration * l.current.length;
+            l.transitionEnd = Now + transitionDuration;
         }
 
         public bool IsInTransition(int layerIndex) { return GetLayer(layerIndex).next != null; }
@@ -128,9 +112,7 @@ namespace UnityEngine
                 stateName = s.name,
                 shortNameHash = StringToHash(s.name),
                 fullPathHash = StringToHash(path),
-                normalizedTime = (Now - s.start) / s.length,
-                length = s.length,
-                speed = 1f,
+                normalizedTime = Now - s.start,
             };
         }
 

@@ -4,7 +4,7 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         // Blank clips (the sounds are not shipped) last one second.
-        public float length { get; set; } = 1f;
+        public float length { get { return 1f; } }
     }
 
     public static class AudioListener
