@@ -8,8 +8,8 @@ namespace UnityEngine
         float baseTime, stamp, speedValue = 1f;
         internal bool playing;
 
-        public string name { get; internal set; }
-        public float length { get; internal set; }
+        // Blank clips (the art is not shipped) last one second.
+        public float length { get { return 1f; } }
 
         // A clip that reaches its end (or its start, played backwards) stops and rewinds, as with Unity's default wrap mode.
         public float time
@@ -39,18 +39,12 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
-        public AnimationClip clip { get; set; }
-
         // A state asked by name stands for the scene's clip of that name (the art is not shipped).
         public AnimationState this[string name]
         {
             get
             {
-                if (!states.TryGetValue(name, out AnimationState s))
-                {
-                    AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
-                    states[name] = s = new AnimationState { name = name, length = c.length };
-                }
+                if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
                 return s;
             }
         }
@@ -58,11 +52,8 @@ namespace UnityEngine
         public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.IsPlaying) return true; return false; } }
         public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.IsPlaying; }
 
-        public bool Play()
-        {
-            if (clip == null) return false;
-            return Play(clip.name);
-        }
+        // The default clip is part of the art, which is not shipped: there is none to play.
+        public bool Play() { return false; }
 
         // Stops the others; a clip already playing goes on without rewinding.
         public bool Play(string animation)

@@ -93,7 +93,7 @@ namespace UnityEngine
         {
             Layer l = GetLayer(layer);
             State next = NewState(stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
-            if (l.current == null || transitionDuration <= 0f) { l.current = next; l.next = null; return; }
+            if (transitionDuration <= 0f) { l.current = next; l.next = null; return; }
             l.next = next;
             l.transitionEnd = Now + transitionDuration;
         }

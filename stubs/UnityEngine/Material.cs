@@ -19,16 +19,11 @@ namespace UnityEngine
         readonly bool blank;
         internal Material() : this((Shader)null) { blank = true; }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source)
-        {
-            shader = source.shader; renderQueue = source.renderQueue; name = source.name; blank = source.blank;
-            foreach (var p in source.props) props[p.Key] = p.Value;
-        }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        T Get<T>(string name, T blank) { return props.TryGetValue(name, out object v) && v is T t ? t : blank; }
+        T Get<T>(string name, T unset) { return props.TryGetValue(name, out object v) && v is T t ? t : unset; }
 
         public void SetTexture(string name, Texture value) { props[name] = value; }
         public Texture GetTexture(string name)

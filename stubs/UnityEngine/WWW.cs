@@ -10,17 +10,6 @@ namespace UnityEngine
         public byte[] bytes { get; private set; } = new byte[0];
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-
-        public Texture2D texture
-        {
-            get
-            {
-                var tex = new Texture2D(2, 2);
-                if (error == null) tex.LoadImage(bytes);
-                return tex;
-            }
-        }
 
         public WWW(string url)
         {
