@@ -38,7 +38,6 @@ namespace UnityEngine
         {
             public State current, next;
             public float transitionEnd;
-            public float weight;
         }
 
         // Each layer starts in its default state, named Idle as in the game's controllers (not shipped).
@@ -66,7 +65,7 @@ namespace UnityEngine
         {
             if (index < 0) index = 0;
             while (layers.Count <= index)
-                layers.Add(new Layer { weight = layers.Count == 0 ? 1f : 0f, current = new State { name = DefaultState } });
+                layers.Add(new Layer { current = new State { name = DefaultState } });
             Layer l = layers[index];
             if (l.next != null && Now >= l.transitionEnd) { l.current = l.next; l.next = null; }
             return l;
@@ -116,7 +115,7 @@ namespace UnityEngine
             };
         }
 
-        public void SetLayerWeight(int layerIndex, float weight) { GetLayer(layerIndex).weight = weight; }
+        public void SetLayerWeight(int layerIndex, float weight) { GetLayer(layerIndex); }
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }

@@ -5,8 +5,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        float? fixedAspect;
-
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -29,11 +27,7 @@ namespace UnityEngine
                 return new Rect(rect.x * w, rect.y * h, rect.width * w, rect.height * h);
             }
         }
-        public float aspect
-        {
-            get { return fixedAspect ?? (pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f); }
-            set { fixedAspect = value; }
-        }
+        float Aspect { get { return pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f; } }
 
         // The enabled camera tagged MainCamera, else the first enabled camera, else a blank camera
         // made in the scene (the scene would have held one).
@@ -61,7 +55,7 @@ namespace UnityEngine
         Vector2 HalfSize(float distance)
         {
             float h = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * distance;
-            return new Vector2(h * aspect, h);
+            return new Vector2(h * Aspect, h);
         }
 
         Vector3 WorldToViewportPoint(Vector3 position)

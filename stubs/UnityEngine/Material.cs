@@ -12,13 +12,12 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
 
         // A blank material stands for one of the art's (not shipped): its unset textures are blank textures.
         readonly bool blank;
-        internal Material() : this((Shader)null) { blank = true; }
-        public Material(Shader shader) { this.shader = shader; }
+        internal Material() { blank = true; }
+        public Material(Shader shader) { }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }

@@ -12,7 +12,7 @@ namespace UnityEngine
         // Setting the vertices recalculates the bounds, as Unity does.
         public Vector3[] vertices { get { return verts; } set { verts = value ?? new Vector3[0]; RecalculateBounds(); } }
 
-        public void RecalculateBounds()
+        void RecalculateBounds()
         {
             if (verts.Length == 0) { bounds = new Bounds(Vector3.zero, Vector3.zero); return; }
             var b = new Bounds(verts[0], Vector3.zero);

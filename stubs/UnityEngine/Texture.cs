@@ -15,8 +15,8 @@ namespace UnityEngine
         // Pixels bottom row first, as Unity orders them.
         internal Color32[] pixels = new Color32[0];
         internal int w, h;
-        public virtual int width { get { return w; } set { Resize(value, h); } }
-        public virtual int height { get { return h; } set { Resize(w, value); } }
+        public int width { get { return w; } }
+        public int height { get { return h; } }
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
 
         internal void Resize(int width, int height)
@@ -39,7 +39,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; internal set; }
+        internal TextureFormat format;
 
         // Formats without alpha read back opaque.
         Color32 Stored(Color32 c)
@@ -86,13 +86,10 @@ namespace UnityEngine
     {
         static RenderTexture() { PlayerLoop.Resetting += () => active = null; }
         public static RenderTexture active { get; set; }
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
 
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
         {
-            this.depth = depth; this.format = format;
             Resize(width, height);
         }
 

@@ -8,15 +8,13 @@ namespace UnityEngine
     public class WWW
     {
         public byte[] bytes { get; private set; } = new byte[0];
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
+            // Other URLs (no network here) and missing files give no bytes.
             string path = url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring("file://".Length)) : url;
-            if (url.Contains("://") && !url.StartsWith("file://")) { error = "Network is not available"; return; }
-            try { bytes = File.ReadAllBytes(path); }
-            catch (Exception e) { error = e.Message; }
+            if (File.Exists(path)) bytes = File.ReadAllBytes(path);
         }
 
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
