@@ -9,11 +9,10 @@ namespace UnityEngine
             internal MainModule(ParticleSystem system) { this.system = system; }
             public bool loop { get { return system.looping; } set { system.looping = value; } }
             public bool playOnAwake { get { return system.awakePlay; } set { system.awakePlay = value; } }
-            public float duration { get { return system.length; } set { system.length = value; } }
         }
 
         bool looping = true, awakePlay = true, playing, paused, started;
-        float length = 5f, startLifetime = 5f, elapsedBase, stamp = Time.time;
+        float duration = 5f, startLifetime = 5f, elapsedBase, stamp = Time.time;
 
         public MainModule main { get { return new MainModule(this); } }
 
@@ -26,7 +25,7 @@ namespace UnityEngine
             get
             {
                 if (!started && awakePlay && gameObject.activeInHierarchy) started = playing = true;
-                return playing && !paused && (looping || Elapsed < length + startLifetime);
+                return playing && !paused && (looping || Elapsed < duration + startLifetime);
             }
         }
 
