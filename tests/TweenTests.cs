@@ -56,4 +56,28 @@ public class TweenTests
         Assert.Equal(1, hidden);
         Assert.True(popup == null);
     }
+
+    [Fact]
+    public void MeltingIceFadesOutWhileTheWaterFadesInOverItsSecondHalf()
+    {
+        PlayerLoop.Reset();
+        var mask = new GameObject("mask");
+        mask.AddComponent<UITexture>();
+        IceInformation info = mask.AddComponent<IceInformation>();
+        PlayerLoop.Frame();
+        UISprite ice = mask.transform.Find("ice").GetComponent<UISprite>();
+        UISprite water = mask.transform.Find("water").GetComponent<UISprite>();
+        info.ChangeTexture();
+
+        PlayerLoop.Run(0.9f);
+        Assert.InRange(ice.alpha, 0.1f, 0.9f);
+        Assert.Equal(0f, water.alpha);
+        PlayerLoop.Run(0.6f);
+        Assert.InRange(water.alpha, 0.1f, 0.9f);
+        Assert.True(ice.gameObject.activeSelf);
+        PlayerLoop.Run(0.6f);
+        Assert.False(ice.gameObject.activeSelf);
+        Assert.Equal(0f, ice.alpha);
+        Assert.Equal(1f, water.alpha);
+    }
 }
