@@ -108,30 +108,15 @@ namespace DG.Tweening
         // The eased progress of the loop that holds the given timeline position.
         internal float EvaluateLoop(float to)
         {
-            int loop;
-            float t;
-            if (duration <= 0)
-            {
-                loop = Math.Max(loops, 1) - 1;
-                t = 1;
-            }
-            else if (to >= FullDuration)
-            {
-                loop = loops - 1;
-                t = 1;
-            }
-            else
-            {
-                loop = (int)Math.Floor(to / duration);
-                t = (to - loop * duration) / duration;
-            }
+            int loop = LoopIndex(to);
+            float t = duration <= 0 || to >= FullDuration ? 1f : (to - loop * duration) / duration;
             if (loopType == LoopType.Yoyo && loop % 2 == 1) t = 1 - t;
             return EaseCurve.Evaluate(easeType, t);
         }
 
         internal int LoopIndex(float to)
         {
-            if (duration <= 0) return 0;
+            if (duration <= 0) return Math.Max(loops, 1) - 1;
             if (to >= FullDuration) return loops - 1;
             return (int)Math.Floor(to / duration);
         }
