@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; }
         public Quaternion attitude { get { return Quaternion.identity; } }
-        public Vector3 rotationRate { get { return Vector3.zero; } }
-        public Vector3 gravity { get { return new Vector3(0f, -1f, 0f); } }
     }
 
     public static class Input
@@ -32,7 +30,6 @@ namespace UnityEngine
             if (down != mouseDown) { mouseDown = down; mouseEdgeFrame = Time.frameCount + 1; }
         }
 
-        public static bool GetKey(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyDown(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f + 1 == Time.frameCount; }
 
@@ -42,7 +39,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return button == 0 && (mouseDown ? Time.frameCount >= mouseEdgeFrame : Time.frameCount < mouseEdgeFrame); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown && Time.frameCount == mouseEdgeFrame; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseDown && Time.frameCount == mouseEdgeFrame; }
 
         static Input() { PlayerLoop.Resetting += Reset; }
 
