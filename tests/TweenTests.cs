@@ -80,4 +80,23 @@ public class TweenTests
         Assert.Equal(0f, ice.alpha);
         Assert.Equal(1f, water.alpha);
     }
+
+    [Fact]
+    public void DraggingTheDressUpRoleTurnsItAndResetTurnsItBackOverTime()
+    {
+        PlayerLoop.Reset();
+        P004Role role = new GameObject("role").AddComponent<P004Role>();
+        PlayerLoop.Frame();
+        // 100 px to the right turns the role 25 degrees the other way.
+        UICamera.Drag(role.gameObject, new Vector2(100, 0));
+        PlayerLoop.Run(0.3f);
+        Assert.InRange(role.transform.localEulerAngles.y, 334.9f, 335.1f);
+
+        role.ResetLookAt();
+        PlayerLoop.Run(0.3f);
+        Assert.InRange(role.transform.localEulerAngles.y, 340f, 359.9f);
+        PlayerLoop.Run(0.4f);
+        float y = role.transform.localEulerAngles.y;
+        Assert.True(y < 0.01f || y > 359.99f, "facing " + y);
+    }
 }
