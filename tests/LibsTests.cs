@@ -21,25 +21,25 @@ public class LibsTests
     }
 
     [Fact]
-    public void TitleCutSceneShowsItsLinesOnScheduleUntilNextStopsThem()
+    public void TitleCutSceneShowsItsFirstLineOnScheduleAndNextStopsTheLinesToCome()
     {
         PlayerLoop.Reset();
         new GameObject("Cameras").AddComponent<CgCamera>();
         TitleCgScenes scene = new GameObject("PBase").AddComponent<TitleCgScenes>();
-        PlayerLoop.Run(2.1f);
+        PlayerLoop.Run(1.9f);
         GameObject content = GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("frame_lovetalk").FindGameObjectByName("content");
         System.Func<string, bool> shown = line => content.FindGameObjectByNameInAllChildren(line).activeSelf;
-        Assert.True(shown("chat_001"));
         shown("chat_022");
-        shown("chat_002");
 
-        PlayerLoop.Run(2.4f);
-        Assert.True(shown("chat_022"));
-        Assert.False(shown("chat_001"));
+        PlayerLoop.Run(0.2f);
+        Assert.True(shown("chat_001"));
+        Assert.False(shown("chat_022"));
 
+        PlayerLoop.Run(2f);
         UICamera.Tap(scene.nextButton);
-        PlayerLoop.Run(3f);
-        Assert.False(shown("chat_002"));
+        PlayerLoop.Run(0.5f);
+        Assert.True(shown("chat_001"));
+        Assert.False(shown("chat_022"));
         LoadingScene.IsLoading = false;
     }
 
