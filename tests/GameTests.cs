@@ -196,4 +196,26 @@ public class GameTests
             Assert.Equal(bought, go == null);
         }
     }
+
+    [Fact]
+    public void HeartFliesOntoTheStarBarAndReportsItsArrivalOnce()
+    {
+        PlayerLoop.Reset();
+        var star = new GameObject("starPos");
+        star.transform.position = new Vector3(3f, 2f, 0f);
+        ParabolaMove heart = new GameObject("Heart").AddComponent<ParabolaMove>();
+        heart.Shoot(star, 1f);
+        // As the home scene does: the callbacks are added after Shoot.
+        bool started = false;
+        int arrived = 0;
+        heart.startCall += () => started = true;
+        heart.overCall += () => arrived++;
+
+        PlayerLoop.Run(0.5f);
+        Assert.True(started);
+        Assert.Equal(0, arrived);
+        PlayerLoop.Run(1f);
+        Assert.Equal(1, arrived);
+        Assert.True(Vector3.Distance(star.transform.position, heart.transform.position) < 0.01f);
+    }
 }
