@@ -141,4 +141,44 @@ public class Game2Tests
         Assert.Equal(0.5f, spring.SpringColliders[0].Radius);
         Assert.InRange(Vector3.Distance(tip.position, body.position), 0.49f, 0.55f);
     }
+
+    // The world ranking: its 200 ranks are shown through a handful of reused rows, and the list
+    // scrolls down to the player's rank, whose row is then on screen.
+    [Fact]
+    public void RankingReusesFewRowsAndScrollsToPlayer()
+    {
+        PlayerLoop.Reset();
+        RankWindow.ShowWindow(null, null);
+        PlayerLoop.Run(6f);
+        RankItem[] rows = Object.FindObjectOfType<ScrollViewSwapper>().GetComponentsInChildren<RankItem>(true);
+        Assert.InRange(rows.Length, 1, 40);
+        RankItem self = Assert.Single(rows, r => r.isSelf && r.gameObject.activeSelf);
+        Assert.Equal(200, self.index);
+    }
+
+    // The phone's videos: a saved dance video is listed with its time; deleting it drops it for
+    // good, and the phone calls back with the videos left when closed.
+    [Fact]
+    public void PhoneListsSavedVideoAndDeletesIt()
+    {
+        PlayerLoop.Reset();
+        P000Scenes.phoneIndexList.Clear();
+        P000Scenes.phoneTextureList.Clear();
+        P000Scenes.phoneTimeList.Clear();
+        P000Scenes.maxVedioNum = 0;
+        GameProgressData.VideoIndex = 1;
+        PlayerPrefs.SetInt(GameProgressData.PhotoData + 0, 1);
+        PlayerPrefs.SetFloat("VideoTime0", 11 * 60 + 15);
+        var left = new List<int>();
+        PhoneWindow.ShowPhoneWindow(null, n => left.Add(n));
+        PlayerLoop.Run(1f);
+        VideoItem video = Assert.Single(Object.FindObjectsOfType<VideoItem>());
+        Assert.Equal("11:15", video.information.text);
+
+        UICamera.Tap(WJUtils.FindGameObjectByNameInAllChildren(video.gameObject, "Btn_delete"));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameProgressData.PhotoData + 0));
+        UICamera.Tap(WJUtils.FindGameObjectByNameInAllChildren(Object.FindObjectOfType<PhoneWindow>().gameObject, "Btn_Close"));
+        PlayerLoop.Run(1f);
+        Assert.Equal(new[] { 0 }, left);
+    }
 }
