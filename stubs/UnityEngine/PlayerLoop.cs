@@ -39,7 +39,6 @@ namespace UnityEngine
         static List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         static List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
         static List<PendingLoad> s_loads = new List<PendingLoad>();
-        internal static string s_loadedLevel = "";
 
         class InvokeEntry { public MonoBehaviour target; public string method; public float time; public float rate; public bool repeat; }
         class PendingLoad { public string name; public bool additive; public AsyncOperation op; }
@@ -76,7 +75,7 @@ namespace UnityEngine
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
-        // Frames for that much game time (unscaled).
+        // Frames for that much game time.
         public static void Run(float seconds)
         {
             int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-3);
@@ -92,7 +91,6 @@ namespace UnityEngine
                 foreach (Component c in go.m_components) c.m_destroyed = true;
             }
             s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroys.Clear(); s_loads.Clear();
-            s_loadedLevel = "";
             Time.Reset();
             Resources.Forget();
             DataFolder = NewTempFolder();
@@ -397,11 +395,8 @@ namespace UnityEngine
         static void DoLoad(PendingLoad load)
         {
             if (!load.additive)
-            {
                 foreach (GameObject go in SceneObjects())
                     if (go.transform.m_parent == null && !go.m_dontDestroy) DestroyNow(go);
-                s_loadedLevel = load.name;
-            }
             GameObject root = new GameObject(load.name);
             root.m_placeholder = true;
             Type script = Scenes[load.name];
