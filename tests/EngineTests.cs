@@ -22,10 +22,11 @@ public class EngineTests
     public void GotoSceneDropsSecondRequestAndLoadKeepsOnlyDontDestroyOnLoadRoots()
     {
         PlayerLoop.Reset();
-        PlayerLoop.Scenes["LoadingScene"] = typeof(LoadingScene);
-        PlayerLoop.Scenes["LoadingBlankScene"] = typeof(LoadingBlankScene);
-        PlayerLoop.Scenes["First"] = null;
-        PlayerLoop.Scenes["Second"] = null;
+        var scenes = PlayerLoop.Scenes;
+        PlayerLoop.Scenes = new Dictionary<string, System.Type>
+        {
+            { "LoadingScene", typeof(LoadingScene) }, { "LoadingBlankScene", typeof(LoadingBlankScene) }, { "First", null }, { "Second", null }
+        };
         LoadingScene.IsLoading = false;
         var old = new GameObject("old");
 
@@ -45,5 +46,6 @@ public class EngineTests
         Assert.True(loading == null);
         Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.parent == null && t.name == "First");
         Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "Second" || t.name == "LoadingBlankScene");
+        PlayerLoop.Scenes = scenes;
     }
 }
