@@ -1,4 +1,4 @@
-// Stand-in for Unity's Rect, Bounds, Ray and Plane structs.
+// Stand-in for Unity's Rect, Bounds, Ray and Plane structs and the Random class.
 using System;
 
 namespace UnityEngine
