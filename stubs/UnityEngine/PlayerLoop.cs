@@ -39,7 +39,7 @@ namespace UnityEngine
         static List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         static List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
         static List<PendingLoad> s_loads = new List<PendingLoad>();
-        internal static string s_loadedLevel = "";
+        static string s_loadedLevel = "";
 
         class InvokeEntry { public MonoBehaviour target; public string method; public float time; public float rate; public bool repeat; }
         class PendingLoad { public string name; public bool additive; public AsyncOperation op; }
@@ -76,7 +76,7 @@ namespace UnityEngine
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
-        // Frames for that much game time (unscaled).
+        // Frames for that much game time.
         public static void Run(float seconds)
         {
             int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-3);
