@@ -6,8 +6,7 @@ public class HelpersTests
 {
     static bool SpaLocked()
     {
-        Application.LoadLevel("Main");
-        PlayerLoop.Run(0.5f);
+        Assert.True(SceneTable.Boot("Main"));
         return WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "P002_Lock").activeSelf;
     }
 
@@ -15,7 +14,6 @@ public class HelpersTests
     public void SpaStaysLockedOnTheHomeCarouselUntilItsStoreItemIsBought()
     {
         PlayerLoop.Reset();
-        PlayerLoop.Scenes["Main"] = typeof(P000Scenes);
         string spa = StoreTemplate.Tem("Spa").IapId;
         bool paid = false;
         WJUtils.InAppPurchase(Store.PURCHASED_TAG, spa, (int tag, string value) => paid = true);
