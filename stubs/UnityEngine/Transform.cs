@@ -43,6 +43,9 @@ namespace UnityEngine
         public int childCount { get { return m_children.Count; } }
         public Transform GetChild(int index)
         {
+            // A placeholder stands for scene content that is not shipped: the children the scene
+            // would have held are made blank when asked for.
+            while (m_gameObject.m_placeholder && index >= m_children.Count) GameObject.Placeholder(name + " " + m_children.Count, this);
             if (index < 0 || index >= m_children.Count) throw new UnityException("Transform child out of bounds");
             return m_children[index];
         }
