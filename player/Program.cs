@@ -32,7 +32,9 @@ public static class Program
         {
             string[] word = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             if (word.Length == 0) continue;
+            string before = PlayerLoop.LoadedScene;
             if (!Run(word)) break;
+            if (PlayerLoop.LoadedScene != before) Console.WriteLine("scene " + PlayerLoop.LoadedScene);
         }
         return 0;
     }
