@@ -445,12 +445,22 @@ namespace UnityEngine
                 Type ft = f.FieldType;
                 if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
-                    if (depth >= MaxPlaceholderDepth) continue;
+                    // A scene's root script lives only on that scene's root object: no placeholder
+                    // holds another (a prefab's reference to it is null, as Unity loads it).
+                    if (depth >= MaxPlaceholderDepth || IsSceneScriptKind(ft)) continue;
                     GameObject child = GameObject.Placeholder(f.Name, c.transform, depth + 1);
                     f.SetValue(c, ft == typeof(GameObject) ? (object)child : child.GetComponent(ft));
                 }
                 else f.SetValue(c, BlankValue(ft, depth));
             }
+        }
+        // A game type that the root script of a scene in the scene table is, or derives from.
+        static bool IsSceneScriptKind(Type t)
+        {
+            if (t.Assembly == typeof(Object).Assembly) return false;
+            foreach (Type script in Scenes.Values)
+                if (script != null && t.IsAssignableFrom(script)) return true;
+            return false;
         }
         // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
         internal static void FillBlank(object o, int depth)
