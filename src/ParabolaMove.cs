@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Flies a thing along an arc to a target object: Shoot sets the flight, which starts on the next
-/// frame (startCall) and ends on the target (overCall, and the gather sound while playSound).
+/// Flies a thing along an arc to a target object at a speed in units a second: Shoot sets the
+/// flight, which starts on the next frame (startCall) and ends on the target (overCall, and the
+/// gather sound while playSound).
 /// </summary>
 public class ParabolaMove : MonoBehaviour
 {
@@ -14,13 +15,14 @@ public class ParabolaMove : MonoBehaviour
     protected const float Height = 1f;
 
     protected Vector3 mStartPosition;
+    protected float mSpeed;
     protected float mDuration;
     protected float mTime = -1f;
 
-    public void Shoot(GameObject target, float duration)
+    public void Shoot(GameObject target, float speed)
     {
         targetPosition = target;
-        mDuration = duration;
+        mSpeed = speed;
         mTime = 0f;
     }
 
@@ -33,6 +35,7 @@ public class ParabolaMove : MonoBehaviour
             // Taken here, so whatever the caller does after Shoot (moving it, adding callbacks)
             // still counts.
             mStartPosition = transform.position;
+            mDuration = mSpeed > 0f ? Vector3.Distance(mStartPosition, targetPosition.transform.position) / mSpeed : 0f;
             if (startCall != null)
                 startCall();
         }

@@ -214,7 +214,7 @@ public class GameTests
         PlayerLoop.Run(0.5f);
         Assert.True(started);
         Assert.Equal(0, arrived);
-        PlayerLoop.Run(1f);
+        PlayerLoop.Run(3.5f); // about 3.6 units at 1 unit a second
         Assert.Equal(1, arrived);
         Assert.True(Vector3.Distance(star.transform.position, heart.transform.position) < 0.01f);
     }

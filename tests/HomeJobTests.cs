@@ -22,4 +22,40 @@ public class HomeJobTests
         Assert.Same(home, PBase.Instance);
         Assert.Equal(visits, GameProgressData.EnterMainScence);
     }
+
+    // Hearts earned in a game fly from its slot of the carousel onto the star bar once back home,
+    // and the home scene takes touches again when they land.
+    [Fact]
+    public void RewardHeartsFlyHomeAndTouchComesBack()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false;
+        PlayerPrefs.SetInt("IsFirstRunMainScene", 0);
+        Singleton<GameProgressData>.Instance.SaveRewardHeart(2);
+        GameProgressData.SceneIndex = 3;
+        SceneTable.Fill();
+        PlayerLoop.Scenes["Main"] = typeof(HomeWithCarousel);
+        LoadingScene.GotoScene("Main");
+        PlayerLoop.Run(8f);
+
+        Assert.Equal(2, Singleton<GameProgressData>.Instance.GetCollectHeart());
+        Assert.False(WJUtils.FindGameObjectByName(GameObject.Find("UI Root"), "Event Mask").activeSelf);
+    }
+
+    // The carousel's nine slots and the star bar's spot, as the home scene holds them.
+    class HomeWithCarousel : P000Scenes
+    {
+        protected override void SuperAwake()
+        {
+            scroll.objs = new ScrollItem3D[9];
+            for (int i = 0; i < 9; i++)
+            {
+                scroll.objs[i] = new GameObject("Item" + i).AddComponent<ScrollItem3D>();
+                scroll.objs[i].transform.parent = scroll.transform;
+                scroll.objs[i].transform.localPosition = new Vector3(2 * i, 0, 0);
+            }
+            GameObject.Find("Art/starPos").transform.position = new Vector3(0, 3, 0);
+            base.SuperAwake();
+        }
+    }
 }
