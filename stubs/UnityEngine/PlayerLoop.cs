@@ -443,7 +443,13 @@ namespace UnityEngine
             {
                 if (f.GetValue(c) != null) continue;
                 Type ft = f.FieldType;
-                if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+                if (IsSceneScript(ft))
+                {
+                    // A scene has one script of its kind (on its root): a field naming it is that one, not a new scene.
+                    Object[] found = Object.FindObjectsOfType(ft);
+                    if (found.Length > 0) f.SetValue(c, found[0]);
+                }
+                else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
                     if (depth >= MaxPlaceholderDepth) continue;
                     GameObject child = GameObject.Placeholder(f.Name, c.transform, depth + 1);
@@ -451,6 +457,12 @@ namespace UnityEngine
                 }
                 else f.SetValue(c, BlankValue(ft, depth));
             }
+        }
+        static bool IsSceneScript(Type t)
+        {
+            foreach (Type script in Scenes.Values)
+                if (script != null && t.IsAssignableFrom(script) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)) return true;
+            return false;
         }
         // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
         internal static void FillBlank(object o, int depth)
