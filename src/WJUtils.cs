@@ -204,10 +204,12 @@ public static class WJUtils
         Screenshot.AppendWatermarkTemplate(watermarkTemplate, callback, waitTime, cameraDepth);
     }
 
+    /// <summary>
+    /// Lets go of the last capture: whoever holds it keeps it (the photo studio saves it after
+    /// this), and the next capture is made in a new texture instead of over it.
+    /// </summary>
     public static void ReleaseLastScreenshot()
     {
-        if (Screenshot.s_lastCSTexture != null)
-            UnityEngine.Object.Destroy(Screenshot.s_lastCSTexture);
         Screenshot.s_lastCSTexture = null;
     }
 

@@ -14,4 +14,19 @@ public class NguiJobTests
         DifficultyLevelSetting setting = Assert.Single(Object.FindObjectsOfType<DifficultyLevelSetting>());
         Assert.Same(Object.FindObjectOfType<P006Scenes>(), setting.curGame);
     }
+
+    [Fact]
+    public void StudioShotIsSavedAsAPngInTheDataFolder()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Studio").IapId, true);
+        Assert.True(SceneTable.Boot("P008"));
+        PlayerLoop.Run(3f);
+        UICamera.Tap(GameObject.Find("board"));
+        PlayerLoop.Run(1f);
+        Texture2D photo = GameUtils.GetTextureFrom("photo0");
+        Assert.NotNull(photo);
+        Assert.Equal(680, photo.width);
+    }
 }
