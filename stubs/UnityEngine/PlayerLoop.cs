@@ -461,7 +461,7 @@ namespace UnityEngine
         static bool IsSceneScript(Type t)
         {
             foreach (Type script in Scenes.Values)
-                if (script != null && t.IsAssignableFrom(script) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)) return true;
+                if (script != null && t.IsAssignableFrom(script) && t.IsSubclassOf(typeof(MonoBehaviour))) return true;
             return false;
         }
         // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
