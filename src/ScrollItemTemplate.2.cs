@@ -42,8 +42,9 @@ public partial class ScrollItemTemplate
 			for (int i = 1; i < 5; i++)
 			{
 				Add("Photo0" + i, "Photo", "cheer0" + i);
-				// The effect's particle is named after the digits behind the key's first '0'.
-				Add("Effect0" + i, "Effect", "Effect0" + i);
+				// The studio's effects are StudioEffect01..04 (the keys P008Scenes.Hide stops); the
+				// particle is named after the digits behind the key's first '0'.
+				Add("StudioEffect0" + i, "Effect", "StudioEffect0" + i);
 			}
 		}
 		return msData;
