@@ -443,23 +443,25 @@ namespace UnityEngine
             {
                 if (f.GetValue(c) != null) continue;
                 Type ft = f.FieldType;
-                if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+                if (IsSceneScript(ft))
                 {
-                    // A scene's root script lives only on that scene's root object: no placeholder
-                    // holds another (a prefab's reference to it is null, as Unity loads it).
-                    if (depth >= MaxPlaceholderDepth || IsSceneScriptKind(ft)) continue;
+                    // A scene has one script of its kind (on its root): a field naming it is that one, not a new scene.
+                    Object[] found = Object.FindObjectsOfType(ft);
+                    if (found.Length > 0) f.SetValue(c, found[0]);
+                }
+                else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+                {
+                    if (depth >= MaxPlaceholderDepth) continue;
                     GameObject child = GameObject.Placeholder(f.Name, c.transform, depth + 1);
                     f.SetValue(c, ft == typeof(GameObject) ? (object)child : child.GetComponent(ft));
                 }
                 else f.SetValue(c, BlankValue(ft, depth));
             }
         }
-        // A game type that the root script of a scene in the scene table is, or derives from.
-        static bool IsSceneScriptKind(Type t)
+        static bool IsSceneScript(Type t)
         {
-            if (t.Assembly == typeof(Object).Assembly) return false;
             foreach (Type script in Scenes.Values)
-                if (script != null && t.IsAssignableFrom(script)) return true;
+                if (script != null && t.IsAssignableFrom(script) && t.IsSubclassOf(typeof(MonoBehaviour))) return true;
             return false;
         }
         // Blank strings, arrays, lists and serializable objects for the null serialized fields (not Object ones).
