@@ -267,6 +267,8 @@ public class P007Scenes : PMiniGame
 		randomIdleController = gameObject.GetComponent<RandomIdleController>();
 		mSceneCamera = WJUtils.FindGameObjectByNameInAllChildren(Art_Root, "Camera");
 		mAnimator = Hand_Root.GetComponent<Animator>();
+		mStateMachine = Hand_Root.AddComponent<P007StateMachineBehaviour>();
+		mStateMachine.onStateExit += OnAnimatorStateExit;
 		mCameraPos = WJUtils.FindGameObjectByName(Art_Root, "CameraPos");
 
 		// Init Field
