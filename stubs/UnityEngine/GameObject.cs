@@ -15,6 +15,7 @@ namespace UnityEngine
         internal bool m_dontDestroy;
         internal bool m_placeholder;          // blank stand-in for scene content: GetComponent adds, scripts get blank fields
         internal int m_placeholderDepth;
+        internal int m_frameMade = Time.frameCount;
         Transform m_transform;
 
         public GameObject() : this("New Game Object") { }
@@ -84,7 +85,8 @@ namespace UnityEngine
         }
 
         // Singular lookups: on a placeholder, a missing component is added (the scene would have held it, so it
-        // was awoken when the object was loaded, even if the object has been deactivated since).
+        // was awoken when the object was loaded, even if the object has been deactivated since, and started if
+        // the object has been there since an earlier frame).
         Component AddMissing(Type type)
         {
             if (!m_placeholder || m_destroyed || !typeof(Component).IsAssignableFrom(type)) return null;
@@ -94,6 +96,14 @@ namespace UnityEngine
             {
                 c.m_awoken = true;
                 PlayerLoop.CallMessage(c, "Awake");
+            }
+            // On an object there since an earlier frame, the scene's own script would have started too (in the
+            // frames it was active, even if it has been deactivated since).
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && m_inScene && mb.enabled && !mb.m_started && m_frameMade < Time.frameCount)
+            {
+                mb.m_started = true;
+                PlayerLoop.CallMessage(mb, "Start");
             }
             return c;
         }
@@ -174,7 +184,7 @@ namespace UnityEngine
                     if (go.activeInHierarchy) return go;
                     exists = true;
                 }
-                return exists ? null : Placeholder(name, null);
+                return exists || name.EndsWith("(Clone)") ? null : Placeholder(name, null);
             }
             GameObject root = null;
             foreach (GameObject go in PlayerLoop.SceneObjects())

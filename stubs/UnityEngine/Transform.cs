@@ -55,7 +55,8 @@ namespace UnityEngine
             return false;
         }
 
-        // Finds a child by name or path "a/b/c" (inactive ones too); the missing part of the path is made as placeholders.
+        // Finds a child by name or path "a/b/c" (inactive ones too); the missing part of the path is made as placeholders,
+        // save a missing clone.
         public Transform Find(string name)
         {
             Transform t = this;
@@ -65,6 +66,8 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.m_children)
                     if (c.name == part) { next = c; break; }
+                // Only Instantiate names an object "...(Clone)": no scene holds one, so a missing clone is not found.
+                if (next == null && part.EndsWith("(Clone)")) return null;
                 t = next ?? GameObject.Placeholder(part, t).transform;
             }
             return t;
