@@ -278,7 +278,7 @@ public class P002Scenes : PMiniGame
             Debug.Log("收集了一颗星");
             Singleton<GameProgressData>.Instance.AddEnterP002Score();
 
-            mIsOkBtnShowd = true;
+            mIsOkBtnShow = true;
             nextButton.SetActive(true);
             SetNextBtnFinger(true);
             nextBubble.gameObject.SetActive(true);
