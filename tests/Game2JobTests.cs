@@ -24,4 +24,30 @@ public class Game2JobTests
         PlayerLoop.Run(10f);
         Assert.NotEqual("P004", PlayerLoop.LoadedScene);
     }
+
+    // Diary P014: the locked partner's video offer opens GetFreePanel; the video closes without
+    // reward, so the count stays 0/3 and the partner stays locked.
+    [Fact]
+    public void UnrewardedVideoLeavesThePartnerLocked()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        Assert.True(SceneTable.Boot("P014"));
+        PlayerLoop.Run(3f);
+        Transform diary = GameObject.Find("UI Root/p014_Diary").transform;
+        UICamera.Tap(diary.Find("button_right").gameObject);
+        PlayerLoop.Run(2f);
+        UICamera.Tap(diary.Find("LockLayer/GetFree").gameObject);
+        PlayerLoop.Run(2f);
+        GetFreePanel panel = Object.FindObjectOfType<GetFreePanel>();
+        GameObject watch = panel.transform.Find("watch").gameObject;
+        Assert.True(watch.activeInHierarchy);
+
+        UICamera.Tap(watch);
+        PlayerLoop.Run(2f);
+
+        Assert.Equal("0/3", panel.transform.Find("Times").GetComponent<UILabel>().text);
+        Assert.True(diary.Find("LockLayer").gameObject.activeInHierarchy);
+        Assert.False(GetFreePanel.IsMaleUnlock("MaleRole02"));
+    }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the phone's ad services (banner, interstitial, rewarded video, more-games button): no ad ever shows.
+// Stand-in for the phone's ad services (banner, interstitial, rewarded video, more-games button): no ad ever shows;
+// a rewarded video is offered as ready, shows nothing and reports closed without reward.
 namespace Platform
 {
     public static class Ads
@@ -30,9 +31,10 @@ namespace Platform
             return false;
         }
 
+        /// <summary>A video is offered as ready; playing it shows none.</summary>
         public static bool IsRewardedVideoReady()
         {
-            return false;
+            return true;
         }
 
         /// <summary>Reports the video closed at once, without a reward.</summary>
