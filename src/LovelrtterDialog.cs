@@ -48,8 +48,8 @@ public class LovelrtterDialog : PopupBoxBase
 		case "Btn_cancel":
 		case "Btn_Close":
 			// Cancel and close both leave for P001 through the loading scene and then run the
-			// caller's callback.
-			Schedule.scheduleOnce(gameObject, (float a) => { Hide(()=> { curGame.GotoScene("P001","LoadingScene"); callBack(); }, true); }, 0.2f);
+			// caller's callback, if one was handed in.
+			Schedule.scheduleOnce(gameObject, (float a) => { Hide(()=> { curGame.GotoScene("P001","LoadingScene"); if (callBack != null) callBack(); }, true); }, 0.2f);
 			break;
 		}
 	}

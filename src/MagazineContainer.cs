@@ -3,16 +3,16 @@ using UnityEngine;
 /// <summary>
 /// The photo studio's sky picker: a pop-up of magazine covers Magazine1 to Magazine3, one a sky.
 /// Tapping a cover closes it and calls back with that cover's number; closing it otherwise calls
-/// back with 0, which the studio takes as the first sky.
+/// back with 0, which the studio takes as the first sky. Then the studio's bar comes in.
 /// </summary>
 public class MagazineContainer : PopupBoxBase
 {
     [HideInInspector]
-    public PMiniGame curGame;
+    public P008Scenes curGame;
     [HideInInspector]
     public ED_Void_I clickCallback;
 
-    public static void ShowMagazineContainer(PMiniGame cur, ED_Void_I callback)
+    public static void ShowMagazineContainer(P008Scenes cur, ED_Void_I callback)
     {
         GameObject go = NGUITools.AddChild(GameObject.Find("UI Root"), Resources.Load("UI/Prefabs/P008/MagazineContainer") as GameObject);
         go.transform.localPosition = new Vector3(0, 0f, -600);
@@ -42,6 +42,7 @@ public class MagazineContainer : PopupBoxBase
         {
             if (clickCallback != null)
                 clickCallback(index);
+            curGame.Show();
         }, true);
     }
 }

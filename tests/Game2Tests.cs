@@ -76,21 +76,6 @@ public class Game2Tests
         Assert.Equal(1, PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES"));
     }
 
-    // The studio's sky: the cover tapped in the magazine pop-up is the sky number handed back.
-    [Fact]
-    public void MagazineCoverTappedIsSkyHandedBack()
-    {
-        PlayerLoop.Reset();
-        var skies = new List<int>();
-        MagazineContainer.ShowMagazineContainer(null, i => skies.Add(i));
-        PlayerLoop.Run(1f);
-        GameObject magazine = Object.FindObjectOfType<MagazineContainer>().gameObject;
-        UICamera.Tap(WJUtils.FindGameObjectByNameInAllChildren(magazine, "Magazine2"));
-        PlayerLoop.Run(1f);
-        Assert.Equal(new[] { 2 }, skies);
-        Assert.True(magazine == null);
-    }
-
     // The moves bar in a dance: buying the moves pack while in the scene opens all its slots; a
     // listener that is gone hears no more purchases.
     [Fact]

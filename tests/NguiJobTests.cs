@@ -29,4 +29,51 @@ public class NguiJobTests
         Assert.NotNull(photo);
         Assert.Equal(680, photo.width);
     }
+
+    // Photo studio P008, bought: a cover picked in the sky picker changes the sky, then the
+    // studio's bar and its shutter come in.
+    [Fact]
+    public void StudioSkyPickBringsInTheBarAndShutter()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Studio").IapId, true);
+        Assert.True(SceneTable.Boot("P008"));
+        PlayerLoop.Run(2f);
+        MagazineContainer picker = Object.FindObjectOfType<MagazineContainer>();
+        GameObject shutter = GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("p008_photo_shotbutton");
+
+        UICamera.Tap(picker.transform.Find("Magazine2").gameObject);
+        PlayerLoop.Run(3f);
+
+        Assert.Equal("sky2", GameObject.Find("Art").FindGameObjectByName("P008_Sky").GetComponent<MeshRenderer>().material.GetTexture("_MainTex").name);
+        Assert.Equal(-247.5f, shutter.transform.localPosition.y, 2);
+    }
+
+    // Love letter P009: Cancel on the dialog, opened as the scene opens it with no callback,
+    // leads to P001 and nothing throws. (The scene's own letter list is not shipped, so its Awake
+    // stops before it opens the dialog; the test asks the scene again.)
+    [Fact]
+    public void LoveLetterCancelLeadsToP001()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        Singleton<GameDataPerson>.Instance.SaveLovelrtter(1);
+        Assert.True(SceneTable.Boot("P009"));
+        Object.FindObjectOfType<P009Scenes>().InitDialog();
+        PlayerLoop.Run(2f);
+        LovelrtterDialog dialog = Object.FindObjectOfType<LovelrtterDialog>();
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            UICamera.Tap(dialog.transform.Find("Btn_cancel").gameObject);
+            PlayerLoop.Run(10f);
+        }
+        finally { System.Console.SetOut(stdout); }
+
+        Assert.Equal("P001", PlayerLoop.LoadedScene);
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
 }
