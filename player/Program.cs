@@ -73,17 +73,19 @@ public static class Program
                 if (names < 1 || (word[0] == "drag" && !(float.TryParse(word[word.Length - 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dx)
                     && float.TryParse(word[word.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dy))))
                 {
-                    Console.WriteLine(word[0] == "drag" ? "usage: drag NAME DX DY" : "usage: tap NAME");
+                    Console.WriteLine(word[0] == "drag" ? "usage: drag NAME|PATH DX DY" : "usage: tap NAME|PATH");
                     return true;
                 }
                 string name = string.Join(" ", word.Skip(1).Take(names));
-                GameObject target = Roots().SelectMany(r => Active(r.transform)).FirstOrDefault(t => t.name == name)?.gameObject;
+                string[] path = name.Split('/');
+                GameObject target = (path.Length > 1 ? Roots().SelectMany(r => Find(r.transform, path, 0))
+                    : Roots().SelectMany(r => Active(r.transform)).Where(t => t.name == name)).FirstOrDefault()?.gameObject;
                 if (target == null) Console.WriteLine("no active object named " + name);
                 else if (word[0] == "tap") UICamera.Tap(target);
                 else UICamera.Drag(target, new Vector2(dx, dy));
                 return true;
             default:
-                Console.WriteLine("unknown command: " + word[0] + " (tap NAME, drag NAME DX DY, key KEYCODE, wait SECONDS, show, quit)");
+                Console.WriteLine("unknown command: " + word[0] + " (tap NAME|PATH, drag NAME|PATH DX DY, key KEYCODE, wait SECONDS, show, quit)");
                 return true;
         }
     }
@@ -102,6 +104,18 @@ public static class Program
             if (t.GetChild(i).gameObject.activeSelf)
                 foreach (Transform c in Active(t.GetChild(i)))
                     yield return c;
+    }
+
+    /// <summary>The active objects at the end of a path of names that starts at t.</summary>
+    static System.Collections.Generic.IEnumerable<Transform> Find(Transform t, string[] path, int i)
+    {
+        if (t.name != path[i]) yield break;
+        if (i == path.Length - 1) yield return t;
+        else
+            for (int c = 0; c < t.childCount; c++)
+                if (t.GetChild(c).gameObject.activeSelf)
+                    foreach (Transform found in Find(t.GetChild(c), path, i + 1))
+                        yield return found;
     }
 
     /// <summary>Prints an active object, its label's text and sprite, then its active children: the screen.</summary>

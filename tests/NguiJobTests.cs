@@ -76,4 +76,40 @@ public class NguiJobTests
         Assert.Equal("P001", PlayerLoop.LoadedScene);
         Assert.DoesNotContain("Exception", log.ToString());
     }
+
+    // P001 with 10 hearts: a competition picked turns the boxes' colliders off, so a second tap in
+    // a row reaches nothing and its 2 hearts are spent once.
+    [Fact]
+    public void SecondTapOnAPickedCompetitionIsNotTaken()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        PlayerPrefs.SetInt("IsFirstRunMainScene", 0);
+        Singleton<GameProgressData>.Instance.SaveCollectHeart(10);
+        Assert.True(SceneTable.Boot("P001"));
+        PlayerLoop.Run(3f);
+        GameObject box = Object.FindObjectOfType<ChooseCompetition>().gameObject.FindGameObjectByNameInAllChildren("competition_200_2_1");
+
+        UICamera.Tap(box);
+        UICamera.Tap(box);
+
+        Assert.Equal(8, Singleton<GameProgressData>.Instance.GetCollectHeart());
+    }
+
+    // Main half a second in: the scene's touch is still off, and its event mask takes the tap on
+    // Home.
+    [Fact]
+    public void EventMaskTakesTheTapWhileTheSceneHasTouchOff()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false; // a static of the game, left by an earlier test
+        Assert.True(SceneTable.Boot("Main"));
+        PlayerLoop.Run(0.5f);
+        Assert.True(GameObject.Find("UI Root").FindGameObjectByName("Event Mask").activeSelf);
+
+        UICamera.Tap(Object.FindObjectOfType<PopupMenu>().gameObject.FindGameObjectByName("Home"));
+        PlayerLoop.Run(3f);
+
+        Assert.Equal("Main", PlayerLoop.LoadedScene);
+    }
 }

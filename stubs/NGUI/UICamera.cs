@@ -136,6 +136,7 @@ public class UICamera : MonoBehaviour
         mTouchCam = CameraFor(go, out mTouchUICam);
         MouseOrTouch touch = Begin();
         touch.pos = ScreenPosOf(go, mTouchCam);
+        go = Hit(go, touch.pos);
         touch.delta = touch.totalDelta = Vector2.zero;
         touch.current = go;
         touch.pressed = go;
@@ -233,6 +234,24 @@ public class UICamera : MonoBehaviour
         PlayerLoop.Frame();
     }
 
+    /// <summary>What the touch at the object's place reaches: nothing when its collider is off, an enabled collider
+    /// of a higher depth that covers the place (such as an event mask), else the object.</summary>
+    static GameObject Hit(GameObject go, Vector2 pos)
+    {
+        Collider col = go.GetComponent<Collider>();
+        if (col != null && !col.enabled) return null;
+        GameObject top = Raycast(pos);
+        return top != null && Depth(top) > Depth(go) ? top : go;
+    }
+
+    // The order in which touches reach objects: by their panel's depth, then by their widget's.
+    static long Depth(GameObject go)
+    {
+        UIWidget[] w = go.GetComponents<UIWidget>();
+        UIPanel panel = w.Length > 0 ? w[0].panel : NGUITools.FindInParents<UIPanel>(go);
+        return (panel != null ? panel.depth : 0) * (1L << 32) + (w.Length > 0 ? w[0].depth : 0);
+    }
+
     /// <summary>The object whose collider is under the screen point, the top widget first, else the nearest.</summary>
     static GameObject Raycast(Vector2 pos)
     {
@@ -240,14 +259,13 @@ public class UICamera : MonoBehaviour
         if (cam == null) return null;
         RaycastHit[] hits = Physics.RaycastAll(cam.ScreenPointToRay(pos), Mathf.Infinity, cam.cullingMask);
         GameObject best = null;
-        int bestDepth = int.MinValue;
+        long bestDepth = long.MinValue;
         float bestDist = float.MaxValue;
         foreach (RaycastHit hit in hits)
         {
             GameObject go = hit.collider.gameObject;
             if (!go.activeInHierarchy) continue;
-            UIWidget[] w = go.GetComponents<UIWidget>();
-            int depth = w.Length > 0 ? w[0].depth : int.MinValue;
+            long depth = Depth(go);
             if (depth > bestDepth || (depth == bestDepth && hit.distance < bestDist))
             {
                 best = go;

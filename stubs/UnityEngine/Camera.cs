@@ -29,20 +29,14 @@ namespace UnityEngine
         }
         float Aspect { get { return pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f; } }
 
-        // The enabled camera tagged MainCamera, else the first enabled camera, else a blank camera
-        // made in the scene (the scene would have held one).
+        // The first enabled camera tagged MainCamera, else a blank camera made in the scene (the
+        // scene would have held one).
         public static Camera main
         {
             get
             {
-                Camera first = null;
                 foreach (Camera c in FindObjectsOfType<Camera>())
-                {
-                    if (!c.isActiveAndEnabled) continue;
-                    if (c.CompareTag("MainCamera")) return c;
-                    if (first == null) first = c;
-                }
-                if (first != null) return first;
+                    if (c.isActiveAndEnabled && c.CompareTag("MainCamera")) return c;
                 GameObject go = GameObject.Placeholder("Main Camera", null);
                 go.tag = "MainCamera";
                 return go.GetComponent<Camera>();

@@ -16,6 +16,7 @@ namespace UnityEngine
         internal bool m_placeholder;          // blank stand-in for scene content: GetComponent adds, scripts get blank fields
         internal int m_placeholderDepth;
         internal int m_frameMade = Time.frameCount;
+        bool m_lookedUp, m_wokeInactive;      // made by a lookup (not a clone); its script deactivated it as it woke
         Transform m_transform;
 
         public GameObject() : this("New Game Object") { }
@@ -41,6 +42,7 @@ namespace UnityEngine
             GameObject go = new GameObject(name, false);
             go.m_placeholder = true;
             go.m_placeholderDepth = depth;
+            go.m_lookedUp = true;
             if (parent != null) go.transform.SetParentRaw(parent, false);
             if (inScene && (parent == null || parent.gameObject.m_inScene)) PlayerLoop.EnterScene(go);
             return go;
@@ -60,7 +62,11 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (m_activeSelf == value) return;
+            // A script that a new placeholder gained on lookup deactivated its object as it woke: the game activating
+            // the object in that frame is the activation that woke it (the scene held it inactive), so it stays so.
+            bool woken = m_wokeInactive && value && m_frameMade == Time.frameCount;
+            m_wokeInactive = false;
+            if (woken || m_activeSelf == value) return;
             m_activeSelf = value;
             PlayerLoop.RefreshTree(this);
         }
@@ -91,6 +97,7 @@ namespace UnityEngine
         {
             if (!m_placeholder || m_destroyed || !typeof(Component).IsAssignableFrom(type)) return null;
             Type plain = PlayerLoop.PlainKind(type);
+            bool wasActive = m_activeSelf;
             Component c = plain == null ? null : AddComponent(plain);
             if (c != null && m_inScene && !c.m_awoken)
             {
@@ -105,6 +112,7 @@ namespace UnityEngine
                 mb.m_started = true;
                 PlayerLoop.CallMessage(mb, "Start");
             }
+            m_wokeInactive = m_lookedUp && wasActive && !m_activeSelf && m_frameMade == Time.frameCount;
             return c;
         }
 
