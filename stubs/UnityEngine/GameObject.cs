@@ -112,7 +112,7 @@ namespace UnityEngine
                 mb.m_started = true;
                 PlayerLoop.CallMessage(mb, "Start");
             }
-            m_wokeInactive = m_lookedUp && wasActive && !m_activeSelf && m_frameMade == Time.frameCount;
+            m_wokeInactive |= m_lookedUp && wasActive && !m_activeSelf && m_frameMade == Time.frameCount;
             return c;
         }
 
