@@ -111,9 +111,9 @@ public class ActionItem : MonoBehaviour
             {
                 mCheerParticle.Play();
             }
-            // The fall distance uses fixedDeltaTime even though this runs in Update. At speed 100
-            // and a 0.02 step the box moves 2 units each frame, whatever the frame rate is.
-            transform.position = transform.position + Vector3.down * mDownSpeed * Time.fixedDeltaTime;
+            // The fall distance uses the frame's deltaTime, so at speed 100 the box moves 100 units
+            // each second, whatever the frame rate is.
+            transform.position = transform.position + Vector3.down * mDownSpeed * Time.deltaTime;
         }
         else
         {

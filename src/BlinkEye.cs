@@ -52,8 +52,6 @@ public class BlinkEye : MonoBehaviour {
 			}
 		}
 		
-		// Steps by the fixed step rather than the frame time, so blink timing follows frame count,
-		// not wall time.
-		currentTime += Time.fixedDeltaTime;
+		currentTime += Time.deltaTime;
 	}
 }

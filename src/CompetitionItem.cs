@@ -48,9 +48,7 @@ public class CompetitionItem : MonoBehaviour
             BeginJumpStar();
         }
 
-        // This uses fixedDeltaTime, not deltaTime, so the 2 s period follows the physics step
-        // rather than real frame time.
-        time += Time.fixedDeltaTime;
+        time += Time.deltaTime;
     }
 
 }
