@@ -33,6 +33,7 @@ public class AnimatorEntity : MonoBehaviour {
 	protected string mDelayAniName = string.Empty;
 	protected string[] mLastStateName;
 	protected bool[] mLayerStateIsInTranslated;
+	protected bool[] mLayerStateCompleted;
 
 	protected AnimatorStateInfo[] mLastAnimatorStateInfo;
 
@@ -83,13 +84,14 @@ public class AnimatorEntity : MonoBehaviour {
 							mLayerStateIsInTranslated[i] = false;
 							isTriggleCallBack = true;
 						}
-						else if(aniInfo.IsName(mLastStateName[i])&&aniInfo.normalizedTime > mAniOverProgress*mLoopCount){
+						else if(!mLayerStateCompleted[i]&&aniInfo.IsName(mLastStateName[i])&&aniInfo.normalizedTime > mAniOverProgress*mLoopCount){
 							isTriggleCallBack = true;
 						}	
 					}
 
 					if(isTriggleCallBack){
 						mLayerStateIsInTranslated[i] = false;
+						mLayerStateCompleted[i] = true;
 						// The three events fire first, then the virtual hook.
 						if(OnAnimationCompleted != null){
 							OnAnimationCompleted();
@@ -123,6 +125,7 @@ public class AnimatorEntity : MonoBehaviour {
 		mLastStateName = new string[mAnimator.layerCount];
 		mLastAnimatorStateInfo = new AnimatorStateInfo[mAnimator.layerCount];
 		mLayerStateIsInTranslated = new bool[mAnimator.layerCount];
+		mLayerStateCompleted = new bool[mAnimator.layerCount];
 		for (int i=0;i<mAnimator.layerCount;i++){
 			mLayerStateIsInTranslated[i] = false;
 			mLastStateName[i]=string.Empty;
@@ -195,6 +198,7 @@ public class AnimatorEntity : MonoBehaviour {
 			mOpenStateTest = true;
 
 			mLayerStateIsInTranslated[layerIndex] = false;
+			mLayerStateCompleted[layerIndex] = false;
 			return true;
 		}
 		return false;
