@@ -17,6 +17,8 @@ public class ChooseManDialog : MonoBehaviour
 
     protected UIButton btn_next = null;
 
+    private bool isCommitted = false;
+
     protected GameObject UI_Root = null;
     protected GameObject Art_Root = null;
     protected GameObject guide = null;
@@ -101,6 +103,10 @@ public class ChooseManDialog : MonoBehaviour
     /// </summary>
     protected void OnButtonClick()
     {
+        if (isCommitted)
+            return;
+        isCommitted = true;
+
         WJUtils.OnGetFreeRewardVideoClose -= OnNotityGetFree;
         Store.OnStorePurchasedCallback -= OnNotityPurchased;
 
