@@ -21,7 +21,7 @@ public class FlyHeart : MonoBehaviour {
         // Needs a scene object named "HeartProgressBar"; its position is read once, so the heart
         // flies to where the bar was at this point.
         mHeartProgressBar = GameObject.Find("HeartProgressBar").GetComponent<HeartProgressBar>();
-        // Every live heart subscribes, so mOnHide fires on each finish of the shared bar.
+        // Every live heart subscribes until the next finish of the shared bar, so mOnHide fires once.
         mHeartProgressBar.changeFinish += ChangeFinish;
         mDestPos = mHeartProgressBar.transform.position;
 
@@ -50,6 +50,7 @@ public class FlyHeart : MonoBehaviour {
     }
     protected void ChangeFinish()
     {
+        mHeartProgressBar.changeFinish -= ChangeFinish;
         if (mOnHide != null)
         {
             mOnHide(mHeartProgressBar.GetCurProgressBarValue());
