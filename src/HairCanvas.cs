@@ -61,6 +61,11 @@ public class HairCanvas : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        Destroy();
+    }
+
     void Destroy()
     {
         mRenderTexture.Release();
