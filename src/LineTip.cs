@@ -56,12 +56,12 @@ public class LineTip : MonoBehaviour
             {
                 // Fades every "Bg" sprite from its current alpha to 0 over 1 s, repeating forever
                 // until killed.
-                DOTween.To(() => sp.alpha, al => sp.alpha = al, 0f, 1f).SetLoops(-1);
+                DOTween.To(() => sp.alpha, al => sp.alpha = al, 0f, 1f).SetLoops(-1).SetTarget(curLine);
             }
         }
 
         var arrow = WJUtils.FindComponent<UISprite>(curLine.gameObject, "arrow");
-        DOTween.Kill(arrow.alpha);
+        DOTween.Kill("arrow");
         // Arrow cycle: wait 0.5 s, fade out over 0.5 s, fade in over 0.5 s, 1.5 s per loop. The id
         // "arrow" allows killing the sequence by id.
         Sequence mySequence = DOTween.Sequence();//创建序列

@@ -46,9 +46,8 @@ public class NextBubble : MonoBehaviour {
     protected void BubbleController()
     {
         UISprite aphla = GetComponent<UISprite>();
-		// Kills by the alpha float value rather than the sprite, while the sequence below is
-		// identified by the sprite, so an earlier loop started by this method may keep running.
-		DOTween.Kill(aphla.alpha);
+		// Kills an earlier loop by the sprite, the id of the sequence below.
+		DOTween.Kill(aphla);
 		
 		Sequence squ = DOTween.Sequence();
 		// Loops forever: visible 4 s, fade out 0.5 s, hidden 10 s, fade in 0.5 s.
