@@ -594,9 +594,9 @@ public class P000Scenes : PMiniGame {
         scroll.canScroll = false;
         int index = GameProgressData.SceneIndex;
         // SceneIndex is a scene number and does not match the carousel slot (for example, scene 1
-        // maps to slot 5). Both 3 and 11 map to slot 1. An index above 9 but still within 16
-        // matches no case, which leaves touch and scrolling off.
-        if (Singleton<GameProgressData>.Instance.GetRewardHeart() != 0 && index <= 16)
+        // maps to slot 5). Both 3 and 11 map to slot 1. Other indices take the slide intro
+        // instead, and the hearts stay pending.
+        if (Singleton<GameProgressData>.Instance.GetRewardHeart() != 0 && (index <= 9 || index == 11))
         {
             switch (index)
             {
@@ -877,7 +877,7 @@ public class P000Scenes : PMiniGame {
     {
         // FirstTime is the guide step: 0, 4, 9, 1, 6, then 7, which is the diary. Each step
         // scrolls to a target x and places the finger over the slot that OnTouchEndGuideFinger
-        // opens. When isFlyHeart is set, steps 0 and 1 do nothing.
+        // opens. When isFlyHeart is set, step 0 does nothing.
         int index = GameProgressData.FirstTime;
         float scrollX = 0;
         if (isFlyHeart)
@@ -906,6 +906,13 @@ public class P000Scenes : PMiniGame {
                     });
                     break;
                 case 1:
+                    scrollX = -4.02f;
+                    scroll.transform.DOMoveX(scrollX, 0.8f).SetEase(Ease.InOutSine).OnComplete(() =>
+                    {
+                        guide.transform.localPosition = new Vector3(144, -29, 0);
+                        guide.SetActive(true);
+                        SetSceneTouchEnable(true);
+                    });
                     break;
                 case 6:
                     scrollX = -0.34f;
