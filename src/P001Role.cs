@@ -319,7 +319,7 @@ public class P001Role : QueenRole
     {
         int indexNum = mAnimator.animator.GetInteger("dance");
         //舞蹈范围80-87，90-97
-        if ((indexNum > 80 && indexNum < 87) || (indexNum > 90 && indexNum < 97) || indexNum == 100 || indexNum == 101 || indexNum == 0 || mAnimator.animator.speed == 0)
+        if ((indexNum >= 80 && indexNum <= 87) || (indexNum >= 90 && indexNum <= 97) || indexNum == 100 || indexNum == 101 || indexNum == 0 || mAnimator.animator.speed == 0)
         {
             leftHand.transform.rotation = Quaternion.Euler(Vector3.zero);
             rightHand.transform.rotation = Quaternion.Euler(Vector3.zero);
