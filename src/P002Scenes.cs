@@ -5,6 +5,7 @@ using DG.Tweening;
 public class P002Scenes : PMiniGame
 {
 	private bool haveNextBtn;
+	private GameObject mHiddenFinger = null;
 	protected GameObject UI_Root = null;
 	protected GameObject mRole = null;
     protected ChooseLayer mChooseLayer = null;
@@ -155,8 +156,9 @@ public class P002Scenes : PMiniGame
 
         var item = WJUtils.FindGameObjectByNameInAllChildren(mToolsWork, "SpaTool07");
         var finger = WJUtils.FindGameObjectByNameInAllChildren(mToolsWork, "finger");
-        if (finger != null)
+        if (finger != null && finger.activeSelf)
         {
+            mHiddenFinger = finger;
             finger.SetActive(false);
         }
 
@@ -222,9 +224,12 @@ public class P002Scenes : PMiniGame
 		mGameMenu.gameObject.SetActive(true);
 		mHeartProgressBar.gameObject.SetActive(true);
 		mFrameNews.gameObject.SetActive(true);
-		// The finger is turned back on even if DoSnapshot found it missing or already hidden. This
-		// lookup throws when no "finger" child exists under ToolsWork.
-		WJUtils.FindGameObjectByNameInAllChildren(mToolsWork, "finger").SetActive(true);
+		// The finger is turned back on only if DoSnapshot found it visible and hid it.
+		if (mHiddenFinger != null)
+		{
+			mHiddenFinger.SetActive(true);
+			mHiddenFinger = null;
+		}
 		if (haveNextBtn)
 		{
 			nextButton.SetActive(true);
