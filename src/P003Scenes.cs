@@ -619,7 +619,11 @@ public class P003Scenes : PMiniGame
                 {
                     ParticleSystem ps = Common.ShowParticles("Particles/P003/P003_Partcolor", sender.mIcon.gameObject);
                     ps.gameObject.FindGameObjectByNameInAllChildren("comb_1").SetActive(false);
-                    sender.mIcon.gameObject.FindComponent<ParticleSystem>("general_smash(Clone)").Play();
+                    ParticleSystem smashPs = sender.mIcon.gameObject.FindComponent<ParticleSystem>("general_smash(Clone)");
+                    if (smashPs != null)
+                    {
+                        smashPs.Play();
+                    }
                 }
                 // Every brush stroke calls this, but a key counts toward progress only the first
                 // time.
