@@ -187,8 +187,19 @@ public class P005ScrollItem : DirtyObject
         }
     }
 
+    private void FadeLabel(UILabel label, float to)
+    {
+        DOTween.Kill(label);
+        if (label.alpha != to)
+        {
+            DOTween.To(() => label.alpha, alpha => label.alpha = alpha, to, 0.3f).SetId(label);
+        }
+    }
+
     protected override void OnDoRefresh()
     {
+        FadeLabel(mLevelLab, CurState == State.LevelLimit ? 1f : 0f);
+        FadeLabel(mCostLab, CurState == State.Costed ? 1f : 0f);
         switch (CurState)
         {
             case State.GetFree:
