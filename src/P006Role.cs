@@ -188,6 +188,8 @@ public class P006Role : QueenRole
             isStart = true;
             mRandomIdleController.isEnable = false ;
             OldAnimatorEntity.PlayAnimation(animationName, 0.1f, 1, 1f, true);
+            OldAnimatorEntity.OnAnimationCompleted -= PlayNextAnimation;
+            OldAnimatorEntity.OnAnimationCompleted -= GoBackIdle;
             // Names holding "a" are treated as a two-part animation whose "_b" half follows; any
             // other name returns straight to idle.
             if (mCurAnimation.Contains("a"))
