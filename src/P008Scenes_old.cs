@@ -198,7 +198,7 @@ public class P008Scenes_old : PMiniGame
         // Four placeholders, one per snapshot slot.
         for (int i = 0; i < 4; i++)
         {
-            texturePhoto.Add(new Texture());
+            texturePhoto.Add(new Texture2D(1, 1));
         }
     }
     #endregion

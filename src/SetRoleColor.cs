@@ -39,9 +39,7 @@ public class SetRoleColor : MonoBehaviour {
 				_bodyStr += "03_d";
 				break;
 			}
-			// The texture built here is overwritten by the first load, so only the loaded textures
-			// reach the materials.
-			Texture texture = new Texture();
+			Texture texture;
         Debug.Log( "Path: " + path + _headStr);
        texture = Resources.Load<Texture>(path + _headStr);
        head.SetTexture("_MainTex",texture);

@@ -19,6 +19,8 @@ namespace UnityEngine
         public int height { get { return h; } }
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
 
+        protected Texture() { }
+
         internal void Resize(int width, int height)
         {
             var next = new Color32[Math.Max(0, width) * Math.Max(0, height)];
