@@ -1374,6 +1374,7 @@ public class P009Scenes : PMiniGame
 	}
 
 	protected NGUIEventDelegate clickDel = new NGUIEventDelegate ();
+	private bool isSpeakSkipped = false;
 	protected void InitTalk ()
 	{
 		clickDel = WJUtils.FindComponent<NGUIEventDelegate> (UI_Root, "click");
@@ -1382,6 +1383,7 @@ public class P009Scenes : PMiniGame
 
 	protected void ShowTalk ()
 	{
+		isSpeakSkipped = false;
 		PrefabSingleton<GameUtils>.Instance.invokEvent ("ShowSpeakWindow");
 		clickDel.gameObject.SetActive (true);
 		WJUtils.FindComponent<BoxCollider> (dialog.gameObject, "mask").enabled = false;
@@ -1432,6 +1434,10 @@ public class P009Scenes : PMiniGame
 
 	protected void OnClickJumpsSpeak (NGUIEventDelegate sender)
 	{
+		if (isSpeakSkipped) {
+			return;
+		}
+		isSpeakSkipped = true;
 		Common.StopSoundEffect (curSoundKey);		
 		if (Singleton<GameProgressData>.Instance.IsFirstRunMainScene()) {
 			GotoScene ("Main", "LoadingScene");
