@@ -319,8 +319,8 @@ public abstract class PBase : MonoBehaviour
 
         bool needUpdate;
         if (mAdPos == Common.AdsPosition.Top)
-            needUpdate = (pixelYPos < -Common.GetAdsRealSize().y + 1 && Common.IsAdsReallyVisible()) ||
-                         (pixelYPos > -1 && Common.IsAdsReallyVisible() == false);
+            needUpdate = (pixelYPos > -Common.GetAdsRealSize().y + 1 && Common.IsAdsReallyVisible()) ||
+                         (pixelYPos < -1 && Common.IsAdsReallyVisible() == false);
         else
             needUpdate = (pixelYPos < Common.GetAdsRealSize().y - 1 && Common.IsAdsReallyVisible()) ||
                          (pixelYPos > 1 && Common.IsAdsReallyVisible() == false);
