@@ -449,6 +449,7 @@ public class PFTrayContainer : MonoBehaviour
         // Floating stops before the slide out so its looping tween does not also move the
         // transform during the slide.
         SetColliderEnable(false);
+        SetFingerTipEnable(false);
         SetFloat(false);
         mSideWidget.MoveOut(0.8f, Ease.InOutBack, (KeepSideWidget sender) =>
         {
