@@ -231,6 +231,7 @@ public class PopupBoxBase : MonoBehaviour
         this.mContent.transform.DOLocalMove((-Vector3.up * 220f), 0.6f).SetEase(Ease.InOutSine).SetRelative();
         this.mContent.transform.DOLocalRotate(new Vector3(0, 0, -5f), 0.3f).SetEase(Ease.InOutSine).SetDelay(0.3f).OnComplete(() =>
         {
+            this.mContent.transform.localPosition += Vector3.up * 220f;
             if (callback != null)
                 callback();
         });
