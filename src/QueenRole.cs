@@ -497,7 +497,7 @@ public class QueenRole : MonoBehaviour
                     dic.Add(dressUpTyeString, saveTexs);
                 }
             }
-            else if (mCurrentDresses[dressUpTye] != string.Empty)
+            else if (!string.IsNullOrEmpty(mCurrentDresses[dressUpTye]))
             {
                 dic.Add(dressUpTyeString, mCurrentDresses[dressUpTye]);
             }
