@@ -275,7 +275,10 @@ public class RoleInfo : PopupBoxBase {
 	protected void ResetDirectLight()
 	{
 		GameObject direcLight = GameObject.Find("Art/Directional light");
-		direcLight.transform.localEulerAngles = new Vector3(50, 280, 0);
+		if (direcLight != null)
+		{
+			direcLight.transform.localEulerAngles = new Vector3(50, 280, 0);
+		}
 	}
 
 	protected string ChangeIndex(int num)
