@@ -55,7 +55,7 @@ public class RotateDrag : MonoBehaviour
         if (mRotateContainer.canDrag)
         {
             Vector3 endTouch = UICamera.mainCamera.ScreenToWorldPoint(UICamera.currentTouch.pos);
-            Vector3 tempEndPos = endTouch - startTouch;
+            Vector3 tempEndPos = endTouch - beginTouch;
             float endTime = Time.realtimeSinceStartup;
             float tempSet = tempEndPos.y;
             // A release within 0.3 s of the press counts as a flick and lets the wheel keep
