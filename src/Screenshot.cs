@@ -141,6 +141,9 @@ public class Screenshot
 		if (s_watermarkInfo.CurWatermarkTemp != null) {
 			s_watermarkInfo.CurWatermarkTemp.SetActive (false);
 		}
+		if (s_watermarkInfo.NeedAppendWatermark) {
+			UICamera.mainCamera.depth = s_watermarkInfo.UICameraDepth;
+		}
 
 		// Cleared first so a failed call leaves no template for LateUpdateAppendWatermark to
 		// touch.
@@ -271,8 +274,12 @@ public class Screenshot
 		}
 		Debug.Log (" camera.cullingMask  "+camera.cullingMask);
 
-		// Created once at the screen size of the first call and never resized, while the texture
-		// below is rebuilt when the screen size changes.
+		// Rebuilt when the screen size changes, like the texture below.
+		if (s_lastCSRender != null && (s_lastCSRender.width != Screen.width || s_lastCSRender.height != Screen.height)) {
+			s_lastCSRender.Release ();
+			GameObject.Destroy (s_lastCSRender);
+			s_lastCSRender = null;
+		}
 		if (s_lastCSRender == null) {
 			s_lastCSRender = new RenderTexture (Screen.width, Screen.height, 24, RenderTextureFormat.Default, RenderTextureReadWrite.sRGB);
 		}
