@@ -251,6 +251,7 @@ public class ScrollItem : DirtyObject
                 HideElement(mNew); HideElement(mLock); HideElement(mGetFree); HideElement(mSelected); HideElement(mCostBox);
                 ShowElement(mLevelBox);
                 mLevelLab.text = "Lv." + Template.LevelCondition;
+                mLevelLab.alpha = 1;
                 break;
             case State.Locked:
                 HideElement(mNew); HideElement(mGetFree); HideElement(mSelected); HideElement(mLevelBox); HideElement(mCostBox);
@@ -273,6 +274,7 @@ public class ScrollItem : DirtyObject
                 HideElement(mLevelBox); HideElement(mNew); HideElement(mLock); HideElement(mGetFree); HideElement(mSelected);
                 ShowElement(mCostBox);
                 mCostLab.text = Template.Costed.ToString();
+                mCostLab.alpha = 1;
                 break;
         }
     }
