@@ -119,18 +119,19 @@ public class ScrollView3D : MonoBehaviour {
         }
         
 
-        // Only x is kept, so these markers track horizontal extent; y and z are zeroed.
+        // Only x is kept, so these markers track horizontal extent; the spring targets below keep
+        // the view's own y and z.
         moveStart.transform.position = new Vector3(transform.TransformPoint(objs[0].transform.localPosition - (Vector3)moveOffset).x, 0, 0);
         moveEnd.transform.position = new Vector3(transform.TransformPoint(objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset).x, 0, 0);
         
-        originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x, 0, 0);
-        originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x, 0, 0);
+        originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x, transform.position.y, transform.position.z);
+        originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x, transform.position.y, transform.position.z);
     }
 
     public void Test()
     {
-        originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x - 0.1f, 0, 0);
-        originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x + 0.1f, 0, 0);
+        originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x - 0.1f, transform.position.y, transform.position.z);
+        originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x + 0.1f, transform.position.y, transform.position.z);
     }
 
     //计算触点往下点击的点、
@@ -297,9 +298,14 @@ public class ScrollView3D : MonoBehaviour {
     //检测中间线处于哪个Item3D
     void CheckCenter()
 	{
-		// Only the first overlapping item whose index differs from the current one is taken, so
-		// the event fires once per change.
+		// The current item stays while it still overlaps; otherwise the first other overlapping
+		// item is taken, so the event fires once per change.
 		Collider[] cols = Physics.OverlapSphere (midLine.transform.position, midRadiu);
+		for (int i = 0; i != cols.Length; i ++) {
+			ScrollItem3D cur = cols [i].GetComponent<ScrollItem3D> ();
+			if (cur && cur.index == currentIndex)
+				return;
+		}
 		for (int i = 0; i != cols.Length; i ++) {
 			ScrollItem3D item = cols [i].GetComponent<ScrollItem3D> ();
 			if (item && item.index != currentIndex)
