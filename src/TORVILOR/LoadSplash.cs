@@ -184,7 +184,7 @@ namespace TORVILOR
 			// A 2×2 placeholder. LoadImage resizes it to the PNG.
 			Texture2D texture = new Texture2D(2, 2, TextureFormat.RGB24, false);
 			
-			string path = Path.Combine(Application.streamingAssetsPath, sLastSplashPath + "/" + name + ".png");
+			string path = Path.Combine(Application.streamingAssetsPath, (string.IsNullOrEmpty(sLastSplashPath) ? "" : sLastSplashPath + "/") + name + ".png");
 			// Streaming assets reached by URL cannot be read with File, so WWW is used. It waits
 			// up to 3 s of real time, then gives null and the splash shows untextured.
 			if (path.Contains("://"))
