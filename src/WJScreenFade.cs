@@ -47,8 +47,8 @@ public class WJScreenFade : MonoBehaviour
 			float screenHeight = Screen.height;
 			if(isRotation)
 			{
-				sr1 = (float)Screen.width/(float)m_texture.height;
-				sr2 = (float)Screen.height/(float)m_texture.width;
+				sr1 = (float)Screen.height/(float)m_texture.width;
+				sr2 = (float)Screen.width/(float)m_texture.height;
 
 				screenWidth = Screen.height;
 				screenHeight = Screen.width;
