@@ -95,6 +95,12 @@ public class GameTests
         PlayerLoop.Run(0.5f);
         Assert.Equal(0f, locked.alpha);
         Assert.Equal(1f, getFree.alpha);
+
+        item.CurState = ScrollItem.State.LevelLimit;
+        PlayerLoop.Run(0.5f);
+        UILabel level = item.transform.Find("LevelLab").GetComponent<UILabel>();
+        Assert.Equal("Lv.1", level.text);
+        Assert.Equal(1f, level.alpha);
     }
 
     [Fact]

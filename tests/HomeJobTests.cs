@@ -24,22 +24,28 @@ public class HomeJobTests
     }
 
     // Hearts earned in a game fly from its slot of the carousel onto the star bar once back home,
-    // and the home scene takes touches again when they land.
+    // and the home scene takes touches again when they land. Back from a scene with no slot (the
+    // diary, 14), the carousel slides in instead, touch comes back and the hearts wait.
     [Fact]
     public void RewardHeartsFlyHomeAndTouchComesBack()
     {
-        PlayerLoop.Reset();
-        LoadingScene.IsLoading = false;
-        PlayerPrefs.SetInt("IsFirstRunMainScene", 0);
-        Singleton<GameProgressData>.Instance.SaveRewardHeart(2);
-        GameProgressData.SceneIndex = 3;
-        SceneTable.Fill();
-        PlayerLoop.Scenes["Main"] = typeof(HomeWithCarousel);
-        LoadingScene.GotoScene("Main");
-        PlayerLoop.Run(8f);
+        foreach (int sceneIndex in new[] { 3, 14 })
+        {
+            PlayerLoop.Reset();
+            LoadingScene.IsLoading = false;
+            PlayerPrefs.SetInt("IsFirstRunMainScene", 0);
+            Singleton<GameProgressData>.Instance.SaveRewardHeart(2);
+            GameProgressData.SceneIndex = sceneIndex;
+            SceneTable.Fill();
+            PlayerLoop.Scenes["Main"] = typeof(HomeWithCarousel);
+            LoadingScene.GotoScene("Main");
+            PlayerLoop.Run(8f);
 
-        Assert.Equal(2, Singleton<GameProgressData>.Instance.GetCollectHeart());
-        Assert.False(WJUtils.FindGameObjectByName(GameObject.Find("UI Root"), "Event Mask").activeSelf);
+            bool flown = sceneIndex == 3;
+            Assert.Equal(flown ? 2 : 0, Singleton<GameProgressData>.Instance.GetCollectHeart());
+            Assert.Equal(flown ? 0 : 2, Singleton<GameProgressData>.Instance.GetRewardHeart());
+            Assert.False(WJUtils.FindGameObjectByName(GameObject.Find("UI Root"), "Event Mask").activeSelf);
+        }
     }
 
     // The carousel's nine slots and the star bar's spot, as the home scene holds them.

@@ -13,6 +13,17 @@ public class NguiJobTests
         Assert.Single(Object.FindObjectsOfType<P006Scenes>());
         DifficultyLevelSetting setting = Assert.Single(Object.FindObjectsOfType<DifficultyLevelSetting>());
         Assert.Same(Object.FindObjectOfType<P006Scenes>(), setting.curGame);
+
+        // Once the countdown has started the game, a box falls at its speed in units a second,
+        // whatever the frame rate.
+        P006Scenes.IsPause = false;
+        var parent = new GameObject("Action_01");
+        parent.transform.parent = GameObject.Find("UI Root").transform;
+        ActionItem box = ActionItem.Create(setting.curGame, parent, 100f, "icon");
+        PlayerLoop.Frame();
+        float top = box.transform.position.y;
+        PlayerLoop.Run(1f);
+        Assert.InRange(top - box.transform.position.y, 99f, 101f);
     }
 
     [Fact]

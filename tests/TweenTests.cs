@@ -55,6 +55,17 @@ public class TweenTests
         Assert.Equal(0, showed);
         Assert.Equal(1, hidden);
         Assert.True(popup == null);
+
+        // Hidden without destroy and shown again, the content comes back to its place.
+        popup = new GameObject("popup").AddComponent<PopupBoxBase>();
+        Transform content = popup.transform.Find("content");
+        popup.Show(null, PopupBoxBase.PopupMode.RotateMoveWithAlpha);
+        PlayerLoop.Run(1f);
+        popup.Hide();
+        PlayerLoop.Run(1f);
+        popup.Show(null, PopupBoxBase.PopupMode.RotateMoveWithAlpha);
+        PlayerLoop.Run(1f);
+        Assert.True(content.localPosition.magnitude < 0.01f);
     }
 
     [Fact]
