@@ -243,7 +243,7 @@ public class AnimatorEntity : MonoBehaviour {
 	public void PauseAnimation()
 	{
 		if (mAnimator != null) {
-			(mAnimator as Animator).speed = 0.0f;
+			mAnimator.speed = 0.0f;
 		}
 	}
 	
@@ -251,7 +251,7 @@ public class AnimatorEntity : MonoBehaviour {
 	{
 		// Always restores speed 1, whatever speed was set before pausing.
 		if (mAnimator != null) {
-			(mAnimator as Animator).speed = 1.0f;
+			mAnimator.speed = 1.0f;
 		}
 	}
 

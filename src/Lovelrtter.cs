@@ -24,7 +24,7 @@ public class Lovelrtter : MonoBehaviour {
 		}
 		set {
 			enabled = value;
-			(gameObject.GetComponent<BoxCollider>() as Collider).enabled = value;
+			gameObject.GetComponent<BoxCollider>().enabled = value;
 		}
 	}
     

@@ -257,7 +257,7 @@ public class P005Scenes : PMiniGame
     {
         P005ScrollItem sender = mCurItem;
 
-        ((UIDragScrollView)sender.mIcon.GetComponent<UIDragScrollView>()).enabled = false;
+        sender.mIcon.GetComponent<UIDragScrollView>().enabled = false;
 
         string scrollItemKey = sender.Template.key;
         GameObject dragIconHandle = m_scrollContainer.gameObject.FindGameObjectByName("ItemsBoxs");

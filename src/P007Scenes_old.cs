@@ -157,7 +157,7 @@ public class P007Scenes_old : PMiniGame {
                 }
                 Texture2D texture = GameUtils.GetTextureFrom("Fingernail" + i);
                 if (texture != null) {
-                    HandType_01_item.transform.GetChild(0).GetComponent<Renderer>().materials[1].SetTexture("_MainTex", texture as Texture);
+                    HandType_01_item.transform.GetChild(0).GetComponent<Renderer>().materials[1].SetTexture("_MainTex", texture);
                 }
                 if (!have) {
                     HandType_01_item.transform.GetChild(0).GetComponent<Renderer>().materials[0].SetTexture("_MainTex", Resources.Load<Texture>("Entities/Character/Texture/chartlet_d_10"));
@@ -661,7 +661,7 @@ public class P007Scenes_old : PMiniGame {
         // Advances to the next step in enum order. There are only five trays, indices 0 to 4, so
         // Manicure (5) is never stored in mCurState. When the next step is Manicure, the nail
         // scroll list slides in and the last tray (Cream) just moves out.
-        P007Scenes_old.E_P007State nextState = (P007Scenes_old.E_P007State)mCurState + 1;
+        P007Scenes_old.E_P007State nextState = mCurState + 1;
         if (nextState == E_P007State.Manicure) {
             ScrollContainerMoveIn();
         }

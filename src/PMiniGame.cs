@@ -243,7 +243,7 @@ public abstract class PMiniGame : PBase
     /// </summary>
     protected void AutoInitFrameNews()
     {
-        GameObject parent = GameObject.Find("UI Root/Screen_BottomLeft") as GameObject;
+        GameObject parent = GameObject.Find("UI Root/Screen_BottomLeft");
         mFrameNews = WJUtils.InstantiatePrefab("UI/Utils/Label/Decorate/framenews", parent);
         KeepSideWidget kmw = mFrameNews.AddComponent<KeepSideWidget>();
         kmw.PlaceToSide(UIAnchor.Side.BottomLeft);

@@ -50,7 +50,7 @@ public class TrayContainer : MonoBehaviour {
 		mBgRoot = WJUtils.FindGameObjectByName(gameObject, "BgRoot");
 		mIsFinish = false;
 
-		mSideWidget = gameObject.AddComponent<KeepSideWidget>() as KeepSideWidget;
+		mSideWidget = gameObject.AddComponent<KeepSideWidget>();
 		mSideWidget.PlaceToSide (UIAnchor.Side.BottomRight, false);
 
 		mControlItems = new List<GameObject>();
