@@ -850,7 +850,7 @@ public class P000Scenes : PMiniGame {
                 };
                 ba.overCall += () =>
                 {
-                    scroll.Test();
+                    scroll.ResetOriginsWithMargin();
                     scroll.canScroll = true;
                     mStarBar.ChangeValue(heart);
                     SetSceneTouchEnable(true);

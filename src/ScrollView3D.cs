@@ -128,7 +128,7 @@ public class ScrollView3D : MonoBehaviour {
         originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x, transform.position.y, transform.position.z);
     }
 
-    public void Test()
+    public void ResetOriginsWithMargin()
     {
         originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x - 0.1f, transform.position.y, transform.position.z);
         originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x + 0.1f, transform.position.y, transform.position.z);
