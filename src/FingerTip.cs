@@ -62,7 +62,7 @@ public class FingerTip : MonoBehaviour
                 }
                 
             }
-            currentTime += Time.fixedDeltaTime;
+            currentTime += Time.deltaTime;
 
         }
     }

@@ -117,8 +117,7 @@ public class FingerToolsWork : MonoBehaviour
                     skeletonAnimation.skeleton.a = 1;
                 }
             }
-            // Advances by the fixed step once per frame, not by the frame's own time.
-            currentTime += Time.fixedDeltaTime;
+            currentTime += Time.deltaTime;
         }
     }
 }

@@ -46,10 +46,8 @@ public class RandomIdleController : MonoBehaviour {
                 OnTrigger();
         }
 
-        // Time.fixedDeltaTime is added, not Time.deltaTime, so the count follows the fixed step,
-        // not the real frame time. Setting isEnable resets currentTime to 0, which makes the
-        // trigger fire once per enable.
-        currentTime = currentTime + Time.fixedDeltaTime;
+        // Setting isEnable resets currentTime to 0, which makes the trigger fire once per enable.
+        currentTime = currentTime + Time.deltaTime;
 
     }
 

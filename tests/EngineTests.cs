@@ -19,6 +19,18 @@ public class EngineTests
     }
 
     [Fact]
+    public void RandomIdleFiresOnceItsIntervalOfGameTimeHasPassed()
+    {
+        PlayerLoop.Reset();
+        var idle = new GameObject("idle").AddComponent<RandomIdleController>();
+        var fired = new List<float>();
+        idle.OnTrigger = () => fired.Add(Time.time);
+        idle.isEnable = true;
+        PlayerLoop.Run(12f);
+        Assert.InRange(Assert.Single(fired), 9.99f, 10.05f);
+    }
+
+    [Fact]
     public void GotoSceneDropsSecondRequestAndLoadKeepsOnlyDontDestroyOnLoadRoots()
     {
         PlayerLoop.Reset();
