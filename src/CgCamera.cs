@@ -27,18 +27,18 @@ public class CgCamera : MonoBehaviour
 				cam_begin.gameObject.SetActive (true);
 
 				// Zooms to 17 degrees over 7 seconds.
-				DOTween.To (() => cam_begin.fieldOfView, fi => cam_begin.fieldOfView = fi, 17f, 7f);
+				DOTween.To (() => cam_begin.fieldOfView, fi => cam_begin.fieldOfView = fi, 17f, 7f).SetTarget (cam_begin);
 		}
 
 		public static void Girl() {
 				ChangeCam (cam_girl);
 				// Zooms to 10 degrees over 5 seconds; Boy uses 14.
-				DOTween.To (() => cam_girl.fieldOfView, fi => cam_girl.fieldOfView = fi, 10f, 5f);
+				DOTween.To (() => cam_girl.fieldOfView, fi => cam_girl.fieldOfView = fi, 10f, 5f).SetTarget (cam_girl);
 		}
 
 		public static void Boy() {
 				ChangeCam (cam_boy);
-				DOTween.To (() => cam_boy.fieldOfView, fi => cam_boy.fieldOfView = fi, 14f, 5f);
+				DOTween.To (() => cam_boy.fieldOfView, fi => cam_boy.fieldOfView = fi, 14f, 5f).SetTarget (cam_boy);
 		}
 
 		/// <summary>
@@ -49,6 +49,6 @@ public class CgCamera : MonoBehaviour
 				cam_girl.gameObject.SetActive (false);
 				cam_begin.gameObject.SetActive (false);
 				target.gameObject.SetActive (true);
-				DOTween.Kill (target.fieldOfView, false);
+				DOTween.Kill (target, false);
 		}
 }

@@ -43,10 +43,11 @@ public class KeepSideWidget : MonoBehaviour
 
     protected void MoveTo(Vector3 target, float duration, Ease ease, EventKeepSideWidget callback, float delay)
     {
-        // A new slide replaces one still running, whose callback is then never called.
+        // A new slide replaces one still running, whose callback is then never called. The slide's
+        // target is this widget, so the kills by transform that stop a tray's float leave it running.
         if (mTween != null)
             mTween.Kill();
-        mTween = transform.DOLocalMove(target, duration).SetEase(ease).SetDelay(delay).OnComplete(() =>
+        mTween = DOTween.To(() => transform.localPosition, p => transform.localPosition = p, target, duration).SetTarget(this).SetEase(ease).SetDelay(delay).OnComplete(() =>
         {
             mTween = null;
             if (callback != null)

@@ -63,14 +63,16 @@ public class P000Role : QueenRole {
 
 			int num = WJUtils.RandomInt(3) + 1;
 			OldAnimatorEntity.PlayAnimation("Spec_0" + num, 0.1f, 1, 1f, true, 0);
-			// This anonymous handler is never removed, so it also runs on every later completion,
-			// each time re-enabling the timer.
-			OldAnimatorEntity.OnAnimationCompleted += delegate()
+			// The handler removes itself after its one run.
+			AnimatorEntity.AnimationStateCompleted onTapCompleted = null;
+			onTapCompleted = delegate()
 			{
+				OldAnimatorEntity.OnAnimationCompleted -= onTapCompleted;
 				GoBackNormalIdle();
 				canClick = true;
 				randomIdleController.isEnable = true;
 			};
+			OldAnimatorEntity.OnAnimationCompleted += onTapCompleted;
 		}
 	}
 

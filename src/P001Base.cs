@@ -752,9 +752,7 @@ public abstract class P001Base : PMiniGame
             if (isHaveSoundPlaying)
             {
                 isHaveSoundPlaying = false;
-                // Resume plays curSoundKey again through PlaySoundEffect rather than a separate
-                // resume call.
-                Common.PlaySoundEffect(curSoundKey);
+                Common.ResumeEffect(curSoundKey);
             }
         }
 

@@ -144,6 +144,7 @@ public class P002Scenes : PMiniGame
     protected override void SuperDestroy()
     {
         base.SuperDestroy();
+		GetFreePanel.OnGetFreeCallback -= OnNotityPurchased;
     }
 
     protected override void DoSnapshot()

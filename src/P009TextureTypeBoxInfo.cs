@@ -64,9 +64,9 @@ public class P009TextureTypeBoxInfo : MonoBehaviour
             ChangeShow(false);
             headOn.transform.localPosition = oldP;
             headOn.transform.localEulerAngles = oldR;
-            // Only the target button's pulse is turned back on; the box's own TweenScale stays off
-            // after an Open.
+            // Both pulses that Open stopped are turned back on.
             targetBtn.GetComponent<TweenScale>().enabled = true;
+            gameObject.GetComponent<TweenScale>().enabled = true;
         });
     }
 

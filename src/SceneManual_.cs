@@ -282,7 +282,7 @@ public class SceneManual_ : SceneBase_
         {
             // Stops any tween on the previously clicked item and restores its scale before another
             // item pulses.
-            DOTween.Kill(lastScrollItem);
+            DOTween.Kill(lastScrollItem.transform);
             lastScrollItem.transform.localScale =Vector3.one;
         }
         // Clicking the same item twice in a row does not pulse it again.
@@ -293,7 +293,7 @@ public class SceneManual_ : SceneBase_
                 return sender.transform.localScale;
             }, delegate (Vector3  sc) {
                 sender.transform.localScale = sc;
-            }, 1.2f * Vector3.one, 0.2f).SetEase(Ease.InOutSine).SetLoops(2, LoopType.Yoyo);
+            }, 1.2f * Vector3.one, 0.2f).SetEase(Ease.InOutSine).SetLoops(2, LoopType.Yoyo).SetTarget(sender.transform);
         }
         lastScrollItem = sender;
         // Tiny delay lets the restart and idle reset above take effect before the preview move

@@ -162,6 +162,40 @@ public class GameTests
         Assert.False(collider.enabled);
     }
 
+    // The tray's float, stopped as it slides out, kills every tween on its transform 0.3 s later;
+    // the slide goes on off screen and ends with its callback.
+    [Fact]
+    public void ToolTraySlidesAllTheWayOutAfterItsFloatIsStopped()
+    {
+        PlayerLoop.Reset();
+        MakeUICamera();
+        var go = new GameObject("Tray1");
+        var controlRoot = new GameObject("ControlRoot");
+        controlRoot.transform.parent = go.transform;
+        foreach (string name in new[] { "iconBack", "shadow", "Icon" })
+        {
+            var sprite = new GameObject(name);
+            sprite.transform.parent = controlRoot.transform;
+            sprite.AddComponent<UISprite>();
+            sprite.AddComponent<BoxCollider>();
+        }
+        var bgRoot = new GameObject("BgRoot");
+        bgRoot.transform.parent = go.transform;
+        new GameObject("finger").transform.parent = bgRoot.transform;
+        PFTrayContainer tray = go.AddComponent<PFTrayContainer>();
+        tray.mTargetFingerPosObj = new GameObject("Target");
+        PlayerLoop.Frame();
+        Vector3 outside = go.transform.localPosition;
+
+        tray.MoveIn();
+        PlayerLoop.Run(1f);
+        bool movedOut = false;
+        tray.MoveOut(() => movedOut = true);
+        PlayerLoop.Run(1f);
+        Assert.True(movedOut);
+        Assert.True((go.transform.localPosition - outside).magnitude < 0.01f);
+    }
+
     [Fact]
     public void MouthClipEndsIntoIdleOnlyOnceItHasPlayedOut()
     {

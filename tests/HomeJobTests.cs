@@ -48,6 +48,32 @@ public class HomeJobTests
         }
     }
 
+    // A tap on the queen at home plays a gesture; once it is over she plays a random idle again
+    // when its interval (5 s) has passed.
+    [Fact]
+    public void QueenTappedAtHomePlaysARandomIdleAgainLater()
+    {
+        PlayerLoop.Reset();
+        LoadingScene.IsLoading = false;
+        PlayerPrefs.SetInt("IsFirstRunMainScene", 0);
+        Assert.True(SceneTable.Boot("Main"));
+        PlayerLoop.Run(7f); // the event mask is down by then
+        P000Role queen = Object.FindObjectOfType<P000Role>();
+        UICamera.Tap(queen.gameObject);
+        PlayerLoop.Run(0.5f);
+        Assert.False(queen.OldAnimatorEntity.IsPlaying("Idle"));
+        PlayerLoop.Run(1.5f);
+        Assert.True(queen.OldAnimatorEntity.IsPlaying("Idle"));
+
+        bool idlePlayed = false;
+        for (int i = 0; i < 6 * 60 && !idlePlayed; i++)
+        {
+            PlayerLoop.Frame();
+            idlePlayed = !queen.OldAnimatorEntity.IsPlaying("Idle");
+        }
+        Assert.True(idlePlayed);
+    }
+
     // The carousel's nine slots and the star bar's spot, as the home scene holds them.
     class HomeWithCarousel : P000Scenes
     {
