@@ -133,8 +133,7 @@ public class CurHair : MonoBehaviour {
         size.y = scale.y * src.height;
 
         RenderTexture temp = RenderTexture.active;
-        // The brush is always drawn white; the color argument is not applied.
-        mPaintMat.color = Color.white;
+        mPaintMat.color = color;
         RenderTexture.active = dest;
         GL.PushMatrix();
         GL.LoadPixelMatrix(0, dest.width, dest.height, 0);

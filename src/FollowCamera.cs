@@ -9,10 +9,8 @@ public class FollowCamera : MonoBehaviour {
 
     void Awake()
     {
-        // Both fields look up "c5_1", so the two references are the same object and the second
-        // SetActive(false) leaves it hidden.
         camera_01 = this.gameObject.FindGameObjectByName("c5_1");
-        camera_02 = this.gameObject.FindGameObjectByName("c5_1");
+        camera_02 = this.gameObject.FindGameObjectByName("c5_2");
         camera_01.SetActive(true);
         camera_02.SetActive(false);
         mAnimator = camera_01.GetComponent<CustomAnimator>();

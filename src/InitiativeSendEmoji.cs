@@ -51,7 +51,7 @@ public class InitiativeSendEmoji:MonoBehaviour {
 
                 // Picks the daily fixed hour for the 50–79 tier: either 12 or 16, chosen once per
                 // calendar day per suitor.
-                int randomTime = WJUtils.RandomInt(1) == 1 ? 12 : 16;
+                int randomTime = WJUtils.RandomInt(2) == 1 ? 12 : 16;
                 Singleton<GameProgressData>.Instance.SetSelectTime(mRoleName, randomTime);
 
             }

@@ -406,7 +406,7 @@ public class LoveLrtterShow : MonoBehaviour
     {
         cus.Play("idle");
         cus.PlayAnimation("show", 100);
-        if (cus.name == "Queen")
+        if (cus == queeAni)
         {
             cus.GetComponent<MouthTip>().CanSpeak = false;
         }

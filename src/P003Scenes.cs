@@ -1312,8 +1312,7 @@ public class P003Scenes : PMiniGame
     protected bool OnCombTouchEnd(DragObject sender)
     {
         CancelInvoke("TrayPlayDragOutSound");
-        // Unlike the other tools, releasing the comb leaves random idle disabled.
-        randomIdleController.isEnable = false;
+        randomIdleController.isEnable = true;
         if (mTrayContainer[(int)mCurState].mIsFinish)
         {
             mTrayContainer[(int)mCurState].SetColliderEnable(false);

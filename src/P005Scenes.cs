@@ -585,8 +585,7 @@ public class P005Scenes : PMiniGame
 			return;
 		}
 
-        // This looks for "Cut" under the scene object, not under the dragged item.
-        GameObject designP = gameObject.FindGameObjectByName("Cut");
+        GameObject designP = sender.gameObject.FindGameObjectByName("Cut");
         if (designP != null)
         {
             designP.gameObject.SetActive(true);

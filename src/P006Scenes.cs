@@ -294,7 +294,7 @@ public class P006Scenes : PMiniGame
 	{
 		mCameraGo.transform.DOLocalRotate (mOriginCameraAngle, mMoveOriginTime);
 		mCameraGo.transform.DOLocalMove (mOriginCameraPos, mMoveOriginTime);
-		DOTween.To(()=> mCameraGo.GetComponent<Camera>().fieldOfView, aa => mCameraGo.GetComponent<Camera>().fieldOfView = aa , 35, mMoveTargetTime);
+		DOTween.To(()=> mCameraGo.GetComponent<Camera>().fieldOfView, aa => mCameraGo.GetComponent<Camera>().fieldOfView = aa , 35, mMoveOriginTime);
 	}
 
 

@@ -55,8 +55,7 @@ public class P007Scenes : PMiniGame
 	#endregion
 
 	/// <summary>
-	/// Keyed by child name under "CameraPos"; holds local positions even though CameraMove applies
-	/// them as world positions.
+	/// Keyed by child name under "CameraPos"; holds the world positions that CameraMove applies.
 	/// </summary>
 	public Dictionary<string, Vector3> cameraPosDic;
 
@@ -279,7 +278,7 @@ public class P007Scenes : PMiniGame
 		for (int i = 0; i < mCameraPos.transform.childCount; i++)
 		{
 			string key = mCameraPos.transform.GetChild(i).name;
-			Vector3 worldPos = mCameraPos.transform.GetChild(i).transform.localPosition;
+			Vector3 worldPos = mCameraPos.transform.GetChild(i).transform.position;
 			cameraPosDic.Add(key, worldPos);
 		}
 		mHandSkin = WJUtils.FindGameObjectByNameInAllChildren(Hand_Root, "P007_Hand_Dirty");
@@ -972,7 +971,7 @@ public class P007Scenes : PMiniGame
 			TipAnimation(false, false);
 			sender.GetComponent<Collider>().enabled = false;
 		}
-		randomIdleController.isEnable = false;
+		randomIdleController.isEnable = true;
 		return false;
 	}
 
@@ -1490,6 +1489,7 @@ public class P007Scenes : PMiniGame
 					ps.Play();
 					Common.PlaySoundEffect("P007:003");
                     PlayFinishedSound();
+                    CheckGameFinish(mCurItemDic[type]);
                 }
 			}
 			// An empty resName saves "no ring" for this finger.

@@ -1192,14 +1192,13 @@ public class P007Scenes_old : PMiniGame {
                 // move event.
                 if (curItem != sender) {
                     Common.PlaySoundEffect("P007:003");
+                    curItem = sender;
                 }
                 randomIdleController.isEnable = false;
                 CheckGameFinish(sender.Template.key);
                 TipAnimation(false, false);
             }
         }
-        // curItem is set on every move event, whether or not anything was hit.
-        curItem = sender;
     }
     protected bool OnMovingEnd(ScrollItem sender, Vector3 collisionPos) {
         string dressTypeStr = sender.Template.Type;

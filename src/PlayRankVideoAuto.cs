@@ -52,7 +52,7 @@ public class PlayRankVideoAuto : DirectorBase_
             mRole.PlayDance(index, () =>
             {
                 Reset();
-                Schedule.scheduleOnce(gameObject, (a) => { PrincessCompleteDance(); }, 0.001f);
+                Schedule.scheduleOnce(gameObject, (a) => { PrincessComplete(null); }, 0.001f);
             });
             // Only routines 12 and 13 have their own camera moves (4 and 5); 5 to 11 use move 3,
             // but only in Formation1.

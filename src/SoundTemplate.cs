@@ -714,9 +714,7 @@ public class SoundTemplate
 
 			SoundTemaplte = new SoundTemplate();
 			SoundTemaplte.key = "P009:006_1";
-			// The mutex points at "P009:006", a different entry added later, and not at this
-			// entry's own key "P009:006_1".
-			SoundTemaplte.MutexSoundID = "P009:006";
+			SoundTemaplte.MutexSoundID = "P009:006_1";
 			SoundTemaplte.MutexAndStopSoundID = string.Empty;
 			SoundTemaplte.Name = "P009_006";
 			SoundTemaplte.Delay = 0;

@@ -20,9 +20,7 @@ public class StoreEventNormal : StoreEventBase
 		if(!bar)
 			Debug.LogError ("NO Bar");
 		
-		// Start always checks the "Actions" pack while OnNotifyPurchased checks the pack named by
-		// type.
-		bool isDressAllUnlock = WJUtils.IsInAppPurchased(StoreTemplate.Tem("Actions").IapId, StoreTemplate.Tem("GetAll").IapId);
+		bool isDressAllUnlock = WJUtils.IsInAppPurchased(StoreTemplate.Tem(type.ToString()).IapId, StoreTemplate.Tem("GetAll").IapId);
 		if (isDressAllUnlock) {
 			bar.currentItemNum = unLockNum;
 		}
@@ -52,22 +50,13 @@ public class StoreEventNormal : StoreEventBase
         }
         else
         {
-            bar.currentItemNum = lockNum;
+            bar.currentItemNum = WJUtils.IsGetFreeUnlocked(getFreeKey) ? getFreeNum : lockNum;
         }
     }
 
 	protected override void OnNotifyGetFreeVideoClose(string getFreeLockKey,int rewarded)
     {
-        // Ignores a purchase, so after a video this can show fewer items than unLockNum even when
-        // everything is bought.
-        bool isUnlock = WJUtils.IsGetFreeUnlocked(getFreeKey);
-		if(isUnlock)
-        {
-			bar.currentItemNum = getFreeNum;
-		}
-		else
-        {
-			bar.currentItemNum = lockNum;
-		}
+        // The same rule as after a purchase: the bought pack first, then the video unlock.
+        OnNotifyPurchased();
     }
 }

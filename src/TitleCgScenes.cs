@@ -127,7 +127,7 @@ public class TitleCgScenes : PMiniGame
 								}
 						});
 						boyAni.PlayAnimation ("show", num, (CustomAnimator c) => {
-								girlAni.PlayAnimation ("show", 100);
+								boyAni.PlayAnimation ("show", 100);
 						});
 				}, delay);
 		}

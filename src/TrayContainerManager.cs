@@ -470,6 +470,7 @@ public class TrayContainerManager : MonoBehaviour
         if (cloneIcon == null)
         {
             cloneIcon = NGUITools.AddChild<UISprite>(sender.mBgRoot);
+            cloneIcon.name = "cloneIcon";
             cloneIcon.atlas = sender.mIcon.atlas;
             cloneIcon.spriteName = sender.mIcon.spriteName;
             cloneIcon.SetDimensions((int)sender.mIcon.localSize.x, (int)sender.mIcon.localSize.y);

@@ -76,8 +76,8 @@ public class Game2Tests
         Assert.Equal(1, PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES"));
     }
 
-    // The moves bar in a dance: buying the moves pack while in the scene opens all its slots; a
-    // listener that is gone hears no more purchases.
+    // The moves bar in a dance: buying the moves pack while in the scene opens all its slots, and
+    // a rewarded-video close leaves them open; a listener that is gone hears no more purchases.
     [Fact]
     public void StoreEventOpensBarSlotsOnPurchaseUntilDestroyed()
     {
@@ -93,6 +93,9 @@ public class Game2Tests
 
         Platform.Billing.SetPurchasedForTest(StoreTemplate.Tem("Actions").IapId, true);
         Store.NotifyPurchasedCallback();
+        Assert.Equal(7, bar.currentItemNum);
+        WJUtils.PlayGetFreeRewardVideo(ev.getFreeKey);
+        PlayerLoop.Run(1f);
         Assert.Equal(7, bar.currentItemNum);
 
         Object.Destroy(ev.gameObject);
