@@ -41,8 +41,6 @@ public class PlayRankVideoManual : SceneBase_
         btn_photo = WJUtils.FindComponent<UIButton>(PlayingButton, "Btn_photo");
 
         btn_stop.onClick.Add(new EventDelegate(this, "ShowPauseWindow"));
-        // Snapshots are taken by the mini-game page, not by this scene.
-        btn_photo.onClick.Add(new EventDelegate(this.pbase, "DoSnapshot"));
     }
 
     public override void Start()
@@ -51,6 +49,9 @@ public class PlayRankVideoManual : SceneBase_
         mDanceProgressBar.SetActive(false);
         GameUtils.ASSERT(roleController != null, "bar null");
         base.Start();
+        // Snapshots are taken by the mini-game page, not by this scene; it is bound once base.Start
+        // has looked up a page that was not set.
+        btn_photo.onClick.Add(new EventDelegate(this.pbase, "DoSnapshot"));
         GameObject root = GameObject.Find("UI Root");
         // Hidden again after base.Start, because Init runs inside it and could show the bars.
         mDisplayBar.SetActive(false);

@@ -25,12 +25,13 @@ public class SceneAuto_ : SceneBase_
         btn_photo = WJUtils.FindComponent<UIButton>(playingBtn, "Btn_photo");
         btn_stop = WJUtils.FindComponent<UIButton>(playingBtn, "Btn_stop");
 
-        btn_photo.onClick.Add(new EventDelegate(this.pbase, "DoSnapshot"));
         btn_stop.onClick.Add(new EventDelegate(this, "ShowPauseWindow"));
 
         GameUtils.ASSERT(roleController != null, "bar null");
 
         base.Start();
+        // The photo button is bound once base.Start has looked up a page that was not set.
+        btn_photo.onClick.Add(new EventDelegate(this.pbase, "DoSnapshot"));
         GameObject displayBarS0 = WJUtils.FindGameObjectByNameInAllChildren(root, "DisplayerBar");
         KeepSideWidget keep = displayBarS0.gameObject.GetComponent<KeepSideWidget>();
         if (keep)

@@ -126,6 +126,16 @@ public class ScrollView3D : MonoBehaviour {
         
         originStart.transform.position = new Vector3((start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).x, transform.position.y, transform.position.z);
         originEnd.transform.position = new Vector3((end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).x, transform.position.y, transform.position.z);
+
+        // A vertical-only view is checked and settled on y, so its markers take y instead, and its
+        // spring targets keep the view's own x and z.
+        if (!horizontal)
+        {
+            moveStart.transform.position = new Vector3(0, transform.TransformPoint(objs[0].transform.localPosition - (Vector3)moveOffset).y, 0);
+            moveEnd.transform.position = new Vector3(0, transform.TransformPoint(objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset).y, 0);
+            originStart.transform.position = new Vector3(transform.position.x, (start.transform.position - (objs[0].transform.localPosition - (Vector3)moveOffset)).y, transform.position.z);
+            originEnd.transform.position = new Vector3(transform.position.x, (end.transform.position - (objs[objs.Length - 1].transform.localPosition + (Vector3)moveOffset)).y, transform.position.z);
+        }
     }
 
     public void ResetOriginsWithMargin()

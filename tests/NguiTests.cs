@@ -26,26 +26,35 @@ public class NguiTests
         eye.AddComponent<Camera>();
         eye.transform.position = new Vector3(0f, 0f, -10f);
 
-        GameObject parent = new GameObject("Carousel");
-        GameObject view = NGUITools.AddChild(parent);
-        view.SetActive(false);
-        for (int i = 0; i < 3; i++)
+        ScrollView3D Build(bool horizontal, Vector2 cell)
         {
-            GameObject item = NGUITools.AddChild(view);
-            item.name = "item" + i;
-            item.AddComponent<BoxCollider>();
-            item.AddComponent<ScrollItem3D>();
+            GameObject parent = new GameObject("Carousel");
+            GameObject view = NGUITools.AddChild(parent);
+            view.SetActive(false);
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject item = NGUITools.AddChild(view);
+                item.name = "item" + i;
+                item.AddComponent<BoxCollider>();
+                item.AddComponent<ScrollItem3D>();
+            }
+            ScrollView3D built = view.AddComponent<ScrollView3D>();
+            built.horizontal = horizontal;
+            built.vertical = !horizontal;
+            built.cell = cell;
+            built.strength = 2f;
+            built.start = NGUITools.AddChild(parent);
+            built.end = NGUITools.AddChild(parent);
+            built.end.transform.position = new Vector3(0f, horizontal ? 0f : -2f, 0f);
+            built.midLine = NGUITools.AddChild(parent);
+            view.SetActive(true);
+            return built;
         }
-        ScrollView3D scroll = view.AddComponent<ScrollView3D>();
-        scroll.vertical = false;
-        scroll.cell = new Vector2(2f, 0f);
-        scroll.strength = 2f;
-        scroll.start = NGUITools.AddChild(parent);
-        scroll.end = NGUITools.AddChild(parent);
-        scroll.midLine = NGUITools.AddChild(parent);
+
+        ScrollView3D scroll = Build(true, new Vector2(2f, 0f));
+        GameObject view = scroll.gameObject;
         int clicked = -1;
         scroll.clickEvent = i => clicked = i;
-        view.SetActive(true);
         PlayerLoop.Run(0.5f);
         Assert.Equal(4f, view.transform.Find("item2").localPosition.x, 3);
 
@@ -63,5 +72,13 @@ public class NguiTests
 
         UICamera.Tap(view.transform.Find("item2").gameObject);
         Assert.Equal(2, clicked);
+        view.SetActive(false);
+
+        // A column dragged up inside its edges settles where it was let go, not back at the top.
+        ScrollView3D column = Build(false, new Vector2(0f, 2f));
+        PlayerLoop.Run(0.5f);
+        UICamera.Drag(column.transform.Find("item1").gameObject, new Vector2(0f, 300f));
+        PlayerLoop.Run(3f);
+        Assert.InRange(column.transform.localPosition.y, 0.2f, 2f);
     }
 }
